@@ -1,0 +1,241 @@
+using Microsoft.AppCenter;
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
+using Prism;
+using Prism.Navigation;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.Threading.Tasks;
+using Dradavex.MyBoardGameCollection.CloudService.Auth;
+using Dradavex.MyBoardGameCollection.Objects;
+using Xamarin.Forms;
+
+namespace Dradavex.MyBoardGameCollection
+{
+  public partial class App : Prism.DryIoc.PrismApplication
+  {
+    public static void SetUserContext(AuthContext userContext)
+    {
+      App._userContext = userContext;
+    }
+
+    public static async Task<AuthContext> GetUserContext()
+    {
+      // Refreshes when no context is cached or the cached token's expiry is already past; a token
+      // expiring a moment from now is still returned as valid.
+      if (App._userContext == null || App._userContext.AuthenticationResult.ExpiresOn < DateTimeOffset.Now)
+      {
+        Helper.LogDebug("Authorisation token expired. Refreshing");
+        // The refreshed context replaces the cache, so later calls reuse it until its own expiry
+        // passes.
+        App._userContext = await AuthHelper.GetUserContextForExistingLoginAsync();
+        Helper.LogDebug("Authorisation token refreshed.");
+      }
+      else
+        Helper.LogDebug("Authorisation token found. Expires on " + App._userContext.AuthenticationResult.ExpiresOn.ToString("dd/MM/yyyy HH:mm:ss") + ", now " + DateTimeOffset.Now.ToString("dd/MM/yyyy HH:mm:ss") + ".");
+      return App._userContext;
+    }
+
+    public App(IPlatformInitializer initializer = null)
+      : base(initializer)
+    {
+    }
+
+    public bool IsRootPage
+    {
+      get
+      {
+        // True when the navigation stack holds exactly one page. Assumes MainPage is a
+        // NavigableElement, as set up by the "/NavigationPage/MainPage" navigation.
+        return ((IReadOnlyCollection<Page>) ((NavigableElement) this.MainPage).Navigation.NavigationStack).Count == 1;
+      }
+    }
+
+    public static AdDirector Ads
+    {
+      get
+      {
+        // Created lazily on first access and reused after that.
+        return App._ads ?? (App._ads = new AdDirector());
+      }
+    }
+
+    public static RewardTracker RewardTracker
+    {
+      get
+      {
+        return App._rewards ?? (App._rewards = Dradavex.MyBoardGameCollection.Objects.RewardTracker.Create());
+      }
+    }
+
+    public static App Instance { get; private set; }
+
+    public static object UIParent { get; set; }
+
+    public App()
+    {
+    }
+
+    protected override async void OnInitialized()
+    {
+      Stopwatch stopwatch = Stopwatch.StartNew();
+      // Registered before any page is built, ahead of InitializeComponent and navigation.
+      Syncfusion.Licensing.SyncfusionLicenseProvider.RegisterLicense("YOUR_SYNCFUSION_LICENSE_KEY");
+      App.Instance = this;
+      Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 1) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+
+      try
+      {
+        Helper.LoadResourceLanguage();
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 2) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+
+        try
+        {
+          // Logged here and rethrown so the outer catch still replaces the main page with the
+          // error page.
+          this.InitializeComponent();
+          Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 3) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        }
+        catch (Exception ex)
+        {
+          Helper.LogDebug(ex);
+          throw;
+        }
+
+        // The cached purchase state is set before the first navigation, so the main page can read
+        // it straight away; the awaited check further down may overwrite it later.
+        this.HasBoughtPremium = PurchaseHelper.HasPurchasedCached();
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 4) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        INavigationResult navResult = await this.NavigationService.NavigateAsync("/NavigationPage/MainPage");
+
+        // A failed navigation does not throw, so its exception is shown on the error page here
+        // instead.
+        if (!navResult.Success)
+          this.SetMainPageFromException(navResult.Exception);
+
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 5) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        Analytics.TrackEvent("AppLaunch", new Dictionary<string, string>()
+        {
+          {
+            "Language",
+            AppSettings.DefaultLanguageCode ?? "[NONE]"
+          }
+        });
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 6) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        // Runs after the main page is shown, so a slow purchase check does not hold up the first
+        // screen.
+        this.HasBoughtPremium = await PurchaseHelper.HasPurchased();
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 7) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        ++AppSettings.LaunchCount;
+        this.PreventLinkerFromStrippingCommonLocalizationReferences();
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 8) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+      }
+      catch (Exception ex)
+      {
+        // This method is async void, so an exception escaping it would not reach any caller; it is
+        // shown on screen and reported instead.
+        this.SetMainPageFromException(ex);
+        Helper.LogDebug(ex.ToString());
+        Crashes.TrackError(ex);
+      }
+
+      Helper.LogDebug(string.Format(" = = = = => OnInitialized took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+    }
+
+    protected override void OnAppLinkRequestReceived(Uri uri)
+    {
+      base.OnAppLinkRequestReceived(uri);
+      Helper.LogDebug("AppLinkRequest: " + uri.ToString());
+
+      // Handles only boardgamegeek.com links with at least three path segments. Segments[0] is
+      // "/", so Segments[2] is the id.
+      if (!(uri.Host.ToLowerInvariant() == "boardgamegeek.com") || uri.Segments.Length < 3)
+        return;
+      Helper.StartStopwatch();
+      // Segments keep their trailing slash, for example "123/", which gives "123".
+      string cloudId = uri.Segments[2].Replace("/", "");
+      string str = "";
+
+      if (uri.Segments.Length >= 4)
+        str = uri.Segments[3].Replace("/", "");
+      // The optional fourth segment becomes the title-cased name; without it the name is empty.
+      string name = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(str);
+
+      NavigationParameters parameters = new NavigationParameters()
+      {
+        {
+          "cloudid",
+          (object) cloudId
+        },
+        {
+          "name",
+          (object) name
+        }
+      };
+      // Not awaited, so this handler returns before navigation completes.
+      this.NavigationService.NavigateAsync(Pages.BoardGame, (INavigationParameters) parameters).ConfigureAwait(false);
+    }
+
+    protected override void OnStart()
+    {
+      Stopwatch stopwatch = Stopwatch.StartNew();
+      base.OnStart();
+      // Crash and analytics reporting is started here first; the two calls below then switch each
+      // one on or off to match the user's settings.
+      AppCenter.Start("android=YOUR_ANDROID_APP_SECRET;uwp=YOUR_UWP_APP_SECRET;ios=YOUR_IOS_APP_SECRET", typeof (Microsoft.AppCenter.Analytics.Analytics), typeof (Crashes));
+      App.UpdateCrashlytics();
+      App.UpdateAnalytics();
+      Helper.LogDebug(string.Format(" = = = = => OnStart took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+    }
+
+    private void PreventLinkerFromStrippingCommonLocalizationReferences()
+    {
+      // These constructors are kept only to reference the calendar types, so the linker leaves
+      // them in.
+      new ThaiBuddhistCalendar();
+      new GregorianCalendar();
+      new PersianCalendar();
+      new UmAlQuraCalendar();
+    }
+
+    private void SetMainPageFromException(Exception ex)
+    {
+      this.MainPage = (Page) new ContentPage()
+      {
+        BackgroundColor = Color.White,
+        Content = (View) new StackLayout()
+        {
+          Padding = new Thickness(40.0),
+          Children = {
+            (View) new Label()
+            {
+              // Falls back to fixed text when no exception is given.
+              Text = ex?.GetType()?.Name ?? "Unknown Error encountered",
+              FontAttributes = FontAttributes.Bold,
+              HorizontalOptions = LayoutOptions.Center
+            },
+            (View) new ScrollView()
+            {
+              Content = (View) new Label()
+              {
+                Text = string.Format("{0}", (object) ex),
+                LineBreakMode = LineBreakMode.WordWrap
+              }
+            }
+          }
+        }
+      };
+    }
+
+    private void LogUnobservedTaskExceptions()
+    {
+      TaskScheduler.UnobservedTaskException += (EventHandler<UnobservedTaskExceptionEventArgs>) ((sender, e) => {});
+    }
+
+    public static async void UpdateCrashlytics() => await Crashes.SetEnabledAsync(AppSettings.SendCrashlytics);
+
+    public static async void UpdateAnalytics() => await Analytics.SetEnabledAsync(AppSettings.SendAnalytics);
+  }
+}

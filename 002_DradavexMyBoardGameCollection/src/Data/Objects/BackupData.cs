@@ -1,0 +1,121 @@
+using System.Linq;
+using System.Collections.Generic;
+
+using Dradavex.MyBoardGameCollection.Models.User;
+using Dradavex.MyBoardGameCollection.Helpers;
+
+namespace Dradavex.MyBoardGameCollection.Data.Objects
+{
+    /// <summary>
+    /// Snapshot of all user data written to and read from a backup; every list is expected non-null
+    /// before HasAny or ToString is called.
+    /// </summary>
+    public class BackupData
+    {
+        public List<Collection> Collections { get; set; }
+        public List<Language> Languages { get; set; }
+        public List<Tag> Tags { get; set; }
+        public List<Media> Medias { get; set; }
+        public List<BoardGame> Boardgames { get; set; }
+        public List<BoardGameLink> BoardgameLinks { get; set; }
+        public List<Person> Persons { get; set; }
+        public List<Location> Locations { get; set; }
+        public List<PlaySession> PlaySessions { get; set; }
+        public List<PlaySessionPlayer> PlaySessionPlayers { get; set; }
+
+        /// <summary>
+        /// Setter-only alias so backups that used the Players name still fill Persons; reading it
+        /// always yields null.
+        /// </summary>
+        [System.Obsolete]
+        public List<Person> Players
+        {
+            get { return null; }
+            set
+            {
+                Persons = value;
+            }
+        }
+
+        /// <summary>
+        /// True as soon as any list has an entry; a null list throws rather than counting as empty.
+        /// </summary>
+        public bool HasAny()
+        {
+            if (Boardgames.Any())
+            {
+                return true;
+            }
+            if (BoardgameLinks.Any())
+            {
+                return true;
+            }
+            if (Collections.Any())
+            {
+                return true;
+            }
+            if (Languages.Any())
+            {
+                return true;
+            }
+            if (Tags.Any())
+            {
+                return true;
+            }
+            if (Medias.Any())
+            {
+                return true;
+            }
+            if (Persons.Any())
+            {
+                return true;
+            }
+            if (Locations.Any())
+            {
+                return true;
+            }
+            if (PlaySessions.Any())
+            {
+                return true;
+            }
+            if (PlaySessionPlayers.Any())
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public override string ToString()
+        {
+            return $"Boardgames: {Boardgames.Count}. BoardgameLinks: {BoardgameLinks.Count}. Collections: {Collections.Count}. Languages: {Languages.Count}. Tags: {Tags.Count}. Medias: {Medias.Count}. " +
+                $"Persons: {Persons.Count}. Locations: {Locations.Count}. PlaySessions: {PlaySessions.Count}. PlaySessionPlayers: {PlaySessionPlayers.Count}.";
+        }
+
+        /// <summary>
+        /// Builds game links from the per-game id strings of older backups; call before restoring
+        /// links.
+        /// </summary>
+        public void Migrate()
+        {
+            // A non-empty link list means links already exist, so migrating again would duplicate
+            // them.
+            if (BoardgameLinks != null && BoardgameLinks.Count > 0) //no need to migrate. Already done or backuped from newer app version.
+            {
+                return;
+            }
+            BoardgameLinks = new List<BoardGameLink>();
+            foreach (var boardgame in Boardgames)
+            {
+                // Null entries in the game list are skipped rather than aborting the migration.
+                if (boardgame == null)
+                {
+                    continue;
+                }
+                MigrationHelper.ConvertToBoardGameLink(BoardgameLinks, Models.Enumerations.LinkTypes.Category, boardgame.CategoryIdsAsString, boardgame.Id);
+                MigrationHelper.ConvertToBoardGameLink(BoardgameLinks, Models.Enumerations.LinkTypes.Mechanic, boardgame.MechanicIdsAsString, boardgame.Id);
+                MigrationHelper.ConvertToBoardGameLink(BoardgameLinks, Models.Enumerations.LinkTypes.Type, boardgame.TypeIdsAsString, boardgame.Id);
+                MigrationHelper.ConvertToBoardGameLink(BoardgameLinks, Models.Enumerations.LinkTypes.Tag, boardgame.TagIdsAsString, boardgame.Id);
+            }
+        }
+    }
+}

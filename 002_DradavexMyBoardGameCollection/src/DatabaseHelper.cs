@@ -1,0 +1,9 @@
+using Dradavex.MyBoardGameCollection.Data;
+using Dradavex.MyBoardGameCollection.Models.User;
+
+namespace Dradavex.MyBoardGameCollection
+{
+    public class DatabaseHelper
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Prism.Events;
+
+namespace Dradavex.MyBoardGameCollection.Events
+{
+    /// <summary>
+    /// Deletion payload is a string, matching the other deleted events.
+    /// </summary>
+    public class PlaySessionDeletedEvent : PubSubEvent<string>
+    {
+    }
+}

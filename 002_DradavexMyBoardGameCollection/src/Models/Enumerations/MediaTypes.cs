@@ -1,0 +1,12 @@
+namespace Dradavex.MyBoardGameCollection.Models.Enumerations
+{
+   public enum MediaTypes
+   {
+      /// <summary>
+      /// Ordinal values follow declaration order; add new kinds at the end.
+      /// </summary>
+      Image,
+      Video,
+      Url
+   }
+}

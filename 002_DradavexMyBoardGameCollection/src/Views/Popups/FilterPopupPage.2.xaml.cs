@@ -1,0 +1,14 @@
+using Rg.Plugins.Popup.Animations;
+using Dradavex.MyBoardGameCollection.ViewModels.Popups;
+using Dradavex.MyBoardGameCollection.Views.Base;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Dradavex.MyBoardGameCollection.Views.Popups
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class FilterPopupPage : BasePopupPage
+    {
+
+    }
+}
