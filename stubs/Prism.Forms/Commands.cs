@@ -1,0 +1,45 @@
+// Stand-in for Prism.Commands (not served on NuGet): commands that run a delegate; DelegateCommand and DelegateCommand<T> are separate classes.
+using System;
+using System.Windows.Input;
+
+namespace Prism.Commands
+{
+    public abstract class DelegateCommandBase : ICommand
+    {
+        public event EventHandler CanExecuteChanged;
+
+        bool ICommand.CanExecute(object parameter) => true;
+
+        void ICommand.Execute(object parameter) => Execute(parameter);
+
+        protected abstract void Execute(object parameter);
+    }
+
+    public class DelegateCommand : DelegateCommandBase
+    {
+        private readonly Action _executeMethod;
+
+        public DelegateCommand(Action executeMethod)
+        {
+            _executeMethod = executeMethod ?? throw new ArgumentNullException(nameof(executeMethod));
+        }
+
+        public void Execute() => _executeMethod();
+
+        protected override void Execute(object parameter) => Execute();
+    }
+
+    public class DelegateCommand<T> : DelegateCommandBase
+    {
+        private readonly Action<T> _executeMethod;
+
+        public DelegateCommand(Action<T> executeMethod)
+        {
+            _executeMethod = executeMethod ?? throw new ArgumentNullException(nameof(executeMethod));
+        }
+
+        public void Execute(T parameter) => _executeMethod(parameter);
+
+        protected override void Execute(object parameter) => Execute((T)(parameter ?? default(T)));
+    }
+}
