@@ -77,7 +77,7 @@ namespace Dradavex.MyBoardGameCollection.Droid
             UserDialogs.Init(this);
             // Flags must be set before Forms.Init.
             Forms.SetFlags("SwipeView_Experimental");
-            Popup.Init(this);
+            Rg.Plugins.Popup.Popup.Init(this);
             Forms.Init(this, bundle);
             FormsMaterial.Init(this, bundle);
             Android.Glide.Forms.Init(this);
@@ -107,7 +107,7 @@ namespace Dradavex.MyBoardGameCollection.Droid
         public override void OnBackPressed()
         {
             // SendBackPressed returns true when a popup took the press, so nothing else runs.
-            if (Popup.SendBackPressed(null))
+            if (Rg.Plugins.Popup.Popup.SendBackPressed(null))
             {
             }
             else

@@ -1,7 +1,11 @@
+using Acr.UserDialogs;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Prism;
+using Prism.Events;
+using Prism.Ioc;
+using Prism.Mvvm;
 using Prism.Navigation;
 using System;
 using System.Collections.Generic;
@@ -106,7 +110,7 @@ namespace Dradavex.MyBoardGameCollection
 
         // The cached purchase state is set before the first navigation, so the main page can read
         // it straight away; the awaited check further down may overwrite it later.
-        this.HasBoughtPremium = PurchaseHelper.HasPurchasedCached();
+        App.HasBoughtPremium = PurchaseHelper.HasPurchasedCached();
         Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 4) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
         INavigationResult navResult = await this.NavigationService.NavigateAsync("/NavigationPage/MainPage");
 
@@ -126,7 +130,7 @@ namespace Dradavex.MyBoardGameCollection
         Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 6) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
         // Runs after the main page is shown, so a slow purchase check does not hold up the first
         // screen.
-        this.HasBoughtPremium = await PurchaseHelper.HasPurchased();
+        App.HasBoughtPremium = await PurchaseHelper.HasPurchased();
         Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 7) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
         ++AppSettings.LaunchCount;
         this.PreventLinkerFromStrippingCommonLocalizationReferences();
@@ -142,6 +146,59 @@ namespace Dradavex.MyBoardGameCollection
       }
 
       Helper.LogDebug(string.Format(" = = = = => OnInitialized took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+    }
+
+    // Pages and popups are registered under the names in Pages and Popup; a view's model is
+    // built by the container with a navigation service bound to that view.
+    protected override void RegisterTypes(IContainerRegistry containerRegistry)
+    {
+      containerRegistry.RegisterSingleton<IEventAggregator, EventAggregator>();
+      containerRegistry.RegisterInstance<IUserDialogs>(UserDialogs.Instance);
+      containerRegistry.RegisterSingleton<Data.DataRepository>();
+      containerRegistry.Register<CloudService.ICloudService, CloudService.BoardGameGeek.BoardGameGeekCloudService>();
+      containerRegistry.Register<CloudService.BoardGameGeek.BoardGameGeekCloudService>();
+      containerRegistry.RegisterForNavigation<NavigationPage>();
+      containerRegistry.RegisterForNavigation<Views.MainPage, ViewModels.MainViewModel>();
+      containerRegistry.RegisterForNavigation<Views.BoardGameDetailPage, ViewModels.BoardGameDetailViewModel>(Pages.BoardGame);
+      containerRegistry.RegisterForNavigation<Views.BoardGameEditPage, ViewModels.BoardGameEditViewModel>(Pages.BoardGameEdit);
+      containerRegistry.RegisterForNavigation<Views.CollectionListPage, ViewModels.CollectionListViewModel>(Pages.CollectionList);
+      containerRegistry.RegisterForNavigation<Views.CollectionEditPage, ViewModels.CollectionEditViewModel>(Pages.CollectionEdit);
+      containerRegistry.RegisterForNavigation<Views.TagListPage, ViewModels.TagListViewModel>(Pages.TagList);
+      containerRegistry.RegisterForNavigation<Views.TagEditPage, ViewModels.TagEditViewModel>(Pages.TagEdit);
+      containerRegistry.RegisterForNavigation<Views.PersonListPage, ViewModels.PersonListViewModel>(Pages.PersonList);
+      containerRegistry.RegisterForNavigation<Views.PersonEditPage, ViewModels.PersonEditViewModel>(Pages.PersonEdit);
+      containerRegistry.RegisterForNavigation<Views.LocationListPage, ViewModels.LocationListViewModel>(Pages.LocationList);
+      containerRegistry.RegisterForNavigation<Views.LocationEditPage, ViewModels.LocationEditViewModel>(Pages.LocationEdit);
+      containerRegistry.RegisterForNavigation<Views.PlaySessionListPage, ViewModels.PlaySessionListViewModel>(Pages.PlaySessionList);
+      containerRegistry.RegisterForNavigation<Views.PlaySessionEditPage, ViewModels.PlaySessionEditViewModel>(Pages.PlaySessionEdit);
+      containerRegistry.RegisterForNavigation<Views.LanguageListPage, ViewModels.LanguageListViewModel>(Pages.LanguageList);
+      containerRegistry.RegisterForNavigation<Views.LanguageEditPage, ViewModels.LanguageEditViewModel>(Pages.LanguageEdit);
+      containerRegistry.RegisterForNavigation<Views.SettingsPage, ViewModels.SettingsViewModel>(Pages.Settings);
+      containerRegistry.RegisterForNavigation<Views.ToolHealthTrackerPage, ViewModels.ToolHealthTrackerViewModel>(Pages.ToolHealthTracker);
+      containerRegistry.RegisterForNavigation<Views.ToolDicePage, ViewModels.ToolDiceViewModel>(Pages.ToolDice);
+      containerRegistry.RegisterForNavigation<Views.Popups.TextPopupPage, ViewModels.Popups.TextPopupViewModel>(Popup.Text);
+      containerRegistry.RegisterForNavigation<Views.Popups.ImagePopupPage, ViewModels.Popups.ImagePopupViewModel>(Popup.Image);
+      containerRegistry.RegisterForNavigation<Views.Popups.CommentsPopupPage, ViewModels.Popups.CommentsPopupViewModel>(Popup.Comments);
+      containerRegistry.RegisterForNavigation<Views.Popups.VideosPopupPage, ViewModels.Popups.VideosPopupViewModel>(Popup.Videos);
+      containerRegistry.RegisterForNavigation<Views.Popups.RecommendedPopupPage, ViewModels.Popups.RecommendedPopupViewModel>(Popup.Recommended);
+      containerRegistry.RegisterForNavigation<Views.Popups.FilterPopupPage, ViewModels.Popups.FilterPopupViewModel>(Popup.Filter);
+      containerRegistry.RegisterForNavigation<Views.Popups.MultiSelectPopupPage, ViewModels.Popups.MultiSelectPopupViewModel>(Popup.MultiSelect);
+      containerRegistry.RegisterForNavigation<Views.Popups.ConfirmPopupPage, ViewModels.Popups.ConfirmPopupViewModel>(Popup.Confirm);
+      containerRegistry.RegisterForNavigation<Views.Popups.MediaEditPopupPage, ViewModels.Popups.MediaEditPopupViewModel>(Popup.MediaEdit);
+      containerRegistry.RegisterForNavigation<Views.Popups.MediaListPopupPage, ViewModels.Popups.MediaListPopupViewModel>(Popup.MediaList);
+      containerRegistry.RegisterForNavigation<Views.Popups.ConsentPopupPage, ViewModels.Popups.ConsentPopupViewModel>(Popup.Consent);
+      containerRegistry.RegisterForNavigation<Views.Popups.PurchasePopupPage, ViewModels.Popups.PurchasePopupViewModel>(Popup.Purchase);
+      containerRegistry.RegisterForNavigation<Views.Popups.BarcodeScanPopupPage, ViewModels.Popups.BarcodeScanPopupViewModel>(Popup.BarcodeScan);
+      containerRegistry.RegisterForNavigation<Views.Popups.SearchFilterPopupPage, ViewModels.Popups.SearchFilterPopupViewModel>(Popup.SearchFilter);
+      containerRegistry.RegisterForNavigation<Views.Popups.BarcodePopupPage, ViewModels.Popups.BarcodePopupViewModel>(Popup.Barcode);
+      containerRegistry.RegisterForNavigation<Views.Popups.LoanPopupPage, ViewModels.Popups.LoanPopupViewModel>(Popup.Loan);
+      containerRegistry.RegisterForNavigation<Views.Popups.StatisticsPopupPage, ViewModels.Popups.StatisticsPopupViewModel>(Popup.Statistics);
+      containerRegistry.RegisterForNavigation<Views.Popups.UserProfilePopupPage, ViewModels.Popups.UserProfilePopupViewModel>(Popup.UserProfile);
+      // Tabs of MainPage: their models come from ViewModelLocator.AutowireViewModel in XAML.
+      ViewModelLocationProvider.Register<Views.BoardGameSearchPage, ViewModels.BoardGameSearchViewModel>();
+      ViewModelLocationProvider.Register<Views.BoardGameListPage, ViewModels.BoardGameListViewModel>();
+      ViewModelLocationProvider.Register<Views.ToolListPage, ViewModels.ToolListViewModel>();
+      ViewModelLocationProvider.Register<Views.MoreListPage, ViewModels.MoreListViewModel>();
     }
 
     protected override void OnAppLinkRequestReceived(Uri uri)

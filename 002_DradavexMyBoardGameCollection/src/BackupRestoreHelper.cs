@@ -61,8 +61,8 @@ namespace Dradavex.MyBoardGameCollection
         }
 
         /// <summary>
-        /// Writes JSON to ".mbgc" and zips it to ".cmbgc"; the plain file is deleted only when
-        /// compression worked, yet the compressed path is always returned.
+        /// Writes JSON to ".mbgc" and zips it to ".cmbgc"; the plain file is deleted and the
+        /// compressed path returned only when compression worked.
         /// </summary>
         public static string Backup(BackupData data, string backupFilename = null)
         {
@@ -93,7 +93,7 @@ namespace Dradavex.MyBoardGameCollection
                 File.Delete(path);
             }
 
-            return compressedPath;
+            return ok ? compressedPath : path;
         }
 
         /// <summary>

@@ -109,7 +109,7 @@ namespace Dradavex.MyBoardGameCollection
         public static async Task<string> TranslateBarcode(string barcode)
         {
             var r = await Helper.CallJsonApiAsync<BarcodeResult>(
-                $"https://www.clevergamer.net/api/barcode/{barcode}?type=boardgame");
+                $"{CloudService.CloudServiceSettings.CleverGamer}/api/barcode/{barcode}?type=boardgame");
 
             if (r == null)
             {
@@ -130,7 +130,7 @@ namespace Dradavex.MyBoardGameCollection
                 ["Name"] = gameTitle ?? "",
                 ["Type"] = "boardgame"
             };
-            await Helper.PostData("https://www.clevergamer.net/api/barcode", jsonObject);
+            await Helper.PostData(CloudService.CloudServiceSettings.CleverGamer + "/api/barcode", jsonObject);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Dradavex.MyBoardGameCollection
             this.Regions = null;
             this.Regions = CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(x =>
             {
-                RegionInfo info = new RegionInfo(x.LCID);
+                RegionInfo info = new RegionInfo(x.Name);
                 return new RegionItem() { CurrencySymbol = info.CurrencySymbol, Currency = info.ISOCurrencySymbol, LanguageTwoLetterCode = info.TwoLetterISORegionName };
             }).ToList();
 

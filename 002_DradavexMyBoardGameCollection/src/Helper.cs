@@ -595,7 +595,7 @@ namespace Dradavex.MyBoardGameCollection
         {
         }
 
-        public static void LogDebug(Exception ex)
+        public static void LogDebug(this Exception ex)
         {
             LogDebug(ex.ToString());
         }

@@ -49,16 +49,16 @@ namespace Dradavex.MyBoardGameCollection
                 return;
 
             List<CloudService.BoardGameGeek.Objects.UserGameResultObjects.UserGame> existingUsergames =
-                usergames.Where(x => supportingData.IsAlreadyImported(x, $"bgg-boardgame-id: {x.CloudId}")).ToList();
+                usergames.Where(x => supportingData.IsAlreadyImported(x, $"bgg-boardgame-id: {x.CloudId}.")).ToList();
             List<CloudService.BoardGameGeek.Objects.UserGameResultObjects.UserGame> newUsergames =
-                usergames.Where(x => !supportingData.IsAlreadyImported(x, $"bgg-boardgame-id: {x.CloudId}")).ToList();
+                usergames.Where(x => !supportingData.IsAlreadyImported(x, $"bgg-boardgame-id: {x.CloudId}.")).ToList();
 
             foreach (var existingUsergame in existingUsergames)
             {
                 var collection = await supportingData.GetOrCreateCollection(dataRepository, existingUsergame);
                 var notes = CreateNote(existingUsergame);
                 var item = supportingData.BoardGames.FirstOrDefault(x =>
-                    (x.Notes ?? "").Contains($"bgg-boardgame-id: {existingUsergame.CloudId}"));
+                    (x.Notes ?? "").Contains($"bgg-boardgame-id: {existingUsergame.CloudId}."));
 
                 onProgress?.Invoke(item.Name);
 
@@ -98,7 +98,7 @@ namespace Dradavex.MyBoardGameCollection
                         var detailOldItem = detailOldItems.FirstOrDefault(x => x.Objectid == detailItem.Id);
 
                         var images = await BoardGameGeekHelper.GetImages(int.Parse(detailItem.Id));
-                        var newUsergame = rangeNewUsergames[rangeIndex];
+                        var newUsergame = rangeNewUsergames.First(x => x.CloudId == detailItem.Id);
                         try
                         {
                             onProgress?.Invoke(newUsergame.Name);
@@ -110,7 +110,7 @@ namespace Dradavex.MyBoardGameCollection
                             item.CollectionId = collection.Id;
                             item.Notes = CreateNote(newUsergame);
                             if (tag != null)
-                                item.LinkItems = new List<BoardGameLink>() { new BoardGameLink() { LinkType = Models.Enumerations.LinkTypes.Tag, LinkId = tag.Id } };
+                                item.LinkItems.Add(new BoardGameLink() { LinkType = Models.Enumerations.LinkTypes.Tag, LinkId = tag.Id });
 
                             await dataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(item);
                             var expansion =

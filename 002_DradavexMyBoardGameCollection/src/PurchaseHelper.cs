@@ -150,7 +150,7 @@ namespace Dradavex.MyBoardGameCollection
                 }
                 else
                 {
-                    Preferences.Clear("purchased");
+                    Preferences.Remove("purchased");
                 }
             }
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Android.Content;
 using Android.Content.PM;
-using Android.Content.Res;
 using Plugin.CurrentActivity;
 using Dradavex.MyBoardGameCollection.Droid.Dependencies;
 using Dradavex.MyBoardGameCollection.Interfaces;

@@ -1,15 +1,15 @@
 using Android.Gms.Ads;
 using Android.OS;
-using Android.Util;
 using Android.Widget;
 using Google.Ads.Mediation.Admob;
 using Java.Lang;
 using Dradavex.MyBoardGameCollection.Controls;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Dradavex.MyBoardGameCollection.Controls.AdView), typeof(Dradavex.MyBoardGameCollection.Droid.Renderers.AdRenderer))]
 namespace Dradavex.MyBoardGameCollection.Droid.Renderers
 {
-    public class AdRenderer : ViewRenderer<AdView, global::Android.Gms.Ads.AdView>
+    public class AdRenderer : ViewRenderer<Controls.AdView, global::Android.Gms.Ads.AdView>
     {
         public AdRenderer(global::Android.Content.Context ctx) : base(ctx)
         {
@@ -20,7 +20,7 @@ namespace Dradavex.MyBoardGameCollection.Droid.Renderers
         /// The native view is created only once, while Control is still null, so later element
         /// changes reuse the banner that has already loaded.
         /// </summary>
-        protected override void OnElementChanged(ElementChangedEventArgs<AdView> e)
+        protected override void OnElementChanged(ElementChangedEventArgs<Controls.AdView> e)
         {
             base.OnElementChanged(e);
 

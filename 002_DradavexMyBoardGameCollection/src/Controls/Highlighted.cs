@@ -103,7 +103,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 
 				try
 				{
-					var highlightedData = await Helper.DownloadTextAsync("https://content.example/highlights/highlighted.json").ConfigureAwait(false);
+					var highlightedData = await Helper.DownloadTextAsync(CloudService.CloudServiceSettings.Content + "/highlights/highlighted.json").ConfigureAwait(false);
 					// The date is stamped only when text arrived, so a failed fetch is tried again
 					// on the next load.
 					if (highlightedData != null)

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using Prism.Commands;
 using Dradavex.MyBoardGameCollection.Models.Enumerations;
-using Dradavex.MyBoardGameCollection.Services.Interfaces;
 using Dradavex.MyBoardGameCollection.ViewModels.BoardGameDetail;
 using Xamarin.Forms;
 namespace Dradavex.MyBoardGameCollection.Controls

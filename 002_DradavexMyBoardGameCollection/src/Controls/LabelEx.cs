@@ -10,7 +10,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 	public class LabelEx : Label
 	{
 		public static readonly BindableProperty TappedCommandProperty =
-			BindableProperty.Create("TappedCommand", typeof(ICommand), typeof(LabelEx), default(ICommand), BindingMode.OneWayToSource, propertyChanged: HandleTappedCommandChanged);
+			BindableProperty.Create("TappedCommand", typeof(ICommand), typeof(LabelEx), default(ICommand), BindingMode.OneWay, propertyChanged: HandleTappedCommandChanged);
 		private static void HandleTappedCommandChanged(BindableObject bindable, object oldvalue, object newvalue)
 		{
 			if (bindable is LabelEx control)

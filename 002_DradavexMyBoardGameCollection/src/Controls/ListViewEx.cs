@@ -8,7 +8,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 	public class ListViewEx : SfListView
 	{
 		public static readonly BindableProperty SelectedItemChangedCommandProperty =
-			BindableProperty.Create("SelectedItemChangedCommand", typeof(ICommand), typeof(ListViewEx), default(ICommand), BindingMode.OneWayToSource, propertyChanged: HandleSelectedItemChangedCommandChanged);
+			BindableProperty.Create("SelectedItemChangedCommand", typeof(ICommand), typeof(ListViewEx), default(ICommand), BindingMode.OneWay, propertyChanged: HandleSelectedItemChangedCommandChanged);
 		private int _previousSpan;
 		public ICommand SelectedItemChangedCommand
 		{
@@ -24,6 +24,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 			{
 				CalculateLayoutManager();
 			};
+			ItemTapped += (sender, e) => SelectedItemChangedCommand?.Execute(e.ItemData);
 		}
 
 		private static void HandleSelectedItemChangedCommandChanged(BindableObject bindable, object oldvalue, object newvalue)

@@ -1,5 +1,6 @@
 using System.Windows.Input;
 using Prism.Commands;
+using Dradavex.MyBoardGameCollection.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

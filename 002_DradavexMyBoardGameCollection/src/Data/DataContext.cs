@@ -29,7 +29,7 @@ namespace Dradavex.MyBoardGameCollection.Data
         public DbSet<BoardGame> BoardGames { get; set; }
         public DbSet<BoardGameLink> BoardGameLinks { get; set; }
         public DbSet<Collection> Collections { get; set; }
-        public DbSet<Language> Languages { get; set; }
+        public DbSet<Models.User.Language> Languages { get; set; }
         public DbSet<Media> Media { get; set; }
         public DbSet<Tag> Tags { get; set; }
         public DbSet<Location> Locations { get; set; }
@@ -81,7 +81,7 @@ namespace Dradavex.MyBoardGameCollection.Data
             // text color and background color separated by '¨', and the tags are joined with
             // '^o^'. Missing colors become empty strings, so every entry keeps three fields. A tag
             // named "Family" with no colors comes out as "Family¨¨".
-            sqlBuilder.Append($" ,(SELECT GROUP_CONCAT(ta.Name || '¨' || COALESCE(ta.TextColorAsHex, '') || '¨' || COALESCE(ta.BackgroundColorAsHex, ''), '^o^') FROM _bg_Tag ta WHERE ta.Id IN (SELECT LinkId FROM _bg_BoardGameLink WHERE BoardGameId = bg.Id AND LinkType = {(int)LinkType.Tag}) ORDER BY ta.Name) 'Tags' ");
+            sqlBuilder.Append($" ,(SELECT GROUP_CONCAT(ta.Name || '¨' || COALESCE(ta.TextColorAsHex, '') || '¨' || COALESCE(ta.BackgroundColorAsHex, ''), '^o^') FROM _bg_Tag ta WHERE ta.Id IN (SELECT LinkId FROM _bg_BoardGameLink WHERE BoardGameId = bg.Id AND LinkType = {(int)LinkTypes.Tag}) ORDER BY ta.Name) 'Tags' ");
             sqlBuilder.Append("FROM _bg_BoardGame bg");
 
             if (AppSettings.IndentExpansions == true)
@@ -133,25 +133,25 @@ namespace Dradavex.MyBoardGameCollection.Data
             sqlBuilder.AppendConditional(filter.IsDigital != null, "AND bg.IsDigital = ?", filter.IsDigital.GetValueOrDefault());
             // Coop is expressed through a mechanic link to Mechanic.CooperativePlayId rather than
             // through a column. A null IsCoop adds neither of these two conditions.
-            sqlBuilder.AppendConditional(filter.IsCoop == true, $"AND bg.Id IN (SELECT BoardGameId FROM _bg_BoardGameLink WHERE LinkType = {(int)LinkType.Mechanic} AND LinkId = '{Mechanic.CooperativePlayId}')", null);
-            sqlBuilder.AppendConditional(filter.IsCoop == false, $"AND bg.Id NOT IN (SELECT BoardGameId FROM _bg_BoardGameLink WHERE LinkType = {(int)LinkType.Mechanic} AND LinkId = '{Mechanic.CooperativePlayId}')", null);
+            sqlBuilder.AppendConditional(filter.IsCoop == true, $"AND bg.Id IN (SELECT BoardGameId FROM _bg_BoardGameLink WHERE LinkType = {(int)LinkTypes.Mechanic} AND LinkId = '{Mechanic.CooperativePlayId}')", null);
+            sqlBuilder.AppendConditional(filter.IsCoop == false, $"AND bg.Id NOT IN (SELECT BoardGameId FROM _bg_BoardGameLink WHERE LinkType = {(int)LinkTypes.Mechanic} AND LinkId = '{Mechanic.CooperativePlayId}')", null);
 
             // Each selected tag adds its own IN condition, so a game must carry all of them.
             // Selecting two tags narrows the list rather than widening it. A null list adds
             // nothing. Mechanics and categories below follow the same rule.
             foreach (Tag tag in filter.Tags ?? new Tag[] { })
             {
-                sqlBuilder.Append($"AND bg.Id IN (SELECT BoardGameId FROM _bg_BoardGameLink WHERE LinkType = {(int)LinkType.Tag} AND LinkId = ?)", tag.Id);
+                sqlBuilder.Append($"AND bg.Id IN (SELECT BoardGameId FROM _bg_BoardGameLink WHERE LinkType = {(int)LinkTypes.Tag} AND LinkId = ?)", tag.Id);
             }
 
             foreach (Mechanic mechanic in filter.Mechanics ?? new Mechanic[] { })
             {
-                sqlBuilder.Append($"AND bg.Id IN (SELECT BoardGameId FROM _bg_BoardGameLink WHERE LinkType = {(int)LinkType.Mechanic} AND LinkId = ?)", mechanic.Id);
+                sqlBuilder.Append($"AND bg.Id IN (SELECT BoardGameId FROM _bg_BoardGameLink WHERE LinkType = {(int)LinkTypes.Mechanic} AND LinkId = ?)", mechanic.Id);
             }
 
             foreach (Category category in filter.Categories ?? new Category[] { })
             {
-                sqlBuilder.Append($"AND bg.Id IN (SELECT BoardGameId FROM _bg_BoardGameLink WHERE LinkType = {(int)LinkType.Category} AND LinkId = ?)", category.Id);
+                sqlBuilder.Append($"AND bg.Id IN (SELECT BoardGameId FROM _bg_BoardGameLink WHERE LinkType = {(int)LinkTypes.Category} AND LinkId = ?)", category.Id);
             }
 
             // The weight bounds are entered as whole numbers and compared against the stored
@@ -195,10 +195,10 @@ namespace Dradavex.MyBoardGameCollection.Data
             SqlBuilder sqlBuilder = new SqlBuilder();
 
             sqlBuilder.Append("SELECT COALESCE(c.Name, c2.Name) 'ComplexityText', l.Name 'LanguageText', ld.TextLong 'LanguageDependencyText',");
-            sqlBuilder.Append($"(SELECT GROUP_CONCAT(Name, '^o^') FROM _bg_Category ca WHERE ca.Id IN (SELECT LinkId FROM _bg_BoardGameLink WHERE BoardGameId = bg.Id AND LinkType = {(int)LinkType.Category}) ORDER BY ca.Name) 'Categories',");
-            sqlBuilder.Append($"(SELECT GROUP_CONCAT(Name, '^o^') FROM _bg_Mechanic me WHERE me.Id IN (SELECT LinkId FROM _bg_BoardGameLink WHERE BoardGameId = bg.Id AND LinkType = {(int)LinkType.Mechanic}) ORDER BY me.Name) 'Mechanics', ");
-            sqlBuilder.Append($"(SELECT GROUP_CONCAT(Name, '^o^') FROM _bg_Type ty WHERE ty.Id IN (SELECT LinkId FROM _bg_BoardGameLink WHERE BoardGameId = bg.Id AND LinkType = {(int)LinkType.Type}) ORDER BY ty.Name) 'Types', ");
-            sqlBuilder.Append($"(SELECT GROUP_CONCAT(Name, '^o^') FROM _bg_Tag ta WHERE ta.Id IN (SELECT LinkId FROM _bg_BoardGameLink WHERE BoardGameId = bg.Id AND LinkType = {(int)LinkType.Tag}) ORDER BY ta.Name) 'Tags',");
+            sqlBuilder.Append($"(SELECT GROUP_CONCAT(Name, '^o^') FROM _bg_Category ca WHERE ca.Id IN (SELECT LinkId FROM _bg_BoardGameLink WHERE BoardGameId = bg.Id AND LinkType = {(int)LinkTypes.Category}) ORDER BY ca.Name) 'Categories',");
+            sqlBuilder.Append($"(SELECT GROUP_CONCAT(Name, '^o^') FROM _bg_Mechanic me WHERE me.Id IN (SELECT LinkId FROM _bg_BoardGameLink WHERE BoardGameId = bg.Id AND LinkType = {(int)LinkTypes.Mechanic}) ORDER BY me.Name) 'Mechanics', ");
+            sqlBuilder.Append($"(SELECT GROUP_CONCAT(Name, '^o^') FROM _bg_Type ty WHERE ty.Id IN (SELECT LinkId FROM _bg_BoardGameLink WHERE BoardGameId = bg.Id AND LinkType = {(int)LinkTypes.Type}) ORDER BY ty.Name) 'Types', ");
+            sqlBuilder.Append($"(SELECT GROUP_CONCAT(Name, '^o^') FROM _bg_Tag ta WHERE ta.Id IN (SELECT LinkId FROM _bg_BoardGameLink WHERE BoardGameId = bg.Id AND LinkType = {(int)LinkTypes.Tag}) ORDER BY ta.Name) 'Tags',");
             sqlBuilder.Append("(SELECT GROUP_CONCAT(Name, '^o^') FROM _bg_BoardGame bgChild WHERE bgChild.ParentGameId = bg.Id) 'Expansions',");
             sqlBuilder.Append("bg2.Name 'ParentGameName',");
             // Plays are counted when they reference the game by Id or by matching title. A session
@@ -213,10 +213,9 @@ namespace Dradavex.MyBoardGameCollection.Data
             sqlBuilder.Append("  LEFT JOIN _bg_Language l ON bg.LanguageId = l.Id");
             sqlBuilder.Append("  LEFT JOIN _bg_LanguageDependency ld ON bg.LanguageDependency = ld.DependencyLevel");
             // When no complexity is set explicitly, the complexity is derived from the weight
-            // range. Min is inclusive and Max is exclusive, so a weight of 2000 falls in a
-            // 2000-3000 band and not in a 1000-2000 band. The COALESCE above prefers the explicit
+            // range. Min and Max are both inclusive. The COALESCE above prefers the explicit
             // complexity.
-            sqlBuilder.Append("  LEFT JOIN _bg_Complexity c2 ON c2.Min_x1000 <= bg.Weight_x1000 AND bg.Weight_x1000 < c2.Max_x1000");
+            sqlBuilder.Append("  LEFT JOIN _bg_Complexity c2 ON c2.Min_x1000 <= bg.Weight_x1000 AND bg.Weight_x1000 <= c2.Max_x1000");
             sqlBuilder.Append("  LEFT JOIN _bg_BoardGame bg2 ON bg2.Id = bg.ParentGameId");
             sqlBuilder.Append("WHERE bg.id = ?", boardgameId);
 
@@ -324,9 +323,8 @@ namespace Dradavex.MyBoardGameCollection.Data
 
             // Unique games are counted by title, not by Id.
             sqlBuilder.Append("SELECT(SELECT COUNT(DISTINCT(PlayedGameTitle)) FROM _bg_PlaySession) 'UniqueGamesPlayed', ");
-            // COUNT counts rows, so the COALESCE does not add up NumberOfPlays. A session with
-            // NumberOfPlays 3 still counts once.
-            sqlBuilder.Append("      (SELECT COUNT(COALESCE(NumberOfPlays, 1)) FROM _bg_PlaySession) 'GamesPlayed', ");
+            // A session with NumberOfPlays 3 counts three times.
+            sqlBuilder.Append("      (SELECT SUM(COALESCE(NumberOfPlays, 1)) FROM _bg_PlaySession) 'GamesPlayed', ");
             sqlBuilder.Append("      (SELECT SUM(TimePlayedInMinutes) FROM _bg_PlaySession) 'TimePlayedInMin', ");
             sqlBuilder.Append("      (SELECT GROUP_CONCAT(Title, '^o^')");
             sqlBuilder.Append("       FROM (");
@@ -364,25 +362,25 @@ namespace Dradavex.MyBoardGameCollection.Data
 
         public SqlBuilder GetSqlBuilderForUsedMechanics(string boardgameId = null)
         {
-            return GetSqlBuilderForUsed("_bg_Mechanic", LinkType.Mechanic, boardgameId);
+            return GetSqlBuilderForUsed("_bg_Mechanic", LinkTypes.Mechanic, boardgameId);
         }
 
         public SqlBuilder GetSqlBuilderForUsedCategories(string boardgameId = null)
         {
-            return GetSqlBuilderForUsed("_bg_Category", LinkType.Category, boardgameId);
+            return GetSqlBuilderForUsed("_bg_Category", LinkTypes.Category, boardgameId);
         }
 
         public SqlBuilder GetSqlBuilderForUsedTags(string boardgameId = null)
         {
-            return GetSqlBuilderForUsed("_bg_Tag", LinkType.Tag, boardgameId);
+            return GetSqlBuilderForUsed("_bg_Tag", LinkTypes.Tag, boardgameId);
         }
 
         public SqlBuilder GetSqlBuilderForUsedTypes(string boardgameId = null)
         {
-            return GetSqlBuilderForUsed("_bg_Type", LinkType.Type, boardgameId);
+            return GetSqlBuilderForUsed("_bg_Type", LinkTypes.Type, boardgameId);
         }
 
-        private SqlBuilder GetSqlBuilderForUsed(string tableName, LinkType linkType, string boardgameId)
+        private SqlBuilder GetSqlBuilderForUsed(string tableName, LinkTypes linkType, string boardgameId)
         {
             SqlBuilder sqlBuilder = new SqlBuilder();
 
@@ -470,7 +468,7 @@ namespace Dradavex.MyBoardGameCollection.Data
             sqlBuilder.Append("FROM _bg_Collection ");
             // One row is returned per duplicated name, with the columns taken from an arbitrary
             // member of that group. NULL names are never reported, because COUNT(Name) skips them.
-            sqlBuilder.Append("GROUP BY Name ");
+            sqlBuilder.Append("GROUP BY Name COLLATE NOCASE ");
             sqlBuilder.Append("HAVING COUNT(Name) > 1;");
 
             return sqlBuilder;
@@ -482,7 +480,7 @@ namespace Dradavex.MyBoardGameCollection.Data
 
             sqlBuilder.Append("SELECT * ");
             sqlBuilder.Append("FROM _bg_Language ");
-            sqlBuilder.Append("GROUP BY Name ");
+            sqlBuilder.Append("GROUP BY Name COLLATE NOCASE ");
             sqlBuilder.Append("HAVING COUNT(Name) > 1;");
 
             return sqlBuilder;

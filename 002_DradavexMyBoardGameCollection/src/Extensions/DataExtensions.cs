@@ -48,5 +48,17 @@ namespace Dradavex.MyBoardGameCollection.Extensions
             }
             return dr.GetInt32(ordinal);
         }
+
+        /// <summary>
+        /// Gets a value from DbDataReader, default(T) if null
+        /// </summary>
+        public static T Get<T>(this DbDataReader dr, int ordinal)
+        {
+            if (dr.IsDBNull(ordinal))
+            {
+                return default;
+            }
+            return dr.GetFieldValue<T>(ordinal);
+        }
     }
 }

@@ -43,5 +43,14 @@ namespace Dradavex.MyBoardGameCollection.Extensions
             }
             return view;
         }
+
+        /// <summary>
+        /// Adds a view to the first row in the given column and hands it back through field.
+        /// </summary>
+        public static void Add<T>(this Grid.IGridList<View> children, T view, out T field, int column = 0) where T : View
+        {
+            field = view;
+            children.Add(view, column, 0);
+        }
     }
 }

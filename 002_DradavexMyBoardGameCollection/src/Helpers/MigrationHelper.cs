@@ -101,6 +101,7 @@ namespace Dradavex.MyBoardGameCollection.Helpers
                     Helper.LogDebug(ex);
                     return "ERROR: " + ex.Message;
                 }
+                return null;
             }
             // Legacy games hold category, mechanic, type and tag ids as strings. The new model
             // needs them as separate BoardGameLink rows, built here before the games are copied.
@@ -252,9 +253,10 @@ namespace Dradavex.MyBoardGameCollection.Helpers
             if (!isMigrated) return null;
             await dataRepository.PurgeUserDataAsync();
             var hasLegacyDatabase = System.IO.File.Exists(Repository.DatabaseLocation);
-            // When both files exist, the legacy one is migrated. The migrated copy is then
-            // replaced by the final move.
-            if (!hasLegacyDatabase) System.IO.File.Move(Repository.DatabaseLocationMigrated, Repository.DatabaseLocation);
+            // When both files exist, the legacy one is the empty file made at start, so the
+            // migrated copy replaces it.
+            if (hasLegacyDatabase) System.IO.File.Delete(Repository.DatabaseLocation);
+            System.IO.File.Move(Repository.DatabaseLocationMigrated, Repository.DatabaseLocation);
             return await EnsureMigratedToEFCoreDatabaseAsync(new Repository(), dataRepository);
         }
     }

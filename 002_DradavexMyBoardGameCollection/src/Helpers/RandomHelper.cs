@@ -14,7 +14,7 @@ namespace Dradavex.MyBoardGameCollection.Helpers
         {
             return Random.Next(min, max);
         }
-        public static T ChooseItem<T>(IList<T> items)
+        public static T ChooseItem<T>(this IList<T> items)
         {
             // An empty list yields default(T), null for reference types.
             if (items.Count == 0) return default(T);

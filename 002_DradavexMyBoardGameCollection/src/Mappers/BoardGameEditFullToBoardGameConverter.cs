@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Dradavex.MyBoardGameCollection.ManageServices;
 using Dradavex.MyBoardGameCollection.Mappers.Base;
 using Dradavex.MyBoardGameCollection.Models.User;
 using Dradavex.MyBoardGameCollection.ViewModels.BoardGameEditFull;

@@ -173,7 +173,7 @@ namespace Dradavex.MyBoardGameCollection.Objects
             }
 
             //No time to grant access, go to purchase page.
-            navigationService.NavigateAsync(PageNames.Popup.Purchase).ConfigureAwait(false);
+            navigationService.NavigateAsync(Popup.Purchase).ConfigureAwait(false);
             // Navigation is not awaited, so false returns before the popup shows.
             return false;
         }

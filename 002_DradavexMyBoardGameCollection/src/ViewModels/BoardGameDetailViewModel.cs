@@ -311,7 +311,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                 // back an equal object. It also hides Item-dependent parts such as the delete icon
                 // until the fresh copy arrives.
                 Item = null;
-                Item = await DataRepository.GetBoardGameForDetailById(id);
+                Item = await DataRepository.GetBoardGameForDetail(id);
             }
             finally
             {
@@ -645,9 +645,9 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             Item.IsFavorite = !Item.IsFavorite;
             // Assumes Item.Id exists in the database. A catalogue-only game has no stored row to
             // update.
-            var boardgame = await DataRepository.GetByIdAsync<BoardGame>(Item.Id, loadRelations: true, trackChanges: false);
+            var boardgame = await DataRepository.GetByIdAsync<BoardGame>(Item.Id, trackChanges: false);
             boardgame.IsFavorite = Item.IsFavorite;
-            await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame, raiseEvent: false, trackChanges: false);
+            await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame, suppressEvent: true);
         }
 
         async Task Add(bool editAfterAdd)
@@ -669,7 +669,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             boardgame.CollectionId = collection.Id;
             // raiseEvent is false, so this screen does not reload itself. It then either closes or
             // moves on to the edit page.
-            var result = await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame, raiseEvent: false, trackChanges: false);
+            var result = await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame, suppressEvent: true);
             if (result.IsSucces)
             {
                 ShowToast( string.Format(AppResources.ItemAddedToCollection, Item.Name) );

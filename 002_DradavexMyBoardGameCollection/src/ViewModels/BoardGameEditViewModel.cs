@@ -25,8 +25,6 @@ using Dradavex.MyBoardGameCollection.Models.System;
 using Dradavex.MyBoardGameCollection.Models.User;
 using Dradavex.MyBoardGameCollection.Objects.Enumerations;
 using Dradavex.MyBoardGameCollection.Resources;
-using Dradavex.MyBoardGameCollection.Services;
-using Dradavex.MyBoardGameCollection.Services.TypeConverter;
 using Dradavex.MyBoardGameCollection.ViewModels.BoardGameEditFull;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.Views.Popups;
@@ -325,7 +323,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                 SetPageTitle(gameName, gameYear);
             }
 
-            var result = await DataRepository.GetSupportingDataForEditBoardGameScreenAsync();
+            var result = await DataRepository.GetSupportingDataForBoardGameEdit();
             Collections = result.Collections.LeadWith(Models.New.COLLECTION);
             Complexities = result.Complexities;
             Currencies = result.Currencies;
@@ -680,7 +678,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             {
                 // Leaving for the scanner must not trigger the save-on-leave.
                 ShouldSave = false;
-                await NavigateToAsync(Constants.Popup.BarcodeScan);
+                await NavigateToAsync(Popup.BarcodeScan);
                 // The flag is only reset after the scanner returns, so OnNavigatedFrom skips
                 // saving while it is open.
                 BarcodeNavigation = false;
@@ -697,7 +695,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
         private async Task ShowMediaImages()
         {
-            var destination = Constants.Popup.MediaList;
+            var destination = Popup.MediaList;
             var parameters = new NavigationParameters();
             parameters.Add(PopupParams.MediaList.Title, AppResources.Images);
             parameters.Add(PopupParams.MediaList.BoardGameId, Item.Id);
@@ -708,7 +706,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
         private async Task ShowMediaUrls()
         {
-            var destination = Constants.Popup.MediaList;
+            var destination = Popup.MediaList;
             var parameters = new NavigationParameters();
             parameters.Add(PopupParams.MediaList.Title, AppResources.Urls.ToUpperInvariant());
             parameters.Add(PopupParams.MediaList.BoardGameId, Item.Id);
@@ -719,7 +717,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
         private async Task ShowMediaVideos()
         {
-            var destination = Constants.Popup.MediaList;
+            var destination = Popup.MediaList;
             var parameters = new NavigationParameters();
             parameters.Add(PopupParams.MediaList.Title, AppResources.Videos);
             parameters.Add(PopupParams.MediaList.BoardGameId, Item.Id);
@@ -730,7 +728,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
         private async Task AddMedia(MediaTypes mediaType)
         {
-            var destination = Constants.Popup.MediaEdit;
+            var destination = Popup.MediaEdit;
             var parameters = new NavigationParameters();
             // "media" is the key under which the edit popup returns its result.
             parameters.Add(PopupParams.MediaEdit.ReturnKey, "media");

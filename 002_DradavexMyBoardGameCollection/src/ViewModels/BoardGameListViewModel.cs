@@ -24,7 +24,6 @@ using Dradavex.MyBoardGameCollection.Resources;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.ViewModels.BoardGames;
 using Dradavex.MyBoardGameCollection.ViewModels.CollectionList;
-using Dradavex.MyBoardGameCollection.Views.Popup;
 using Xamarin.Essentials;
 
 namespace Dradavex.MyBoardGameCollection.ViewModels

@@ -25,9 +25,7 @@ using Dradavex.MyBoardGameCollection.Mappers;
 using Dradavex.MyBoardGameCollection.Models.Extended;
 using Dradavex.MyBoardGameCollection.Models.User;
 using Dradavex.MyBoardGameCollection.Objects;
-using Dradavex.MyBoardGameCollection.Popups.ViewModels;
 using Dradavex.MyBoardGameCollection.Resources;
-using Dradavex.MyBoardGameCollection.Services;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.ViewModels.BoardGamesSearch;
 using Xamarin.Essentials;
@@ -326,7 +324,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 			TrackEvent("BoardgameSearch.BarcodeScanning", new Dictionary<string, string>());
 			if (await this.CheckPermissionAsync<Permissions.Camera>())
 			{
-				await NavigateToAsync(Popup.BarcodeScan, null);
+				await NavigateToAsync(Popup.BarcodeScan);
 			}
 		}, nameof(BarcodeCommand));
 
@@ -793,7 +791,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 		{
 			DeactivateAll();
 			IsSearchActive = true;
-			await Refresh(clearItems: true);
+			await Refresh(force: true);
 			if ((Items == null || Items.Count == 0))
 			{
 				ShowHelpText = true;

@@ -10,7 +10,6 @@ using Dradavex.MyBoardGameCollection.Models.Extended;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.Models.User;
 using System.Linq;
-using Dradavex.MyBoardGameCollection.Models.Constants;
 using Dradavex.MyBoardGameCollection.Resources;
 using Dradavex.MyBoardGameCollection.Extensions;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using Dradavex.MyBoardGameCollection.Events;
 using Dradavex.MyBoardGameCollection.Models.Extended;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.Models.User;
-using Dradavex.MyBoardGameCollection.Models.Constants;
 using Dradavex.MyBoardGameCollection.Resources;
 using Dradavex.MyBoardGameCollection.Extensions;
 

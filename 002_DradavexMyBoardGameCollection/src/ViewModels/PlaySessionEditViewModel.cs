@@ -251,7 +251,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
             if (string.IsNullOrEmpty(Item?.BoardGameName))
             {
-                ShowToast(string.Format(Resources.AppResources.IsRequired, Resources.AppResources.Game), ToastType.Error);
+                ShowError(string.Format(Resources.AppResources.IsRequired, Resources.AppResources.Game));
                 return false;
             }
 

@@ -40,7 +40,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
         protected override string EditPage => Pages.PlaySessionEdit;
         public string Title
         {
-            get { return Resources.PlaySessions + $" ({Items?.Count ?? 0})"; }
+            get { return Resources.AppResources.PlaySessions + $" ({Items?.Count ?? 0})"; }
         }
 
         public ICommand ShowStatsCommand => GetCommand(async () =>
@@ -236,7 +236,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
         protected override async Task Refresh(bool force = false)
         {
             // A user refresh syncs with the cloud first, then reloads the local data.
-            await CloudSyncManager.Sync(EventAggregator,SyncType.Normal, force: force);
+            await CloudSyncManager.Sync(EventAggregator,SyncType.Normal, forceSync: force);
             await base.Refresh(force);
         }
 
@@ -249,7 +249,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             }
             else
             {
-                await ShowInfoPopupAsync(null, Resources.NoResults);
+                await ShowInfoPopupAsync(null, Resources.AppResources.NoResults);
             }
         }
         #endregion

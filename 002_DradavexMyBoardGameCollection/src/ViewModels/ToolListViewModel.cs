@@ -63,11 +63,11 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 			switch (item.Type)
 			{
 				case ToolForList.Types.HealthPointOrResourceTracker:
-					await NavigateToAsync(ViewModels.Pages.ToolHealthTracker);
+					await NavigateToAsync(Pages.ToolHealthTracker);
 					break;
 
 				case ToolForList.Types.Dice:
-					await NavigateToAsync(ViewModels.Pages.ToolDice);
+					await NavigateToAsync(Pages.ToolDice);
 					break;
 			}
 

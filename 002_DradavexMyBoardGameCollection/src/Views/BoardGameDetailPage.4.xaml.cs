@@ -1,9 +1,7 @@
 using Syncfusion.SfTabView.XForms;
 using Dradavex.MyBoardGameCollection.Exceptions;
 using Dradavex.MyBoardGameCollection.Helpers;
-using Dradavex.MyBoardGameCollection.Model;
 using Dradavex.MyBoardGameCollection.Resources;
-using Dradavex.MyBoardGameCollection.Validation;
 using Dradavex.MyBoardGameCollection.ViewModels;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.ViewModels.BoardGameDetail;
@@ -13,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dradavex.MyBoardGameCollection.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BoardGameDetailPage : BaseContentPage
     {
     }

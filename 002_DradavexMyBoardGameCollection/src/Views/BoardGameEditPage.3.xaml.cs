@@ -6,7 +6,6 @@ using Dradavex.MyBoardGameCollection.Views.Base;
 
 namespace Dradavex.MyBoardGameCollection.Views
 {
-   [XamlCompilation (XamlCompilationOptions.Compile)]
    public partial class     BoardGameEditPage
                        :    BaseContentPage
    {

@@ -4,6 +4,8 @@ using Dradavex.MyBoardGameCollection.Controls;
 using Dradavex.MyBoardGameCollection.ViewModels;
 using Dradavex.MyBoardGameCollection.Views.Base;
 using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
+using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 using AppResources = Dradavex.MyBoardGameCollection.Resources.AppResources;
 
@@ -27,6 +29,10 @@ namespace Dradavex.MyBoardGameCollection.Views
                 ex.LogDebug();
                 throw;
             }
+
+            // Keeps the page content inside the iOS safe area so notch and home-indicator regions
+            // do not cover the search bar or the ad area.
+            On<iOS>().SetUseSafeArea(true);
         }
 
         protected override void OnBindingContextChanged()

@@ -2,7 +2,6 @@ using Prism.Navigation;
 using System;
 using Dradavex.MyBoardGameCollection.Models.Base;
 using Dradavex.MyBoardGameCollection.Views.Base;
-using Dradavex.MyBoardGameCollection.Views.Dialogs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,9 +1,6 @@
 using Syncfusion.SfAutoComplete.XForms;
-using Dradavex.MyBoardGameCollection.Controllers;
 using Dradavex.MyBoardGameCollection.Controls;
-using Dradavex.MyBoardGameCollection.DataAccess;
 using Dradavex.MyBoardGameCollection.Extensions;
-using Dradavex.MyBoardGameCollection.Models.Catalog;
 using Dradavex.MyBoardGameCollection.Models.User;
 using Dradavex.MyBoardGameCollection.ViewModels;
 using Dradavex.MyBoardGameCollection.ViewModels.PlaySessionObjects;

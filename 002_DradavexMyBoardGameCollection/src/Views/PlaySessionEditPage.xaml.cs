@@ -1,4 +1,3 @@
-using Dradavex.MyBoardGameCollection.Utility;
 using Dradavex.MyBoardGameCollection.ViewModels;
 
 using Xamarin.Forms;
@@ -17,6 +16,7 @@ namespace Dradavex.MyBoardGameCollection.Views
         public PlaySessionEditPage()
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(playersLayout, new DataTemplate(CreatePlayerView));
         }
 
         protected override void OnBindingContextChanged()

@@ -43,7 +43,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
 
         private static string GetUserPlaysUrl(string username, int page = 1)
         {
-            string outputUrl = $"https://api.geekdo.com/xmlapi2/plays?username={username}&page={page}";
+            string outputUrl = $"{CloudServiceSettings.BoardGameGeekApi}/xmlapi2/plays?username={username}&page={page}";
             return outputUrl;
         }
 
@@ -86,7 +86,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
 
         private static string GetRecommendedUrl(string cloudId)
         {
-            string output = $"https://api.geekdo.com/api/geekitem/recs?ajax=1&objectid={cloudId}&objecttype=thing&pageid=1";
+            string output = $"{CloudServiceSettings.BoardGameGeekApi}/api/geekitem/recs?ajax=1&objectid={cloudId}&objecttype=thing&pageid=1";
             return output;
         }
 
@@ -113,7 +113,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
 
         private static string GetUserGamesUrl(string username, int page = 1)
         {
-            string outputUrl = $"https://www.boardgamegeek.com/collection/user/{username}?pageID={page}";
+            string outputUrl = $"{CloudServiceSettings.BoardGameGeekWww}/collection/user/{username}?pageID={page}";
             return outputUrl;
         }
 
@@ -256,7 +256,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
         {
             if (options.HasAdvancedSearch)
             {
-                var s = new StringBuilder($"https://boardgamegeek.com/search/boardgame/page/{options.Page}?action=search&advsearch=1&objecttype=boardgame&B1=Go");
+                var s = new StringBuilder($"{CloudServiceSettings.BoardGameGeek}/search/boardgame/page/{options.Page}?action=search&advsearch=1&objecttype=boardgame&B1=Go");
                 if (!string.IsNullOrEmpty(options.Query))
                 {
                     s.Append("&q=" + options.Query.AsUrlParameter());
@@ -351,7 +351,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
             }
 
             // A plain search sends only the query and the page.
-            return $"https://boardgamegeek.com/search/boardgame/page/{options.Page}?action=search&objecttype=boardgame&q={options.Query.AsUrlParameter()}&B1=Go";
+            return $"{CloudServiceSettings.BoardGameGeek}/search/boardgame/page/{options.Page}?action=search&objecttype=boardgame&q={options.Query.AsUrlParameter()}&B1=Go";
         }
 
         /// <summary>
@@ -397,7 +397,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
                     {
                         Name = title.Trim(),
                         ImageUrl = imageUrl,
-                        Url = "https://boardgamegeek.com" + gameUrl,
+                        Url = CloudServiceSettings.BoardGameGeek + gameUrl,
                         CloudId = cloudId,
                         Year = year?.Replace("(", "").Replace(")", ""),
                         Score = averageScore > 0 ?
@@ -415,7 +415,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
         private static string GetDetailOldUrl(List<int> objectIds)
         {
             string ids = string.Join(",", objectIds);
-            string outputUrl = "https://www.boardgamegeek.com/xmlapi/boardgame/" + ids;
+            string outputUrl = CloudServiceSettings.BoardGameGeekWww + "/xmlapi/boardgame/" + ids;
             return outputUrl;
         }
 
@@ -439,7 +439,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
 
         private static string GetDetailOldUrl(int objectId)
         {
-            string outputUrl = $"https://www.boardgamegeek.com/xmlapi/boardgame/{objectId}";
+            string outputUrl = $"{CloudServiceSettings.BoardGameGeekWww}/xmlapi/boardgame/{objectId}";
             return outputUrl;
         }
 
@@ -474,7 +474,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
         private static string GetDetailUrl(List<int> objectIds)
         {
             var ids = string.Join(",", objectIds);
-            string outputUrl = "https://boardgamegeek.com/xmlapi2/thing?id=" + ids + "&stats=1";
+            string outputUrl = CloudServiceSettings.BoardGameGeek + "/xmlapi2/thing?id=" + ids + "&stats=1";
             return outputUrl;
         }
 
@@ -498,7 +498,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
         private static string GetDetailUrl(int objectId)
         {
             // https://boardgamegeek.com/xmlapi2/thing?id=174430
-            string outputUrl = $"https://boardgamegeek.com/xmlapi2/thing?id={objectId}&stats=1";
+            string outputUrl = $"{CloudServiceSettings.BoardGameGeek}/xmlapi2/thing?id={objectId}&stats=1";
             return outputUrl;
         }
 
@@ -531,7 +531,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
         private static string GetCommentUrl(int objectId, int pageNumber, int maxResults)
         {
             string outputUrl =
-                $"https://boardgamegeek.com/xmlapi2/thing?id={objectId}&comments=1&pagesize={maxResults}&page={pageNumber}";
+                $"{CloudServiceSettings.BoardGameGeek}/xmlapi2/thing?id={objectId}&comments=1&pagesize={maxResults}&page={pageNumber}";
             return outputUrl;
         }
 
@@ -565,7 +565,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
 
         private static string GetHotUrl()
         {
-            string outputUrl = "https://boardgamegeek.com/xmlapi2/hot?type=boardgame";
+            string outputUrl = CloudServiceSettings.BoardGameGeek + "/xmlapi2/hot?type=boardgame";
             return outputUrl;
         }
 
@@ -584,7 +584,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
 
         private static string GetBestUrl(int page)
         {
-            string outputUrl = $"https://boardgamegeek.com/browse/boardgame/page/{page}";
+            string outputUrl = $"{CloudServiceSettings.BoardGameGeek}/browse/boardgame/page/{page}";
             return outputUrl;
         }
 
@@ -643,7 +643,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
         private static string GetTopPlayedUrl(DateTime from, DateTime until, int page)
         {
             string outputUrl =
-                $"https://boardgamegeek.com/plays/thumbs/subtype/all/start/{from:yyyy-MM-dd}/end/{until:yyyy-MM-dd}/page/{page}";
+                $"{CloudServiceSettings.BoardGameGeek}/plays/thumbs/subtype/all/start/{from:yyyy-MM-dd}/end/{until:yyyy-MM-dd}/page/{page}";
             return outputUrl;
         }
 
@@ -694,7 +694,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
         private static string GetImagesUrl(int cloudId)
         {
             var url =
-                $"https://api.geekdo.com/api/images?ajax=1&galleries%5B%5D=game&galleries%5B%5D=creative&nosession=1&objectid={cloudId}&objecttype=thing&showcount=17&size=crop100&sort=hot";
+                $"{CloudServiceSettings.BoardGameGeekApi}/api/images?ajax=1&galleries%5B%5D=game&galleries%5B%5D=creative&nosession=1&objectid={cloudId}&objecttype=thing&showcount=17&size=crop100&sort=hot";
             return url;
         }
 
@@ -724,7 +724,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
         private static string GetHonorsUrl(int cloudId)
         {
             var url =
-                $"https://api.geekdo.com/api/geekitem/linkeditems?ajax=1&linkdata_index=boardgamehonor&nosession=1&objectid={cloudId}&objecttype=thing&showcount=50&subtype=boardgamehonor";
+                $"{CloudServiceSettings.BoardGameGeekApi}/api/geekitem/linkeditems?ajax=1&linkdata_index=boardgamehonor&nosession=1&objectid={cloudId}&objecttype=thing&showcount=50&subtype=boardgamehonor";
             return url;
         }
 
@@ -742,7 +742,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
         private static string GetVideosUrl(int cloudId)
         {
             var url =
-                $"https://api.geekdo.com/api/videos?ajax=1&gallery=all&nosession=1&objectid={cloudId}&objecttype=thing&pageid=1&showcount=36&sort=recent";
+                $"{CloudServiceSettings.BoardGameGeekApi}/api/videos?ajax=1&gallery=all&nosession=1&objectid={cloudId}&objecttype=thing&pageid=1&showcount=36&sort=recent";
             return url;
         }
 
@@ -755,7 +755,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
             string filteredName = GetFilteredName(name);
 
             var url =
-                $"https://www.boardgamegeek.com/boardgame/{cloudId}/{filteredName}/forums/0";
+                $"{CloudServiceSettings.BoardGameGeekWww}/boardgame/{cloudId}/{filteredName}/forums/0";
             return url;
         }
 

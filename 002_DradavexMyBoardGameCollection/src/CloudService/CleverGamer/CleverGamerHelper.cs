@@ -34,12 +34,12 @@ namespace Dradavex.MyBoardGameCollection.CloudService.CleverGamer
 
         public static string BuildMbgcUrl(string action)
         {
-            return "https://www.app-portal.example/" + action;
+            return CloudServiceSettings.AppPortal + action;
         }
 
         public static string BuildCleverGamerUrl(string action)
         {
-            return "https://www.api-service.example/" + action;
+            return CloudServiceSettings.ApiService + action;
         }
 
         public static async Task<ImageSearchResult> SearchImages(string query, int offset = 0)

@@ -32,7 +32,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.CloudSync
         #region Fields
         const int SYNC_WAIT_MINUTES = 240; // Wait 4 hours between normal syncs
         const int BATCH_SIZE = 1500;
-        static string SYNC_URL = Dradavex.MyBoardGameCollection.CloudService.CleverGamer.CleverGamerHelper.BuildMbgcUrl("api/sync");
+        static string SYNC_URL => Dradavex.MyBoardGameCollection.CloudService.CleverGamer.CleverGamerHelper.BuildMbgcUrl("api/sync");
 
         static DateTime _lastSync = DateTime.MinValue;
         static bool _isSyncing = false;
@@ -178,8 +178,8 @@ namespace Dradavex.MyBoardGameCollection.CloudService.CloudSync
                         // After the first pass, duplicate and same-named collections and languages
                         // are merged locally. Untracked rows are then marked and a second sync
                         // uploads those edits.
-                        await r.RemoveEmptyCollectionDoubles(true);
-                        await r.RemoveEmptyLanguageDoubles(true);
+                        await r.UpdateAllBoardGameLinks(true);
+                        await r.RemoveUnusedDuplicateLanguages(true);
                         await r.EnsureUniqueCollectionNamesAsync(true);
                         await r.EnsureUniqueLanguageNamesAsync(true);
                         await syncAgent.LocalOrchestrator.UpdateUntrackedRowsAsync();

@@ -7,21 +7,21 @@ using Dradavex.MyBoardGameCollection.Helpers;
 namespace Dradavex.MyBoardGameCollection.Data.Objects
 {
     /// <summary>
-    /// Snapshot of all user data written to and read from a backup; every list is expected non-null
-    /// before HasAny or ToString is called.
+    /// Snapshot of all user data written to and read from a backup; a list missing from an older
+    /// backup stays empty.
     /// </summary>
     public class BackupData
     {
-        public List<Collection> Collections { get; set; }
-        public List<Language> Languages { get; set; }
-        public List<Tag> Tags { get; set; }
-        public List<Media> Medias { get; set; }
-        public List<BoardGame> Boardgames { get; set; }
-        public List<BoardGameLink> BoardgameLinks { get; set; }
-        public List<Person> Persons { get; set; }
-        public List<Location> Locations { get; set; }
-        public List<PlaySession> PlaySessions { get; set; }
-        public List<PlaySessionPlayer> PlaySessionPlayers { get; set; }
+        public List<Collection> Collections { get; set; } = new List<Collection>();
+        public List<Language> Languages { get; set; } = new List<Language>();
+        public List<Tag> Tags { get; set; } = new List<Tag>();
+        public List<Media> Medias { get; set; } = new List<Media>();
+        public List<BoardGame> Boardgames { get; set; } = new List<BoardGame>();
+        public List<BoardGameLink> BoardgameLinks { get; set; } = new List<BoardGameLink>();
+        public List<Person> Persons { get; set; } = new List<Person>();
+        public List<Location> Locations { get; set; } = new List<Location>();
+        public List<PlaySession> PlaySessions { get; set; } = new List<PlaySession>();
+        public List<PlaySessionPlayer> PlaySessionPlayers { get; set; } = new List<PlaySessionPlayer>();
 
         /// <summary>
         /// Setter-only alias so backups that used the Players name still fill Persons; reading it
@@ -38,7 +38,7 @@ namespace Dradavex.MyBoardGameCollection.Data.Objects
         }
 
         /// <summary>
-        /// True as soon as any list has an entry; a null list throws rather than counting as empty.
+        /// True as soon as any list has an entry.
         /// </summary>
         public bool HasAny()
         {

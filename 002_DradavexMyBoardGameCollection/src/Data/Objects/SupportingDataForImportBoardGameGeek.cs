@@ -7,6 +7,7 @@ using Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek;
 using Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek.Objects.UserGameResultObjects;
 using Dradavex.MyBoardGameCollection.Events;
 using Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek.Objects.UserPlayResultObjects;
+using Player = Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek.Objects.UserPlayResultObjects.Player;
 
 namespace Dradavex.MyBoardGameCollection.Data.Objects
 {
@@ -42,9 +43,8 @@ namespace Dradavex.MyBoardGameCollection.Data.Objects
 
         public bool IsAlreadyImported(Play bggPlay)
         {
-            // The notes match is a plain substring test, so play id 12 also matches notes that
-            // hold "bgg-play-id: 123".
-            if (PlaySessions.Any(x => (x.Notes ?? "").Contains("bgg-play-id: " + bggPlay.Id)))
+            // The marker ends with ".", so play id 12 does not match notes that hold "bgg-play-id: 123".
+            if (PlaySessions.Any(x => (x.Notes ?? "").Contains("bgg-play-id: " + bggPlay.Id + ".")))
                 return true;
 
             return false;
@@ -58,17 +58,17 @@ namespace Dradavex.MyBoardGameCollection.Data.Objects
             // username, name or display name.
             if (bggPlayer.Userid != "0")
             {
-                person = Persons.FirstOrDefault(x => (x.Notes ?? "").Contains("bgg-userid: " + bggPlayer.Userid));
+                person = Persons.FirstOrDefault(x => (x.Notes ?? "").Contains("bgg-userid: " + bggPlayer.Userid + "."));
             }
 
             if (person == null && !string.IsNullOrEmpty(bggPlayer.Username))
             {
-                person = Persons.FirstOrDefault(x => (x.Notes ?? "").Contains("bgg-username: " + bggPlayer.Username));
+                person = Persons.FirstOrDefault(x => (x.Notes ?? "").Contains("bgg-username: " + bggPlayer.Username + "."));
             }
 
             if (person == null && !string.IsNullOrEmpty(bggPlayer.Name))
             {
-                person = Persons.FirstOrDefault(x => (x.Notes ?? "").Contains("bgg-name: " + bggPlayer.Name));
+                person = Persons.FirstOrDefault(x => (x.Notes ?? "").Contains("bgg-name: " + bggPlayer.Name + "."));
             }
 
             if (person == null)
@@ -85,9 +85,9 @@ namespace Dradavex.MyBoardGameCollection.Data.Objects
                     Name = bggPlayer.Name ?? bggPlayer.Username ?? bggPlayer.Userid ?? "?",
                     Notes = "Created automatically for import from BoardGameGeek.\nbgg-userid: " + bggPlayer.Userid + ". bgg-username: " + bggPlayer.Username + ". bgg-name: " + bggPlayer.Name + ". bgg-imported-on: " + Helper.ConvertDateToUIString(DateTime.Now) + ".",
                 };
-                // The new person is saved with sync: false and silent: true. It is then added to
+                // The new person is saved without sync and event. It is then added to
                 // Persons so later players in the same import find it and no duplicate is created.
-                await dataRepository.UpsertAsync<Person, PersonSavedEvent>(person, sync: false, silent: true);
+                await dataRepository.UpsertAsync<Person, PersonSavedEvent>(person, suppressEvent: true, suppressSync: true);
                 Persons.Add(person);
             }
 
@@ -99,7 +99,7 @@ namespace Dradavex.MyBoardGameCollection.Data.Objects
             // This matches on the notes marker first and on the case-insensitive name second. The
             // same two-step lookup is used for collections and tags, but those read the marker
             // from Description.
-            Location location = Locations.FirstOrDefault(x => (x.Notes ?? "").Contains("bgg-location: " + bggLocation));
+            Location location = Locations.FirstOrDefault(x => (x.Notes ?? "").Contains("bgg-location: " + bggLocation + "."));
 
             if (location == null)
             {
@@ -113,7 +113,7 @@ namespace Dradavex.MyBoardGameCollection.Data.Objects
                     Name = bggLocation,
                     Notes = "Created automatically for import from BoardGameGeek.\nbgg-location: " + bggLocation + ". bgg-imported-on: " + Helper.ConvertDateToUIString(DateTime.Now),
                 };
-                await dataRepository.UpsertAsync<Location, LocationSavedEvent>(location, sync: false, silent: true);
+                await dataRepository.UpsertAsync<Location, LocationSavedEvent>(location, suppressEvent: true, suppressSync: true);
                 Locations.Add(location);
             }
 
@@ -144,7 +144,7 @@ namespace Dradavex.MyBoardGameCollection.Data.Objects
                     Name = name,
                     Description = "Created automatically for import from BoardGameGeek.\nbgg-collection: " + name.ToLowerInvariant() + ". bgg-imported-on: " + Helper.ConvertDateToUIString(DateTime.Now),
                 };
-                await dataRepository.UpsertAsync<Collection, CollectionSavedEvent>(collection, sync: false, silent: true);
+                await dataRepository.UpsertAsync<Collection, CollectionSavedEvent>(collection, suppressEvent: true, suppressSync: true);
                 Collections.Add(collection);
             }
 
@@ -155,7 +155,7 @@ namespace Dradavex.MyBoardGameCollection.Data.Objects
         {
             // Games created by this class carry the id marker in Description, not in Notes. The
             // next lookup falls back to CloudId.
-            BoardGame boardgame = BoardGames.FirstOrDefault(x => (x.Description ?? "").Contains("bgg-boardgame-id: " + bggBoardgame.Objectid));
+            BoardGame boardgame = BoardGames.FirstOrDefault(x => (x.Description ?? "").Contains("bgg-boardgame-id: " + bggBoardgame.Objectid + "."));
             if (boardgame == null)
             {
                 boardgame = BoardGames.FirstOrDefault(x => x.CloudId == bggBoardgame.Objectid);
@@ -180,7 +180,7 @@ namespace Dradavex.MyBoardGameCollection.Data.Objects
                 };
                 // The game is added to BoardGames after it is saved, so repeated plays of it reuse
                 // this object.
-                await dataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame, sync: false, silent: true);
+                await dataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame, suppressEvent: true, suppressSync: true);
                 BoardGames.Add(boardgame);
             }
 
@@ -244,7 +244,7 @@ namespace Dradavex.MyBoardGameCollection.Data.Objects
                     Name = name,
                     Description = "Created automatically for import from BoardGameGeek.\nbgg-tag: " + name.ToLowerInvariant() + ". bgg-imported-on: " + Helper.ConvertDateToUIString(DateTime.Now),
                 };
-                await dataRepository.UpsertAsync<Tag, TagSavedEvent>(tag, sync: false, silent: true);
+                await dataRepository.UpsertAsync<Tag, TagSavedEvent>(tag, suppressEvent: true, suppressSync: true);
                 Tags.Add(tag);
             }
 

@@ -58,8 +58,10 @@ namespace Dradavex.MyBoardGameCollection.Data.v1
         /// </summary>
         public async Task CloseConnection()
         {
-            await _dbConnection.CloseAsync();
+            // The pooled connection is taken before CloseAsync; after it, GetConnection would
+            // open a new pooled one that a later instance on the same file finds closed.
             _dbConnection.GetConnection()?.Dispose();
+            await _dbConnection.CloseAsync();
             _dbConnection = null;
         }
 

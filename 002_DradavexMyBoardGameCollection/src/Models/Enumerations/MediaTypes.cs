@@ -7,6 +7,7 @@ namespace Dradavex.MyBoardGameCollection.Models.Enumerations
       /// </summary>
       Image,
       Video,
-      Url
+      Url,
+      None = -1
    }
 }

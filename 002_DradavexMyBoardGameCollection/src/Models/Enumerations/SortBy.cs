@@ -9,6 +9,7 @@ namespace Dradavex.MyBoardGameCollection.Models.Enumerations
       Score_Desc = 1,
       PurchasedOn_Desc = 2,
       Year_Desc = 3,
-      Complexity_Asc = 4
+      Complexity_Asc = 4,
+      Default = Name_Asc
    }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using SQLite;
+using TableAttribute = System.ComponentModel.DataAnnotations.Schema.TableAttribute;
 using System.ComponentModel.DataAnnotations.Schema;
 using Dradavex.MyBoardGameCollection.Models.Base;
 using Dradavex.MyBoardGameCollection.Models.System;

@@ -1,6 +1,7 @@
 using System.ComponentModel.DataAnnotations.Schema;
 using Newtonsoft.Json;
 using SQLite;
+using TableAttribute = System.ComponentModel.DataAnnotations.Schema.TableAttribute;
 using Dradavex.MyBoardGameCollection.Extensions;
 using Dradavex.MyBoardGameCollection.Models.Base;
 

@@ -13,8 +13,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Dradavex.MyBoardGameCollection.Resources;
 using Dradavex.MyBoardGameCollection.ViewModels.MultiSelect;
-using Dradavex.MyBoardGameCollection.Views.TextPresent;
-using Dradavex.MyBoardGameCollection.Views.ViewBase;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -164,6 +162,8 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Base
         /// Returns the default when parameters are null, the key is absent, or the stored value is
         /// not of type T.
         /// </summary>
+        protected T GetParameterValue<T>(INavigationParameters parameters, string key) => GetParameterValue(parameters, key, default(T));
+
         protected T GetParameterValue<T>(INavigationParameters parameters, string key, T defaultValue)
         {
             if (parameters == null)
@@ -347,7 +347,9 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Base
         /// <summary>
         /// Requires IUserDialogs from the constructor, otherwise throws.
         /// </summary>
-        internal void ShowToast(string message, int secondsToShow = 4)
+        internal void ShowToast(string message, ToastPosition position) => ShowToast(message, 4, position);
+
+        internal void ShowToast(string message, int secondsToShow = 4, ToastPosition position = ToastPosition.Top)
         {
             Log("ShowToast: " + message);
             if (UserDialogs == null)
@@ -357,7 +359,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Base
 
             var config = new ToastConfig(message)
             {
-                Position = ToastPosition.Top,
+                Position = position,
                 Duration = TimeSpan.FromSeconds(secondsToShow),
                 MessageTextColor = Color.White,
                 BackgroundColor = ResourceHelper.Get<Color>("PrimaryColor")
@@ -474,6 +476,16 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Base
             {
                 Log("Navigation failed: " + result.Exception?.ToString());
             }
+        }
+
+        protected Task NavigateToAsync(string page, params (string, object)[] parameters)
+        {
+            var navigationParameters = new NavigationParameters();
+            foreach (var (key, value) in parameters)
+            {
+                navigationParameters.Add(key, value);
+            }
+            return NavigateToAsync(page, navigationParameters);
         }
 
         protected async Task NavigateToReplacingCurrentPageAsync(string page, INavigationParameters navigationParameters = null)

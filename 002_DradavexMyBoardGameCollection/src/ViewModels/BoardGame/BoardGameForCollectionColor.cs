@@ -1,7 +1,7 @@
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Xamarin.Forms;
 
-namespace Dradavex.MyBoardGameCollection.ViewModels.BoardGame
+namespace Dradavex.MyBoardGameCollection.ViewModels.BoardGames
 {
     /// <summary>
     /// A collection entry drawn in its assigned colour; these plain properties raise no change

@@ -33,11 +33,24 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.CollectionList
         };
         #endregion
         
+        public CollectionForList()
+        {
+        }
+
+        public CollectionForList(Collection collection)
+        {
+            Id = collection.Id;
+            Name = collection.Name;
+            Description = collection.Description;
+        }
+
         #region Properties
 
         public string Name { get => GetValue<string>(); set => SetValue(value); }
 
         public string Description { get => GetValue<string>(); set => SetValue(value); }
+
+        public System.Collections.Generic.IList<string> BoardGames { get; set; }
 
         #endregion        
     }

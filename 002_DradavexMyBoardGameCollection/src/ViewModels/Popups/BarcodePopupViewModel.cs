@@ -10,7 +10,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Popups
 	{
 		public string Barcode { get => GetValue<string>(); set => SetValue(value); }
 
-		protected BarcodePopupViewModel(INavigationService navigationService)
+		public BarcodePopupViewModel(INavigationService navigationService)
 			: base(navigationService)
 		{
 		}

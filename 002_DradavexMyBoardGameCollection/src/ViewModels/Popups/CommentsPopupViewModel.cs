@@ -6,7 +6,6 @@ using Prism.Events;
 using Prism.Navigation;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.CloudService;
-using Dradavex.MyBoardGameCollection.Services;
 using Dradavex.MyBoardGameCollection.Mappers;
 using Dradavex.MyBoardGameCollection.CloudService.Objects;
 using Dradavex.MyBoardGameCollection.Extensions;

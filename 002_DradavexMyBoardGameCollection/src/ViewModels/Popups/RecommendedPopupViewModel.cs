@@ -8,11 +8,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Dradavex.MyBoardGameCollection.CloudService;
-using Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek.Objects.CollectionObjects;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.ViewModels.BoardGameDetail;
-using Dradavex.MyBoardGameCollection.ViewModels.BoardGameList;
-using Dradavex.MyBoardGameCollection.ViewModels.SearchOnline;
 
 namespace Dradavex.MyBoardGameCollection.ViewModels.Popups
 {

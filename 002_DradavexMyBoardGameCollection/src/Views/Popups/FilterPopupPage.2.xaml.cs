@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dradavex.MyBoardGameCollection.Views.Popups
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FilterPopupPage : BasePopupPage
     {
 
