@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using AndroidHost;
+using Xunit;
+
+// The app and its stand-ins keep one UI loop and static state per process, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Dradavex.MyBoardGameCollection.Tests
+{
+    /// <summary>Starts the app through MainActivity on a new data folder, as a user's first start does.</summary>
+    public abstract class AppTest : IDisposable
+    {
+        protected readonly string DataDir = Path.Combine(Path.GetTempPath(), "mbgc-test-" + Guid.NewGuid().ToString("N"));
+        protected readonly Driver Phone;
+
+        protected AppTest()
+        {
+            Phone = new Driver(DataDir);
+            Phone.Start();
+        }
+
+        public virtual void Dispose()
+        {
+            if (!Phone.IsFinished)
+                Phone.Stop();
+        }
+    }
+}
