@@ -194,6 +194,8 @@ namespace Dradavex.MyBoardGameCollection
       containerRegistry.RegisterForNavigation<Views.Popups.LoanPopupPage, ViewModels.Popups.LoanPopupViewModel>(Popup.Loan);
       containerRegistry.RegisterForNavigation<Views.Popups.StatisticsPopupPage, ViewModels.Popups.StatisticsPopupViewModel>(Popup.Statistics);
       containerRegistry.RegisterForNavigation<Views.Popups.UserProfilePopupPage, ViewModels.Popups.UserProfilePopupViewModel>(Popup.UserProfile);
+      containerRegistry.RegisterForNavigation<Views.Popups.RedditPostsPopupPage, ViewModels.Popups.RedditPostsPopupViewModel>(Popup.RedditPosts);
+      containerRegistry.RegisterForNavigation<Views.Popups.CarouselPopupPage, ViewModels.Popups.CarouselPopupViewModel>(Popup.Carousel);
       // Tabs of MainPage: their models come from ViewModelLocator.AutowireViewModel in XAML.
       ViewModelLocationProvider.Register<Views.BoardGameSearchPage, ViewModels.BoardGameSearchViewModel>();
       ViewModelLocationProvider.Register<Views.BoardGameListPage, ViewModels.BoardGameListViewModel>();

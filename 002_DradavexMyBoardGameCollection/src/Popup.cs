@@ -24,6 +24,8 @@ namespace Dradavex.MyBoardGameCollection
         public static readonly string Loan = "LoanPopupPage";
         public static readonly string Statistics = "StatisticsPopupPage";
         public static readonly string UserProfile = "UserProfilePopupPage";
+        public static readonly string RedditPosts = "RedditPostsPopupPage";
+        public static readonly string Carousel = "CarouselPopupPage";
     }
 
     /// <summary>

@@ -8,7 +8,9 @@ using Acr.UserDialogs;
 using Android.Content;
 using Android.OS;
 using Android.Widget;
+using Dradavex.MyBoardGameCollection.CloudService;
 using Dradavex.MyBoardGameCollection.Droid;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms.Platform.Android;
 using ZXing.Net.Mobile.Forms;
@@ -19,12 +21,29 @@ namespace AndroidHost
     {
         int _toasts, _userToasts, _requests, _uris, _errors;
 
+        /// <summary>Base URL of the local server (stubs/Server) that the app's web service settings point at; started once per process,
+        /// unless MBGC_SERVER names a running one (several hosts on one account share it).</summary>
+        public static string ServerUrl { get; }
+
+        static Driver()
+        {
+            ServerUrl = Environment.GetEnvironmentVariable("MBGC_SERVER")?.TrimEnd('/') ?? global::Server.Program.Start();
+            CloudServiceSettings.BoardGameGeekApi = CloudServiceSettings.BoardGameGeekWww = CloudServiceSettings.BoardGameGeek = CloudServiceSettings.CleverGamer
+                = CloudServiceSettings.Content = CloudServiceSettings.BoardGameAtlas = ServerUrl;
+            CloudServiceSettings.AppPortal = CloudServiceSettings.ApiService = ServerUrl + "/";
+        }
+
         /// <param name="dataDirectory">The app's files (database, preferences, backups).</param>
         public Driver(string dataDirectory)
         {
             Android.App.Application.DataRoot = Path.GetFullPath(dataDirectory);
             Directory.CreateDirectory(Android.App.Application.DataRoot);
+            // Another phone: the sign-in held in memory by the last one's app is not its.
+            if (s_phones++ > 0)
+                Dradavex.MyBoardGameCollection.App.SetUserContext(null);
         }
+
+        static int s_phones;
 
         public MainActivity Activity { get; private set; }
 
@@ -33,6 +52,8 @@ namespace AndroidHost
         /// <summary>Launches the app as the launcher does: create, start, resume; returns once idle.</summary>
         public void Start()
         {
+            // A new process has no popups: drop any a stopped app left behind.
+            Looper.MainLooper.Invoke(() => { PopupNavigation.Instance.PopAllAsync(false); });
             Activity = new MainActivity();
             Activity.PerformCreate(null);
             Activity.PerformStart();
@@ -55,7 +76,7 @@ namespace AndroidHost
             Start();
         }
 
-        /// <summary>Waits until the UI loop is idle and no loading indicator is shown.</summary>
+        /// <summary>Waits until the UI loop and the local server are idle and no loading indicator is shown.</summary>
         public bool WaitIdle(double seconds = 30)
         {
             var end = DateTime.UtcNow.AddSeconds(seconds);
@@ -64,7 +85,7 @@ namespace AndroidHost
                 var left = end - DateTime.UtcNow;
                 if (left <= TimeSpan.Zero || !Looper.MainLooper.WaitIdle(TimeSpan.FromMilliseconds(200), left))
                     return false;
-                if (UserDialogs.LoadingText == null)
+                if (UserDialogs.LoadingText == null && global::Server.Program.IsQuiet(TimeSpan.FromMilliseconds(500)))
                     return true;
                 System.Threading.Thread.Sleep(50);
             }
@@ -220,11 +241,19 @@ namespace AndroidHost
 
         void Act(string key, Func<Target, bool> can, Action<Target> act)
         {
+            // "key#n" is the n-th of several matches (e.g. a field repeated in each list row).
+            var hash = key.LastIndexOf('#');
+            var skip = 0;
+            if (hash > 0 && int.TryParse(key.Substring(hash + 1), out var n) && n > 0)
+            {
+                skip = n - 1;
+                key = key.Substring(0, hash);
+            }
             Looper.MainLooper.Invoke(() =>
             {
                 var targets = ScreenText.Read(Headless.VisiblePages).Targets.Where(can).ToList();
-                var target = targets.FirstOrDefault(t => t.Keys.Any(k => string.Equals(k, key, StringComparison.OrdinalIgnoreCase)))
-                    ?? targets.FirstOrDefault(t => t.Keys.Any(k => k.IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0))
+                var target = targets.Where(t => t.Keys.Any(k => string.Equals(k, key, StringComparison.OrdinalIgnoreCase))).Skip(skip).FirstOrDefault()
+                    ?? targets.Where(t => t.Keys.Any(k => k.IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0)).Skip(skip).FirstOrDefault()
                     ?? throw new ArgumentException("nothing on screen matches '" + key + "'");
                 act(target);
             });

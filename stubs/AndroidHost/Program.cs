@@ -7,7 +7,7 @@ namespace AndroidHost
     public static class Program
     {
         const string Help = "commands: tap <text> | type <field> <text> | pick <field> <item> | answer <choice or text> | back | link <url> | scan <code> | screen | quit\n"
-            + "(a field or item with spaces goes in double quotes)";
+            + "(a field or item with spaces goes in double quotes; field#2 is the second of several matches)";
 
         public static int Main(string[] args)
         {

@@ -75,7 +75,8 @@ namespace AndroidHost
 
         void ReadChrome(List<Page> pages, Page top)
         {
-            Add("== " + (top.Title ?? "") + " ==");
+            // The bar shows the title of the navigation page's current page (a tabbed page's own title, not its tab's).
+            Add("== " + ((pages.OfType<NavigationPage>().LastOrDefault()?.CurrentPage ?? top).Title ?? "") + " ==");
             if (pages.OfType<NavigationPage>().Any(n => n.Navigation.NavigationStack.Count > 1))
                 Add("(back: previous page)");
             foreach (var item in pages.SelectMany(p => p.ToolbarItems).Distinct())
@@ -110,7 +111,7 @@ namespace AndroidHost
             switch (source)
             {
                 case FileImageSource f: return System.IO.Path.GetFileNameWithoutExtension(f.File);
-                case FontImageSource g: return g.Glyph;
+                case FontImageSource g: return g.Glyph?.Length == 1 && g.Glyph[0] >= '\uE000' && g.Glyph[0] <= '\uF8FF' ? "glyph " + ((int)g.Glyph[0]).ToString("X4") : g.Glyph;
                 case UriImageSource u: return "image " + u.Uri;
                 default: return null;
             }
@@ -196,6 +197,22 @@ namespace AndroidHost
                 case TimePicker time:
                     AddTarget("time " + (NameOf(time) ?? "") + ": " + time.Time, NameOf(time), LabelBefore()).Pick = s => time.Time = TimeSpan.Parse(s);
                     return;
+                case TableView table:
+                    foreach (var section in table.Root)
+                    {
+                        Add("# " + section.Title);
+                        foreach (var cell in section)
+                        {
+                            if (cell is ViewCell viewCell)
+                                ReadElement(viewCell.View);
+                            else if (cell is TextCell textCell)
+                                AddTarget(textCell.Text + (string.IsNullOrEmpty(textCell.Detail) ? "" : " | " + textCell.Detail), textCell.Text).Tap = () => textCell.Command?.Execute(textCell.CommandParameter);
+                        }
+                    }
+                    return;
+                case ZXing.Net.Mobile.Forms.ZXingBarcodeImageView barcode:
+                    Add(barcode.Matrix == null ? "(no barcode)" : "barcode " + barcode.BarcodeFormat + ": " + barcode.BarcodeValue);
+                    return;
                 case ActivityIndicator busy:
                     if (busy.IsRunning)
                         Add("(busy)");
@@ -219,9 +236,16 @@ namespace AndroidHost
                     if (items.RemainingItemsThreshold >= 0)
                         AddTarget("[more]", "more", "load more").Tap = items.SendRemainingItemsThresholdReached;
                     return;
+                case RefreshView refresh when refresh.Command != null:
+                    // Pull to refresh: setting IsRefreshing runs the view's command.
+                    AddTarget("[pull to refresh]", "pull to refresh").Tap = () => refresh.IsRefreshing = true;
+                    break;
                 case Image image when GestureTap(image) != null:
                     var imageName = NameOf(image) ?? ImageName(image.Source) ?? "image";
-                    AddTarget("[" + imageName + "]", imageName, ImageName(image.Source)).Tap = GestureTap(image);
+                    // A tappable icon is also found by the text of a label beside it (e.g. a die over "d6"); a light grey glyph reads as greyed.
+                    var beside = (image.Parent as IElementController)?.LogicalChildren.OfType<Label>().FirstOrDefault()?.Text;
+                    var greyed = image.Source is FontImageSource glyph && glyph.Color == Color.LightGray ? " (greyed)" : "";
+                    AddTarget("[" + imageName + "]" + greyed, imageName, ImageName(image.Source), beside).Tap = GestureTap(image);
                     return;
             }
             if (ReadOtherControl(element))
@@ -258,7 +282,10 @@ namespace AndroidHost
             var tapItem = type.GetMethod("TapItem", new[] { typeof(object) });
             if (itemsSource != null && itemTemplate != null && typeof(DataTemplate).IsAssignableFrom(itemTemplate.PropertyType))
             {
-                ReadRows(element, itemsSource.GetValue(element) as IEnumerable, (DataTemplate)itemTemplate.GetValue(element), false,
+                var template = (DataTemplate)itemTemplate.GetValue(element);
+                if (type.GetProperty("SelectedItemTemplate")?.GetValue(element) is DataTemplate selected && type.GetProperty("SelectedItems")?.GetValue(element) is IList chosen)
+                    template = new SelectedTemplate { Normal = template, Selected = selected, Chosen = chosen };
+                ReadRows(element, itemsSource.GetValue(element) as IEnumerable, template, false,
                     (item, group, index) => tapItem?.Invoke(element, new[] { item }));
                 return true;
             }
@@ -369,6 +396,9 @@ namespace AndroidHost
                 rowTarget.Keys.AddRange(inner.Keys);
                 Targets.Remove(inner);
             }
+            // A row's own text selects the row, not an icon in it that is also found by that text.
+            foreach (var inner in Targets.Skip(targetsBefore))
+                inner.Keys.RemoveAll(k => rowTarget.Keys.Contains(k));
             Targets.Add(rowTarget);
         }
 
@@ -376,6 +406,15 @@ namespace AndroidHost
         {
             var tap = view?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
             return tap == null ? (Action)null : () => tap.SendTapped(view);
+        }
+
+        // Selected rows of a list with a SelectedItemTemplate are shown with that template.
+        sealed class SelectedTemplate : DataTemplateSelector
+        {
+            public DataTemplate Normal, Selected;
+            public IList Chosen;
+
+            protected override DataTemplate OnSelectTemplate(object item, BindableObject container) => Chosen.Contains(item) ? Selected : Normal;
         }
     }
 }

@@ -121,6 +121,7 @@ namespace Prism.Navigation
         // Popups opened by navigation; when one is closed elsewhere (background, back button) the
         // callbacks still run.
         private static readonly HashSet<PopupPage> Popups = new HashSet<PopupPage>();
+        private static bool _popping;
         private readonly Page _page;
 
         static PageNavigationService()
@@ -224,7 +225,9 @@ namespace Prism.Navigation
             }
             else if (Root().CurrentPage == page)
             {
-                await Root().PopAsync();
+                _popping = true;
+                try { await Root().PopAsync(); }
+                finally { _popping = false; }
             }
             else
             {
@@ -242,11 +245,24 @@ namespace Prism.Navigation
             Destroy(e.Page);
         }
 
+        // The device's back key pops the navigation page itself; the pages are told as on a GoBack.
+        private static void OnSystemPopped(object sender, NavigationEventArgs e)
+        {
+            if (_popping)
+                return;
+            var parameters = new NavigationParameters();
+            Notify(e.Page, parameters, false);
+            Notify(Top(), parameters, true);
+            Destroy(e.Page);
+        }
+
         private static async Task<Page> Create(string name, INavigationParameters parameters)
         {
             if (!Routes.TryGetValue(name, out var type))
                 throw new KeyNotFoundException($"No page is registered for navigation as '{name}'.");
             var page = (Page)ActivatorUtilities.CreateInstance(Container, type);
+            if (page is NavigationPage navigationPage)
+                navigationPage.Popped += OnSystemPopped;
             if (ViewModelLocator.GetAutowireViewModel(page) == null)
                 ViewModelLocator.SetAutowireViewModel(page, true);
             if (page.BindingContext is IInitializeAsync initialize)

@@ -14,8 +14,10 @@ namespace Dradavex.MyBoardGameCollection.Tests
         protected readonly string DataDir = Path.Combine(Path.GetTempPath(), "mbgc-test-" + Guid.NewGuid().ToString("N"));
         protected readonly Driver Phone;
 
-        protected AppTest()
+        /// <param name="consentGiven">False plays a first start, where the consent popup opens; true skips it.</param>
+        protected AppTest(bool consentGiven = true)
         {
+            App.ConsentGiven = consentGiven;
             Phone = new Driver(DataDir);
             Phone.Start();
         }

@@ -252,6 +252,10 @@ namespace Dradavex.MyBoardGameCollection.Data
 			{
 				await UpdateAsync<PlaySessionPlayer>(x => x.PlayerId == id, x => x.PlayerId = null, false, false);
 			}
+			else if (typeof(T) == typeof(PlaySession))
+			{
+				await DeleteAsync<PlaySessionPlayer>(x => x.PlaySessionId == id, false, false);
+			}
 			else if (typeof(T) == typeof(Tag))
 			{
 				// Tags are not referenced by a foreign key. They live as BoardGameLink rows with

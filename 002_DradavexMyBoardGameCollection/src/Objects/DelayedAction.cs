@@ -22,9 +22,10 @@ namespace Dradavex.MyBoardGameCollection.Objects
 
         private void StopSearchTimer()
         {
-            // On UWP the running timer is never aborted.
+            // On UWP the running timer is never stopped. Elsewhere a timer no longer current does
+            // nothing when it wakes (Thread.Abort throws on .NET Core and later).
             if (Device.RuntimePlatform != "UWP" && _searchTimerThread != null)
-                _searchTimerThread.Abort();
+                _searchTimerThread = null;
         }
 
         private void StartSearchTimer()
@@ -38,16 +39,19 @@ namespace Dradavex.MyBoardGameCollection.Objects
             _searchTimerThread = new Thread(() =>
             {
                 Thread.Sleep(DelayTime);
+                var timer = Thread.CurrentThread;
 
                 if (ExecuteOnUIThread)
                 {
                     Device.BeginInvokeOnMainThread(() =>
                     {
+                        if (_searchTimerThread != timer)
+                            return;
                         Action();
                         _searchTimerThread = null;
                     });
                 }
-                else
+                else if (_searchTimerThread == timer)
                 {
                     Action();
                     _searchTimerThread = null;

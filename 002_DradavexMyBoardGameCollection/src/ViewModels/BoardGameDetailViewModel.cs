@@ -157,6 +157,8 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
         public System.Windows.Input.ICommand ShowPopupTagsCommand => GetCommand(async () => { await ShowTextPopup(AppResources.Tags, Item.Tags, false); }, nameof(ShowPopupTagsCommand));
 
         public System.Windows.Input.ICommand ShowCurrentImageCommand => GetCommand(async () => { await ShowCurrentImage(); }, nameof(ShowCurrentImageCommand));
+        public System.Windows.Input.ICommand ShowCarouselCommand => GetCommand(async () => { await NavigateToAsync(Popup.Carousel, ("boardgame-id", Item.Id), ("media", Item.MediaImages), ("main-url", Item.ImageUrl), ("url", Item.MediaImages[CurrentImageIndex].Url)); }, nameof(ShowCarouselCommand));
+        public System.Windows.Input.ICommand ActionRedditCommand => GetCommand(async () => { await NavigateToAsync(Popup.RedditPosts, ("name", Item.Name)); }, nameof(ActionRedditCommand));
 
         public System.Windows.Input.ICommand ActionBarcodeCommand => GetCommand(async () => { await ActionBarcode(); }, nameof(ActionBarcodeCommand));
         public System.Windows.Input.ICommand ActionShareCommand => GetCommand(async () => { await ActionShare(); }, nameof(ActionShareCommand));

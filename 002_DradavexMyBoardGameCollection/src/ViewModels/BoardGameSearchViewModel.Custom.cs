@@ -466,7 +466,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 			}
 
 			string barcode;
-			if (this.HasParameterValue(parameters, "barcode", out barcode))
+			if (this.HasParameterValue(parameters, "barcode", out barcode) && !string.IsNullOrEmpty(barcode))
 			{
 				Device.BeginInvokeOnMainThread(async () =>
 				{
@@ -939,11 +939,6 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 			if (SearchOptions.Page <= 1)
 			{
 				Items = null;
-			}
-
-			if (SearchOptions.Page > 1)
-			{
-				return Items;
 			}
 
 			Helper.LogDebug("SearchItems");

@@ -41,6 +41,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             var stopwatch = Stopwatch.StartNew();
 
             Helper.LogDebug("==>> ==>> MainViewModel.UpdateDatabase");
+            await DataRepository.EnsureDatabaseExists();
 
             // The progress dialog appears only when migration is needed and the old database holds
             // data; an empty one is skipped.

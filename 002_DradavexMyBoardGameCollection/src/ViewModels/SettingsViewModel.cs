@@ -421,6 +421,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             {
                 Crashes.TrackError(e);
                 Helper.LogDebug(e);
+                ShowToast("Restore Failed", 2);
             }
             finally
             {

@@ -5,6 +5,7 @@ using Acr.UserDialogs;
 using Newtonsoft.Json;
 using Prism.Events;
 using Prism.Navigation;
+using Dradavex.MyBoardGameCollection.Events;
 using Dradavex.MyBoardGameCollection.Objects.Enumerations;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 
@@ -21,6 +22,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 		public ToolHealthTrackerViewModel(INavigationService navigationService, IEventAggregator eventAggregator, IUserDialogs userDialogs)
 			: base(navigationService, eventAggregator, userDialogs)
 		{
+			SubscribeEvent<RemoveTrackerEvent, string>(OnRemoveTracker);
 		}
 
 		public override void OnNavigatedTo(INavigationParameters parameters)

@@ -1,7 +1,10 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Identity.Client;
 using Microsoft.Identity.Client.Extensibility;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 
 namespace Dradavex.MyBoardGameCollection.CloudService.Auth
@@ -15,6 +18,8 @@ namespace Dradavex.MyBoardGameCollection.CloudService.Auth
         const string ClientId = "myboardgamecollection";
         static readonly string[] Scopes = { "myboardgamecollection/user" };
         static IPublicClientApplication _client;
+
+        static string CacheFile => Path.Combine(FileSystem.AppDataDirectory, "msal.cache");
 
         static IPublicClientApplication Client
         {
@@ -32,6 +37,22 @@ namespace Dradavex.MyBoardGameCollection.CloudService.Auth
                     }
 
                     _client = builder.Build();
+                    try
+                    {
+                        // Off-device MSAL keeps tokens in memory only: the cache goes to the app's data folder, so a sign-in lasts.
+                        _client.UserTokenCache.SetBeforeAccess(a => a.TokenCache.DeserializeMsalV3(File.Exists(CacheFile) ? File.ReadAllBytes(CacheFile) : null, true));
+                        _client.UserTokenCache.SetAfterAccess(a =>
+                        {
+                            if (a.HasStateChanged)
+                            {
+                                File.WriteAllBytes(CacheFile, a.TokenCache.SerializeMsalV3());
+                            }
+                        });
+                    }
+                    catch (PlatformNotSupportedException)
+                    {
+                        // On devices MSAL keeps the cache itself.
+                    }
                 }
 
                 return _client;

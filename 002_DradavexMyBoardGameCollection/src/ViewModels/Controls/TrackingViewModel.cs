@@ -117,7 +117,6 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Controls
             this.Timer.Stop();
             // Example: taps of +5, +1 and -1 are stored as a single change of +5.
             this.ChangeHistory.Add(new Tuple<DateTime, int>(this.TimerStartedOn, this.TimerChange));
-            this.PublishEvent<RemoveTrackerEvent, string>(TrackerId);
 
             Helper.LogDebug($"******* ******* Change: {this.TimerChange}");
         }

@@ -81,6 +81,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Popups
             Description = GetParameterValue<string>(parameters, "description");
             ImageUrl = GetParameterValue<string>(parameters, "url");
             ImageUrlThumb = GetParameterValue<string>(parameters, "url-thumb");
+            RaisePropertyChanged(nameof(ShowMarkMainButton));
         }
     }
 }

@@ -1,0 +1,142 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace Dradavex.MyBoardGameCollection.Tests
+{
+    public class MyGamesTests : AppTest
+    {
+        public MyGamesTests()
+        {
+            // The first visit asks for the collection; the consent popup comes 2 s after a page opens.
+            Phone.Tap("My Games");
+            Phone.Answer("Owned");
+            Thread.Sleep(2500);
+            while (Lines.Contains("[Yes]"))
+                Phone.Tap("Yes");
+            Phone.Screen();
+        }
+
+        List<string> Lines => Phone.Read().Lines.Select(l => l.Trim()).ToList();
+
+        List<string> Rows => Lines.Where(l => l.StartsWith("- ")).ToList();
+
+        static void Until(System.Func<bool> done)
+        {
+            for (var i = 0; i < 50 && !done(); i++)
+                Thread.Sleep(100);
+        }
+
+        void Add(string name, string minPlayers, string maxPlayers)
+        {
+            Phone.Tap("fab");
+            Phone.Type("Name", name);
+            Phone.Type("Min players", minPlayers);
+            Phone.Type("Max players", maxPlayers);
+            Phone.Tap("Save");
+        }
+
+        [Fact]
+        public void CustomGameNeedsANameAndItsEditsAreKeptAfterARestart()
+        {
+            Phone.Tap("fab");
+            Phone.Tap("Save");
+            Assert.Contains("toast: Collection & Name are required", Phone.Screen());
+            Phone.Type("Name", "Test Game");
+            Phone.Tap("Save");
+            Assert.Equal(new[] { "- Test Game" }, Rows);
+
+            Phone.Tap("Test Game");
+            Phone.Tap("Edit");
+            Phone.Type("Year", "2001");
+            Phone.Type("Min players", "2");
+            Phone.Type("Max players", "4");
+            Phone.Tap("Tags");
+            Phone.Tap("NEW");
+            Phone.Answer("coop");
+            Phone.Tap("coop");
+            Phone.Tap("Select");
+            Phone.Back();
+            // Leaving saves; the detail page reloads once the save (and its sync check) is done.
+            Until(() => Lines.Contains("2001"));
+            Phone.Restart();
+            Phone.Tap("My Games");
+            Assert.Equal(new[] { "- Test Game (2001) | 2-4 players | coop" }, Rows);
+        }
+
+        [Fact]
+        public void FilterOnPlayersHidesGamesThatDoNotFitAndClearShowsThem()
+        {
+            Add("Duel", "1", "2");
+            Add("Party", "3", "6");
+            Phone.Tap("glyph F236");
+            Phone.Type("Players", "3");
+            Phone.Tap("Apply");
+            Assert.Equal(new[] { "- Party | 3-6 players" }, Rows);
+            Phone.Tap("glyph F236");
+            Phone.Tap("Clear");
+            Phone.Tap("Apply");
+            Assert.Equal(new[] { "- Duel | 1-2 players", "- Party | 3-6 players" }, Rows);
+        }
+
+        [Fact]
+        public void RandomOpensAListedGameAndExportWritesTheListedRows()
+        {
+            Add("Duel", "1", "2");
+            Add("Party, Deluxe", "3", "6");
+            Phone.Tap("RANDOM");
+            Assert.Matches(@"^== (Duel|Party, Deluxe)\b", Lines[0]);
+            Phone.Back();
+
+            Phone.Tap("EXPORT");
+            Phone.Answer("games.csv");
+            // The file is written off the UI thread, then handed to the share sheet.
+            Match share = Match.Empty;
+            for (var i = 0; i < 50 && !share.Success; i++, Thread.Sleep(100))
+                share = Regex.Match(Phone.Screen(), @"device: share file (\S+games\.csv)");
+            Assert.Equal(new[] { "Duel,0,,,,1-2 players,,", "Party. Deluxe,0,,,,3-6 players,," }, System.IO.File.ReadAllLines(share.Groups[1].Value));
+        }
+
+        [Fact]
+        public void SortAndLetterJumpArePremiumAndOpenThePurchasePopup()
+        {
+            Add("Duel", "1", "2");
+            Phone.Tap("glyph F4BA");
+            Phone.Answer("Year ↓");
+            Assert.Contains("Upgrade to premium", Lines);
+            Phone.Tap("Close");
+            Phone.Tap("D");
+            Assert.Contains("Upgrade to premium", Lines);
+            Phone.Tap("Close");
+        }
+
+        [Fact]
+        public void LoanToANewPersonAndAScannedBarcodeShowOnTheGame()
+        {
+            Add("Duel", "1", "2");
+            Phone.Tap("Duel");
+            Phone.Tap("Loan");
+            Phone.Pick("Loaned by", "NEW");
+            Phone.Answer("Ann");
+            // The new person is selected by a continuation off the UI thread.
+            Until(() => Lines.Contains("picker: Ann v"));
+            Phone.Tap("Save");
+            Until(() => Lines.Contains("Ann"));
+            Assert.Contains("Ann", Lines);
+
+            Phone.Tap("Edit");
+            Phone.Tap("Scan");
+            Phone.Scan("4006381333931");
+            Phone.Back();
+            // The button shows the popup once the saved barcode has reached the detail page.
+            Until(() =>
+            {
+                Phone.Tap("Barcode");
+                return Lines.Contains("barcode EAN_13: 4006381333931");
+            });
+            Assert.Contains("barcode EAN_13: 4006381333931", Lines);
+        }
+    }
+}

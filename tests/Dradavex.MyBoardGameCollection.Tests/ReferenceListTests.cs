@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Dradavex.MyBoardGameCollection.Data;
+using Dradavex.MyBoardGameCollection.Data.v1;
+using Dradavex.MyBoardGameCollection.Events;
+using Dradavex.MyBoardGameCollection.Models.Enumerations;
+using Dradavex.MyBoardGameCollection.Models.User;
+using Prism.Events;
+using Xunit;
+using V1 = Dradavex.MyBoardGameCollection.Data.v1.Models;
+
+namespace Dradavex.MyBoardGameCollection.Tests
+{
+    public class ReferenceListTests : AppTest
+    {
+        void Open(string menu)
+        {
+            Phone.Tap("More");
+            Phone.Tap(menu);
+        }
+
+        [Theory]
+        [InlineData("Manage your collections", "Owned,Wishlist,Played")]
+        [InlineData("Manage the languages", "English")]
+        [InlineData("Manage the places", "")]
+        [InlineData("Manage the people", "")]
+        [InlineData("Manage your tags", "")]
+        public void ListAddRenameKeepDelete(string menu, string seeds)
+        {
+            Open(menu);
+            var screen = Phone.Screen();
+            foreach (var seed in seeds.Split(',').Where(s => s.Length > 0))
+                Assert.Single(screen.Split('\n'), l => l.StartsWith("- " + seed));
+            Phone.Tap("fab");
+            Phone.Type("Name", "");
+            Phone.Tap("Add");
+            Assert.Contains("toast: Name is required", Phone.Screen());
+            Phone.Tap("fab");
+            Phone.Type("Name", "Family");
+            Phone.Tap("Add");
+            Assert.Contains("- Family", Phone.Screen());
+            Phone.Tap("Family");
+            Phone.Type("Name", "Family2");
+            Phone.Back();
+            Phone.Restart();
+            Open(menu);
+            Assert.Contains("- Family2", Phone.Screen());
+            Phone.Tap("Family2");
+            Phone.Tap("Delete");
+            Phone.Tap("Yes");
+            Assert.DoesNotContain("Family2", Phone.Screen());
+        }
+
+        [Fact]
+        public async Task CollectionColourAndBoardGames()
+        {
+            using (var r = new DataRepository(new EventAggregator()))
+                await r.UpsertAsync<BoardGame, BoardGameSavedEvent>(new BoardGame { Name = "Catan" });
+            Open("Manage your collections");
+            Phone.Tap("fab");
+            Phone.Type("Name", "Family");
+            Phone.Type("Color on search page", "#FF0000");
+            Phone.Tap("Add");
+            Phone.Tap("Family");
+            Phone.Tap("board games");
+            Phone.Tap("Catan (?)");
+            Phone.Tap("Select");
+            Phone.Restart();
+            Open("Manage your collections");
+            Phone.Tap("Family");
+            var screen = Phone.Screen();
+            Assert.Contains("[#FFFF0000]", screen);
+            Assert.Contains("1 board games", screen);
+            Phone.Tap("Delete");
+            Phone.Tap("Yes");
+            using (var r = new DataRepository(new EventAggregator()))
+                Assert.Null((await r.GetAsync<BoardGame>()).Single().CollectionId);
+        }
+
+        [Fact]
+        public async Task DeletesClearWhatPointsAtTheItem()
+        {
+            using (var r = new DataRepository(new EventAggregator()))
+            {
+                var language = (await r.UpsertAsync<Language, LanguageSavedEvent>(new Language { Name = "Dutch" })).Item;
+                var location = (await r.UpsertAsync<Location, LocationSavedEvent>(new Location { Name = "Club" })).Item;
+                var person = (await r.UpsertAsync<Person, PersonSavedEvent>(new Person { Name = "Ann" })).Item;
+                var tag = (await r.UpsertAsync<Tag, TagSavedEvent>(new Tag { Name = "Fun" })).Item;
+                var link = new BoardGameLink { LinkType = LinkTypes.Tag, LinkId = tag.Id };
+                await r.UpsertAsync<BoardGame, BoardGameSavedEvent>(new BoardGame { Name = "Catan", LanguageId = language.Id, LinkItems = new List<BoardGameLink> { link } });
+                await r.UpsertAsync<PlaySession, PlaySessionSavedEvent>(new PlaySession { LocationId = location.Id });
+                await r.UpsertAsync<PlaySessionPlayer, PlaySessionPlayerSavedEvent>(new PlaySessionPlayer { PlayerId = person.Id });
+                await r.DeleteAsync<Language, LanguageDeletedEvent>(language);
+                await r.DeleteAsync<Location, LocationDeletedEvent>(location);
+                await r.DeleteAsync<Person, PersonDeletedEvent>(person);
+                await r.DeleteAsync<Tag, TagDeletedEvent>(tag);
+            }
+            using (var r = new DataRepository(new EventAggregator()))
+            {
+                Assert.Null((await r.GetAsync<BoardGame>()).Single().LanguageId);
+                Assert.Null((await r.GetAsync<PlaySession>()).Single().LocationId);
+                Assert.Null((await r.GetAsync<PlaySessionPlayer>()).Single().PlayerId);
+                Assert.False(await r.HasAsync<BoardGameLink>());
+            }
+        }
+
+        [Fact]
+        public async Task V1DatabaseWithDataIsMigrated()
+        {
+            var path = Repository.DatabaseLocation;
+            Phone.Stop();
+            File.Delete(path + ".migrated");
+            File.Delete(path);
+            using (var v1 = new SQLite.SQLiteConnection(path))
+            {
+                foreach (var type in new[] { typeof(V1.Collection), typeof(V1.BoardGame), typeof(V1.Language), typeof(V1.Location), typeof(V1.Player), typeof(V1.Tag), typeof(V1.Media), typeof(V1.PlaySession), typeof(V1.PlaySessionPlayer) })
+                    v1.CreateTable(type);
+                v1.Insert(new V1.Collection { Id = "c1", Name = "Shelf" });
+                v1.Insert(new V1.BoardGame { Id = "b1", Name = "The Catan", CollectionId = "c1" });
+            }
+            Phone.Start();
+            Open("Manage your collections");
+            Assert.Contains("- Shelf", Phone.Screen());
+            using (var r = new DataRepository(new EventAggregator()))
+                Assert.Equal("The Catan", (await r.GetAsync<BoardGame>()).Single().Name);
+        }
+    }
+}
