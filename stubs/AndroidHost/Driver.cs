@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Acr.UserDialogs;
 using Android.Content;
@@ -52,13 +53,27 @@ namespace AndroidHost
         /// <summary>Launches the app as the launcher does: create, start, resume; returns once idle.</summary>
         public void Start()
         {
-            // A new process has no popups: drop any a stopped app left behind.
-            Looper.MainLooper.Invoke(() => { PopupNavigation.Instance.PopAllAsync(false); });
+            ResetProcessState();
             Activity = new MainActivity();
             Activity.PerformCreate(null);
             Activity.PerformStart();
             Activity.PerformResume();
             WaitIdle();
+        }
+
+        /// <summary>A new process has none of what a stopped app left behind: popups, dialogs, the statics the app fills lazily.</summary>
+        static void ResetProcessState()
+        {
+            Looper.MainLooper.Invoke(() =>
+            {
+                PopupNavigation.Instance.PopAllAsync(false);
+                foreach (var dialog in UserDialogs.Open)
+                    dialog.Cancel();
+                foreach (var dialog in PageDialog.Open.ToList())
+                    dialog.Cancel();
+            });
+            foreach (var name in new[] { "_ads", "_rewards" })
+                typeof(Dradavex.MyBoardGameCollection.App).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
         /// <summary>Leaves the app (pause, stop) and finishes it.</summary>

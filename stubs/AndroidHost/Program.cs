@@ -1,6 +1,7 @@
 // The headless Android host (stand-in for a phone): runs the app, prints its screen as text and reads user commands from stdin.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace AndroidHost
 {
@@ -22,8 +23,17 @@ namespace AndroidHost
                     return 2;
                 }
             }
+            // A phone has a real culture; a shell with LANG=C gives the invariant one.
+            if (CultureInfo.CurrentCulture.Equals(CultureInfo.InvariantCulture))
+                CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("en-US");
             var driver = new Driver(data);
             driver.Start();
+            // Without consent the app opens its consent popup 2 s after the first page shows (from a background thread).
+            if (!Dradavex.MyBoardGameCollection.App.ConsentGiven)
+            {
+                System.Threading.Thread.Sleep(2500);
+                driver.WaitIdle();
+            }
             Console.WriteLine(driver.Screen());
             Console.WriteLine(Help);
             string line;

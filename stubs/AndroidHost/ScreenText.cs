@@ -243,9 +243,11 @@ namespace AndroidHost
                 case Image image when GestureTap(image) != null:
                     var imageName = NameOf(image) ?? ImageName(image.Source) ?? "image";
                     // A tappable icon is also found by the text of a label beside it (e.g. a die over "d6"); a light grey glyph reads as greyed.
-                    var beside = (image.Parent as IElementController)?.LogicalChildren.OfType<Label>().FirstOrDefault()?.Text;
+                    // (Not inside a tappable layout: there the label's text belongs to the layout, e.g. a "+" glyph beside "NEW".)
+                    var beside = GestureTap(image.Parent as View) != null ? null : (image.Parent as IElementController)?.LogicalChildren.OfType<Label>().FirstOrDefault()?.Text;
                     var greyed = image.Source is FontImageSource glyph && glyph.Color == Color.LightGray ? " (greyed)" : "";
-                    AddTarget("[" + imageName + "]" + greyed, imageName, ImageName(image.Source), beside).Tap = GestureTap(image);
+                    // An input-transparent icon passes taps to the layout around it.
+                    AddTarget("[" + imageName + "]" + greyed, imageName, ImageName(image.Source), beside).Tap = image.InputTransparent ? null : GestureTap(image);
                     return;
             }
             if (ReadOtherControl(element))
@@ -253,7 +255,7 @@ namespace AndroidHost
             var layoutTap = GestureTap(element as View);
             if (layoutTap != null)
             {
-                // A tappable layout is one target found by any text inside it.
+                // A tappable layout is one target found by any text inside it, after its own targets (the innermost match wins).
                 var start = _lines.Count;
                 var targetsBefore = Targets.Count;
                 foreach (var child in ((IElementController)element).LogicalChildren)
@@ -262,7 +264,7 @@ namespace AndroidHost
                 target.Keys.AddRange(Targets.Skip(targetsBefore).SelectMany(t => t.Keys));
                 target.Keys.Add(NameOf(element));
                 target.Keys.RemoveAll(string.IsNullOrWhiteSpace);
-                Targets.Insert(targetsBefore, target);
+                Targets.Add(target);
                 if (_lines.Count > start)
                     _lines[start] += " >";
                 return;

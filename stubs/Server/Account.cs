@@ -31,7 +31,7 @@ namespace Server
             {
                 var payload = parts.Length == 3 ? JsonNode.Parse(Encoding.UTF8.GetString(Base64Url(parts[1]))) : null;
                 var userId = (string)payload?["oid"];
-                if (userId == null || (long)payload["exp"] < DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+                if (userId == null || ((long?)payload["exp"] ?? 0) < DateTimeOffset.UtcNow.ToUnixTimeSeconds())
                     return null;
                 return Accounts.GetOrAdd(userId, id => new Account { UserId = id });
             }

@@ -7,21 +7,6 @@ namespace Dradavex.MyBoardGameCollection.Tests
     // Import from BGG, barcode search, highlighted games, advanced search and image search against the local server (stubs/Server/data).
     public class ImportAndScanTests : AppTest
     {
-        readonly bool _consent = GiveConsent();
-
-        static bool GiveConsent()
-        {
-            var before = App.ConsentGiven;
-            App.ConsentGiven = true;
-            return before;
-        }
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            App.ConsentGiven = _consent;
-        }
-
         string[] Rows() => Phone.Screen().Split('\n').Where(l => l.StartsWith("- ")).Select(l => l.Substring(2).Split(" | ")[0]).ToArray();
 
         void Import(string user)

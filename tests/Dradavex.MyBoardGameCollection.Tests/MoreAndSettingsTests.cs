@@ -1,43 +1,24 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using Acr.UserDialogs;
 using Android.Gms.Ads;
 using Plugin.InAppBilling;
 using Rg.Plugins.Popup.Services;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace Dradavex.MyBoardGameCollection.Tests
 {
     public class MoreAndSettingsTests : AppTest
     {
-        public MoreAndSettingsTests()
-        {
-            // Dialogs left open by an earlier test's app would take the answers and the back key.
-            foreach (var dialog in UserDialogs.Open.Concat<object>(PageDialog.Open).ToList())
-                Phone.Back();
-        }
-
         public override void Dispose()
         {
             base.Dispose();
             MobileAds.TestFill = false;
             InAppBillingImplementation.TestPurchases.Clear();
-            NewProcess();
-        }
-
-        // A new process has no ad director (banner) or reward tracker yet.
-        static void NewProcess()
-        {
-            foreach (var name in new[] { "_ads", "_rewards" })
-                typeof(App).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
         void RestartWithAds()
         {
             MobileAds.TestFill = true;
-            NewProcess();
             Phone.Restart();
         }
 

@@ -10,12 +10,9 @@ namespace Dradavex.MyBoardGameCollection.Tests
     {
         public MyGamesTests()
         {
-            // The first visit asks for the collection; the consent popup comes 2 s after a page opens.
+            // The first visit asks for the collection.
             Phone.Tap("My Games");
             Phone.Answer("Owned");
-            Thread.Sleep(2500);
-            while (Lines.Contains("[Yes]"))
-                Phone.Tap("Yes");
             Phone.Screen();
         }
 
@@ -36,6 +33,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Phone.Type("Min players", minPlayers);
             Phone.Type("Max players", maxPlayers);
             Phone.Tap("Save");
+            Until(() => Rows.Any(r => r.StartsWith("- " + name)));
         }
 
         [Fact]
@@ -46,6 +44,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Assert.Contains("toast: Collection & Name are required", Phone.Screen());
             Phone.Type("Name", "Test Game");
             Phone.Tap("Save");
+            Until(() => Rows.Count == 1);
             Assert.Equal(new[] { "- Test Game" }, Rows);
 
             Phone.Tap("Test Game");
@@ -56,6 +55,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Phone.Tap("Tags");
             Phone.Tap("NEW");
             Phone.Answer("coop");
+            Until(() => Lines.Any(l => l.EndsWith("| coop")));
             Phone.Tap("coop");
             Phone.Tap("Select");
             Phone.Back();
@@ -100,7 +100,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
         }
 
         [Fact]
-        public void SortAndLetterJumpArePremiumAndOpenThePurchasePopup()
+        public void SortAndLetterJumpArePremiumAndSharingNeedsSignIn()
         {
             Add("Duel", "1", "2");
             Phone.Tap("glyph F4BA");
@@ -110,6 +110,25 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Phone.Tap("D");
             Assert.Contains("Upgrade to premium", Lines);
             Phone.Tap("Close");
+            Phone.Tap("SHARE");
+            Assert.Contains("Sharing is not possible. Please log in first.", Phone.Screen());
+            Phone.Tap("Ok");
+        }
+
+        [Fact]
+        public void LinkAddedOnTheEditPageIsListedWithTheGame()
+        {
+            Add("Duel", "1", "2");
+            Phone.Tap("Duel");
+            Phone.Tap("Edit");
+            Phone.Tap("Add link");
+            Phone.Type("NAME", "Rules");
+            Phone.Type("URL", "http://example.org/rules");
+            Phone.Tap("Save");
+            Until(() => Lines.Contains("Rules"));
+            Phone.Tap("URLs");
+            Assert.Contains("- Rules | http://example.org/rules", Lines);
+            Phone.Back();
         }
 
         [Fact]
@@ -137,6 +156,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
                 return Lines.Contains("barcode EAN_13: 4006381333931");
             });
             Assert.Contains("barcode EAN_13: 4006381333931", Lines);
+            Phone.Back();
         }
     }
 }

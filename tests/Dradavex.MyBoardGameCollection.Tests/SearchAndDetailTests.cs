@@ -1,7 +1,5 @@
 using System.Linq;
 using AndroidHost;
-using Dradavex.MyBoardGameCollection.Data;
-using Prism.Events;
 using Xunit;
 
 namespace Dradavex.MyBoardGameCollection.Tests
@@ -9,22 +7,6 @@ namespace Dradavex.MyBoardGameCollection.Tests
     // Search tab and game detail against the local server's catalogue (stubs/Server/data).
     public class SearchAndDetailTests : AppTest
     {
-        // The consent popup would open over every page; it is taken as given before the start.
-        readonly bool _consent = GiveConsent();
-
-        static bool GiveConsent()
-        {
-            var before = App.ConsentGiven;
-            App.ConsentGiven = true;
-            return before;
-        }
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            App.ConsentGiven = _consent;
-        }
-
         string Do(System.Action action)
         {
             action();
@@ -52,9 +34,6 @@ namespace Dradavex.MyBoardGameCollection.Tests
         [Fact]
         public void PopularBestAndMostPlayedFollowTheServerOrder()
         {
-            // A first database access adds the default collections, whose refresh event reloads the list a second time.
-            using (var repository = new DataRepository(new EventAggregator()))
-                repository.EnsureDatabaseExists().Wait();
             Assert.Equal(new[] { "Wingspan", "Catan", "Gloomhaven", "Cat Lady", "Pandemic", "Carcassonne", "7 Wonders" }, Rows(Do(() => Phone.Tap("Popular"))));
             Assert.Equal(new[] { "Gloomhaven", "Wingspan", "7 Wonders", "Pandemic", "Dominion" }, Rows(Do(() => Phone.Tap("Best"))));
             Assert.Equal("Catan", Rows(Do(() => Phone.Tap("load more")))[7]);
@@ -116,7 +95,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Phone.Tap("Catan");
             Phone.Tap(">");
             Phone.Tap("image#2");
-            Assert.Equal("[image " + Driver.ServerUrl + "/pic/13_3.png]", Rows(Do(() => Phone.Tap("Use as main image#2")))[0]);
+            Assert.Equal("[image " + Driver.ServerUrl + "/pic/13_3.png]", Rows(Do(() => Phone.Tap("Use as main image")))[0]);
             Assert.Contains("Catan\nFavorite\n", Do(() => Phone.Tap("Favourite")));
             Phone.Restart();
             Phone.Tap("My Games");

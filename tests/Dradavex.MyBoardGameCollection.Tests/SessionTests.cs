@@ -92,11 +92,8 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Assert.DoesNotContain("Catan", Filter("Ann Zed"));
             Filter("");
             Phone.Tap("Catan");
-            System.IO.File.AppendAllText("/tmp/i7-dbg.txt", "BEFORE EDIT\n" + Phone.Screen());
             Phone.Type("NOTES#1", "Great game");
-            System.IO.File.AppendAllText("/tmp/i7-dbg.txt", "TYPED\n" + Phone.Screen());
             Phone.Back();
-            System.IO.File.AppendAllText("/tmp/i7-dbg.txt", "BACK\n" + Phone.Screen());
             Phone.Restart();
             Phone.Tap("Sessions");
             Phone.Tap("Catan");

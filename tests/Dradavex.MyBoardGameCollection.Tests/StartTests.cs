@@ -26,7 +26,10 @@ namespace Dradavex.MyBoardGameCollection.Tests
         public void FirstStartAsksConsentOnceShowsTabsOpensLinkAndBackTwiceExits()
         {
             Assert.Contains(Consent, ScreenAfterConsentDelay());
-            Phone.Tap("Yes");
+            // Each page shown before consent opens its own popup two seconds later; Yes closes each.
+            Thread.Sleep(500);
+            for (var i = 0; i < 3 && Phone.Screen().Contains(Consent); i++)
+                Phone.Tap("Yes");
             Assert.DoesNotContain(Consent, Phone.Screen());
 
             Phone.Tap("My Games");

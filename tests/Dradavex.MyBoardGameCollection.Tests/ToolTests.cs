@@ -8,23 +8,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
 {
     public class ToolTests : AppTest
     {
-        // The user agreed to the consent popup on an earlier start (it would open over every page).
-        readonly bool _consent = GiveConsent();
-
         public ToolTests() => Phone.Tap("Tools");
-
-        static bool GiveConsent()
-        {
-            var before = App.ConsentGiven;
-            App.ConsentGiven = true;
-            return before;
-        }
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            App.ConsentGiven = _consent;
-        }
 
         List<string> Lines => Phone.Read().Lines.Select(l => l.Trim()).ToList();
 

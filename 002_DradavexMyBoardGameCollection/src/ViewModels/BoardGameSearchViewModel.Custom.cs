@@ -402,7 +402,9 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 		private void OnDatabaseRefresh()
 		{
 			BoardGamesInCollections = null;
-			SearchCommand?.Execute(null);
+			// The first database access publishes this before the tab's first navigation sets SearchOptions.
+			if (SearchOptions != null)
+				SearchCommand?.Execute(null);
 		}
 
 		/// <summary>

@@ -374,6 +374,8 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Base
                 {
                     if (Items != null)
                     {
+                        // A refresh that ran alongside may have filled the list since this one emptied it.
+                        Items.Clear();
                         foreach (var item in items)
                         {
                             Items.Add(item);
