@@ -72,9 +72,14 @@ namespace AndroidHost
                 foreach (var dialog in PageDialog.Open.ToList())
                     dialog.Cancel();
             });
-            foreach (var name in new[] { "_ads", "_rewards" })
-                typeof(Dradavex.MyBoardGameCollection.App).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            // Not before the first start: touching App would read its statics before the app's folders are set.
+            if (s_started)
+                foreach (var name in new[] { "_ads", "_rewards" })
+                    typeof(Dradavex.MyBoardGameCollection.App).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            s_started = true;
         }
+
+        static bool s_started;
 
         /// <summary>Leaves the app (pause, stop) and finishes it.</summary>
         public void Stop()
