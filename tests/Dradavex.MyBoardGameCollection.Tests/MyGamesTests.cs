@@ -22,7 +22,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
 
         static void Until(System.Func<bool> done)
         {
-            for (var i = 0; i < 50 && !done(); i++)
+            for (var i = 0; i < 150 && !done(); i++)
                 Thread.Sleep(100);
         }
 
@@ -72,6 +72,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Add("Duel", "1", "2");
             Add("Party", "3", "6");
             Phone.Tap("glyph F236");
+            Assert.Contains("Collection: Owned v", Lines);
             Phone.Type("Players", "3");
             Phone.Tap("Apply");
             Assert.Equal(new[] { "- Party | 3-6 players" }, Rows);

@@ -77,6 +77,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Phone.Restart();
             Phone.Tap("Sessions");
             Assert.Contains("- Catan (2x) | 45 minutes | Ann, Bob | Home", Phone.Screen());
+            Assert.Contains("== Play sessions (1) ==", Phone.Screen());
             Phone.Tap("Catan");
             Assert.Matches("PLAYER: \\[Ann\\](.|\n)*SCORE: \\[10\\]\nHAS WON\n\\[x\\](.|\n)*PLAYER: \\[Bob\\]", Phone.Screen());
         }

@@ -75,6 +75,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             OnAddItemsEnd = () =>
             {
                 RaisePropertyChanged(nameof(Title));
+                OnTitleUpdated?.Invoke(Title);
             };
         }
         #endregion

@@ -77,6 +77,8 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Popups
             // No default here: if no filter is passed, Filter stays null and Clear and Apply cope
             // through their null checks.
             Filter = GetParameterValue<BoardGameFilter>(parameters, "filter");
+            // The picker matches by reference, so the filter takes the listed copy of its collection.
+            if (Filter?.Collection != null) Filter.Collection = Collections.Find(x => x.Id == Filter.Collection.Id) ?? Filter.Collection;
         }
 
         private void ToggleUseNumberOfPlayersExact()
