@@ -269,14 +269,21 @@ namespace AndroidHost
                 skip = n - 1;
                 key = key.Substring(0, hash);
             }
-            Looper.MainLooper.Invoke(() =>
+            // A person waits a moment for what they look for to show (a reply may still be on its way).
+            for (var wait = 0; !Looper.MainLooper.Invoke(() =>
             {
                 var targets = ScreenText.Read(Headless.VisiblePages).Targets.Where(can).ToList();
                 var target = targets.Where(t => t.Keys.Any(k => string.Equals(k, key, StringComparison.OrdinalIgnoreCase))).Skip(skip).FirstOrDefault()
-                    ?? targets.Where(t => t.Keys.Any(k => k.IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0)).Skip(skip).FirstOrDefault()
-                    ?? throw new ArgumentException("nothing on screen matches '" + key + "'");
-                act(target);
-            });
+                    ?? targets.Where(t => t.Keys.Any(k => k.IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0)).Skip(skip).FirstOrDefault();
+                if (target != null)
+                    act(target);
+                return target != null;
+            }); wait++)
+            {
+                if (wait == 50)
+                    throw new ArgumentException("nothing on screen matches '" + key + "'");
+                System.Threading.Thread.Sleep(100);
+            }
             WaitIdle();
         }
     }
