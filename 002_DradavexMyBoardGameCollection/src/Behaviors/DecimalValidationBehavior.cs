@@ -20,9 +20,11 @@ namespace Dradavex.MyBoardGameCollection.Behaviors
             base.OnDetachingFrom(entry);
         }
 
-        private static void OnTextChanged(object sender, TextChangedEventArgs e)
+        protected virtual bool IsValid(string text) => decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out _);
+
+        private void OnTextChanged(object sender, TextChangedEventArgs e)
         {
-            if (!string.IsNullOrEmpty(e.NewTextValue) && !decimal.TryParse(e.NewTextValue, NumberStyles.Number, CultureInfo.CurrentCulture, out _))
+            if (!string.IsNullOrEmpty(e.NewTextValue) && !IsValid(e.NewTextValue))
             {
                 ((Entry)sender).Text = e.OldTextValue;
             }
