@@ -273,7 +273,8 @@ namespace AndroidHost
             for (var wait = 0; !Looper.MainLooper.Invoke(() =>
             {
                 var targets = ScreenText.Read(Headless.VisiblePages).Targets.Where(can).ToList();
-                var target = targets.Where(t => t.Keys.Any(k => string.Equals(k, key, StringComparison.OrdinalIgnoreCase))).Skip(skip).FirstOrDefault()
+                // Each line of a text counts as exact (a row's name label "Wishlist\n(0)" is found by "Wishlist").
+                var target = targets.Where(t => t.Keys.Any(k => k.Split('\n').Any(l => string.Equals(l.Trim(), key, StringComparison.OrdinalIgnoreCase)))).Skip(skip).FirstOrDefault()
                     ?? targets.Where(t => t.Keys.Any(k => k.IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0)).Skip(skip).FirstOrDefault();
                 if (target != null)
                     act(target);

@@ -195,7 +195,9 @@ namespace AndroidHost
                     AddTarget("date " + (NameOf(date) ?? "") + ": " + date.Date.ToString(date.Format ?? "d"), NameOf(date), LabelBefore()).Pick = s => date.Date = DateTime.Parse(s);
                     return;
                 case TimePicker time:
-                    AddTarget("time " + (NameOf(time) ?? "") + ": " + time.Time, NameOf(time), LabelBefore()).Pick = s => time.Time = TimeSpan.Parse(s);
+                    // Beside a date picker (PLAYED ON: date, time) the time is found by the date's label, as its second match.
+                    var timeLabel = _lines.LastOrDefault()?.TrimStart().StartsWith("date ") == true ? Targets.Last().Keys.LastOrDefault() : LabelBefore();
+                    AddTarget("time " + (NameOf(time) ?? "") + ": " + time.Time, NameOf(time), timeLabel).Pick = s => time.Time = TimeSpan.Parse(s);
                     return;
                 case TableView table:
                     foreach (var section in table.Root)
@@ -233,6 +235,10 @@ namespace AndroidHost
                         if (items is SelectableItemsView selectable)
                             selectable.SelectedItem = item;
                     });
+                    if (items.ItemsSource?.Cast<object>().Any() != true)
+                        ReadSupplement(items, items.EmptyView, items.EmptyViewTemplate);
+                    if (items is StructuredItemsView structured)
+                        ReadSupplement(items, structured.Footer, structured.FooterTemplate);
                     if (items.RemainingItemsThreshold >= 0)
                         AddTarget("[more]", "more", "load more").Tap = items.SendRemainingItemsThresholdReached;
                     return;
@@ -337,6 +343,22 @@ namespace AndroidHost
         {
             var last = _lines.LastOrDefault()?.Trim();
             return last != null && !last.EndsWith("]") && !last.Contains(": ") ? last.TrimEnd('>', ' ') : null;
+        }
+
+        // A list's empty view or footer as the phone shows it: a text, a view, or its template's view bound to it.
+        void ReadSupplement(ItemsView items, object content, DataTemplate template)
+        {
+            var view = template?.CreateContent() as View;
+            if (view != null)
+                view.BindingContext = content;
+            else if (content is View own)
+                view = own;
+            else if (content != null)
+                Add(content.ToString());
+            if (view == null)
+                return;
+            view.Parent = items;
+            ReadElement(view);
         }
 
         void ReadRows(Element list, IEnumerable source, DataTemplate template, bool grouped, Action<object, int, int> select)
