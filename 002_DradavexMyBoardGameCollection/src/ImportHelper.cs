@@ -26,7 +26,7 @@ namespace Dradavex.MyBoardGameCollection
                 var supportingData = await dataRepository.GetSupportingDataForImportBoardGameGeek();
 
                 await SyncGamesFromBoardGameGeek(username, dataRepository, supportingData, onProgress);
-                await SyncPlaysFromBoardGameGeek(username, dataRepository, supportingData, onProgress);
+                await SyncPlaysFromBoardGameGeek(username, dataRepository, eventAggregator, supportingData, onProgress);
 
                 await CloudSyncManager.Sync(eventAggregator, SyncType.Normal, null, false);
             }
@@ -113,6 +113,7 @@ namespace Dradavex.MyBoardGameCollection
                                 item.LinkItems.Add(new BoardGameLink() { LinkType = Models.Enumerations.LinkTypes.Tag, LinkId = tag.Id });
 
                             await dataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(item);
+                            supportingData.BoardGames.Add(item);
                             var expansion =
                                 detailOldItem.Boardgameexpansion?.FirstOrDefault(x =>
                                     string.Equals(x.Inbound, "true", StringComparison.OrdinalIgnoreCase));
@@ -162,7 +163,7 @@ namespace Dradavex.MyBoardGameCollection
             public string ParentName { get; set; }
         }
 
-        static async Task SyncPlaysFromBoardGameGeek(string username, DataRepository dataRepository, SupportingDataForImportBoardGameGeek supportingData,
+        static async Task SyncPlaysFromBoardGameGeek(string username, DataRepository dataRepository, IEventAggregator eventAggregator, SupportingDataForImportBoardGameGeek supportingData,
             System.Action<string> onProgress)
         {
             List<CloudService.BoardGameGeek.Objects.UserPlayResultObjects.Play> plays =
@@ -226,7 +227,7 @@ namespace Dradavex.MyBoardGameCollection
                         ps.TimePlayedInMinutes = 0;
                     }
 
-                    await dataRepository.UpsertAsync<PlaySession, PlaySessionSavedEvent>(ps);
+                    await dataRepository.UpsertAsync<PlaySession, PlaySessionSavedEvent>(ps, true);
 
                     foreach (CloudService.BoardGameGeek.Objects.UserPlayResultObjects.Player bggPlayer in bggPlay.Players?.Player ?? new List<CloudService.BoardGameGeek.Objects.UserPlayResultObjects.Player>())
                     {
@@ -247,6 +248,7 @@ namespace Dradavex.MyBoardGameCollection
                         psp.Score = bggPlayer.Score;
                         await dataRepository.UpsertAsync<PlaySessionPlayer, PlaySessionPlayerSavedEvent>(psp);
                     }
+                    eventAggregator.GetEvent<PlaySessionSavedEvent>().Publish(ps);
 
                     Helper.LogDebug($"Play imported. Date: {bggPlay.Date}. Game: {bggPlay.Item?.Name}");
                 }

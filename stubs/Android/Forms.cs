@@ -34,6 +34,8 @@ namespace Xamarin.Forms
             if (!s_setUp)
             {
                 s_setUp = true;
+                // Android's runtime has the legacy code pages (e.g. "Cyrillic"); .NET needs their provider registered.
+                System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
                 LoadReferences(activity.GetType().Assembly, new HashSet<string>());
                 Device.PlatformServices = new HeadlessPlatformServices();
                 Device.Info = new HeadlessDeviceInfo();

@@ -70,6 +70,11 @@ namespace Dradavex.MyBoardGameCollection.Tests
             OpenCatan();
             Assert.Equal(new[] { "Carcassonne", "Catan: Seafarers", "Scattergories", "Ticket to Ride" }, Rows(Do(() => Phone.Tap("Also liked"))).Skip(3).ToArray());
             Assert.StartsWith("== Carcassonne (2000) ==", Do(() => Phone.Tap("Carcassonne")));
+            // One level deeper: the also-liked game's own also-liked pick loads, and back reopens its list.
+            Phone.Tap("Also liked");
+            Assert.StartsWith("== Ticket to Ride (2004) ==", Do(() => Phone.Tap("Ticket to Ride")));
+            Assert.Contains("Wingspan | Attract birds", Do(() => Phone.Back()));
+            Phone.Back();
             var screen = Do(() => Phone.Back());
             Assert.StartsWith("== Catan (1995) ==", screen);
             Assert.Contains("Ticket to Ride | Claim railway routes", screen);

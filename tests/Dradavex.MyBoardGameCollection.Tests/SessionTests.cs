@@ -67,7 +67,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
         [Fact]
         public void AddedSessionIsListedUnderTodayWithItsPlayersAndAGameIsRequired()
         {
-            Assert.Contains("# " + DateTime.Now.ToLongDateString() + "\n- Catan (2x) | 45 minutes", LogCatan());
+            Assert.Contains("# " + DateTime.Now.ToLongDateString() + "\n- Catan (2x) | 45 minutes | Ann, Bob | Home", LogCatan());
             Phone.Tap("fab");
             Phone.Type("LOCATION", "Home");
             Phone.Tap("Add");
@@ -83,7 +83,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
         }
 
         [Fact]
-        public async Task SessionIsFoundByAllSearchWordsKeepsAnEditedNoteAndIsDeletedWithItsPlayersAfterTheConfirm()
+        public async Task SessionIsFoundByAllSearchWordsKeepsAnEditedNoteAndTimeAndIsDeletedWithItsPlayersAfterTheConfirm()
         {
             LogCatan();
             Phone.Type("Filter on", "Zed");
@@ -94,11 +94,12 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Filter("");
             Phone.Tap("Catan");
             Phone.Type("NOTES#1", "Great game");
+            Phone.Pick("PLAYED ON#2", "20:15");
             Phone.Back();
             Phone.Restart();
             Phone.Tap("Sessions");
             Phone.Tap("Catan");
-            Assert.Contains("NOTES: [Great game]", Phone.Screen());
+            Assert.Contains("time : 20:15:00\nNOTES\nNOTES: [Great game]", Phone.Screen());
             Phone.Tap("Delete");
             Assert.Contains("Do you really want to delete Catan?", Phone.Screen());
             Phone.Tap("Yes");
@@ -125,6 +126,8 @@ namespace Dradavex.MyBoardGameCollection.Tests
         public async Task LogPlayFromAGamesDetailPageSavesASessionOfThatGame()
         {
             BoardGame game;
+            LogCatan();
+            Phone.Restart();
             using (var repository = new DataRepository(new EventAggregator()))
             {
                 var owned = (await repository.GetAsync<Collection>()).First(x => x.Name == "Owned");
@@ -136,8 +139,11 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Phone.Tap("Log play");
             Assert.Contains("GAME: [Azul]", Phone.Screen());
             Phone.Tap("Add");
+            Phone.Back();
+            Phone.Tap("Sessions");
+            Assert.Contains("== Play sessions (2) ==", Phone.Screen());
             using (var repository = new DataRepository(new EventAggregator()))
-                Assert.Equal(game.Id, (await repository.GetAsync<PlaySession>()).Single().PlayedGameId);
+                Assert.Equal(game.Id, (await repository.GetAsync<PlaySession>()).Single(x => x.PlayedGameTitle == "Azul").PlayedGameId);
         }
     }
 }

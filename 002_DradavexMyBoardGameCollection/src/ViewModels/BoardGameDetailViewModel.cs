@@ -593,11 +593,12 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
         /// <summary>
         /// Coming back from a game opened as 'also liked' reopens this game's recommendations
-        /// popup. It returns true so OnNavigatedTo stops and keeps the current Item.
+        /// popup. It returns true so OnNavigatedTo stops and keeps the current Item. A new page
+        /// (no Item yet) can get the flag from its opener's forward navigation and must load.
         /// </summary>
         async Task<bool> CheckForBackFromAlsoLike(INavigationParameters parameters)
         {
-            if (HasParameterValue<bool>(parameters, "back-from-also-like", out _))
+            if (Item != null && HasParameterValue<bool>(parameters, "back-from-also-like", out _))
             {
                 await ActionAlsoLiked();
                 return true;

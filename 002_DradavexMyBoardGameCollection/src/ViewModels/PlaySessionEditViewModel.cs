@@ -278,7 +278,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                 await DataRepository.GetFirstOrDefaultAsync<PlaySession>(null, x => x.Id == Item.Id, null, true));
             // Captured before the upsert, since IsNew may change once the item has an id.
             var isNew = Item.IsNew;
-            var playsessionId = (await DataRepository.UpsertAsync<PlaySession, PlaySessionSavedEvent>(item))
+            var playsessionId = (await DataRepository.UpsertAsync<PlaySession, PlaySessionSavedEvent>(item, true))
                 .Item.Id;
             if (!string.IsNullOrEmpty(playsessionId))
             {
@@ -304,6 +304,8 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                         await DataRepository.UpsertAsync<PlaySessionPlayer, PlaySessionPlayerSavedEvent>(sessionPlayeritem);
                     }
                 }
+                // Published only once the players are stored, since the list reads the row back with them.
+                EventAggregator.GetEvent<PlaySessionSavedEvent>().Publish(item);
             }
 
             TrackEvent("PlaySessionEdit.Save",

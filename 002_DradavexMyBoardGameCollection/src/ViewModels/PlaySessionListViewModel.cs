@@ -102,6 +102,9 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
         /// </summary>
         private async void OnPlaySessionSaved(PlaySession item)
         {
+            // A list never loaded is left to OnNavigatedTo, which loads every stored session.
+            if (Items == null)
+                return;
             var localItem = Items?.FirstOrDefault(x => x.Id == item.Id);
             var dbitem = await DataRepository.GetPlaySessionWithPlayersById(item.Id);
 
