@@ -33,6 +33,8 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Assert.Equal(new[] { "Carcassonne (2000)", "Catan (1995)" }, Rows());
             Phone.Tap("Sessions");
             Assert.Equal(new[] { "Catan (2x)", "Carcassonne" }, Rows());
+            Phone.Tap("Catan");
+            Assert.Contains("GAME: [Catan]", Phone.Screen());
         }
 
         [Fact]

@@ -43,27 +43,39 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Phone.Tap("Save");
             Assert.Contains("toast: Collection & Name are required", Phone.Screen());
             Phone.Type("Name", "Test Game");
-            Phone.Tap("Save");
-            Until(() => Rows.Count == 1);
-            Assert.Equal(new[] { "- Test Game" }, Rows);
-
-            Phone.Tap("Test Game");
-            Phone.Tap("Edit");
-            Phone.Type("Year", "2001");
-            Phone.Type("Min players", "2");
-            Phone.Type("Max players", "4");
+            // A tag picked before the first save is stored with the new game.
             Phone.Tap("Tags");
             Phone.Tap("NEW");
             Phone.Answer("coop");
             Until(() => Lines.Any(l => l.EndsWith("| coop")));
             Phone.Tap("coop");
             Phone.Tap("Select");
+            Phone.Tap("Save");
+            Until(() => Rows.Count == 1);
+            Assert.Equal(new[] { "- Test Game | coop" }, Rows);
+
+            Phone.Tap("Test Game");
+            // Comments need a BoardGameGeek id.
+            Assert.DoesNotContain("[Comments]", Phone.Screen());
+            Phone.Tap("Edit");
+            Phone.Type("Year", "2001");
+            Phone.Type("Min players", "2");
+            Phone.Type("Max players", "4");
+            Phone.Tap("Tags");
+            Phone.Tap("NEW");
+            Phone.Answer("solo");
+            Until(() => Lines.Any(l => l.EndsWith("| solo")));
+            Phone.Tap("solo");
+            Phone.Tap("Select");
+            // Clear takes out the stored tag and the one picked earlier in this visit.
+            Phone.Tap("Tags");
+            Phone.Tap("Clear");
             Phone.Back();
             // Leaving saves; the detail page reloads once the save (and its sync check) is done.
             Until(() => Lines.Contains("2001"));
             Phone.Restart();
             Phone.Tap("My Games");
-            Assert.Equal(new[] { "- Test Game (2001) | 2-4 players | coop" }, Rows);
+            Assert.Equal(new[] { "- Test Game (2001) | 2-4 players" }, Rows);
         }
 
         [Fact]
@@ -88,7 +100,7 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Add("Duel", "1", "2");
             Add("Party, Deluxe", "3", "6");
             Phone.Tap("RANDOM");
-            Assert.Matches(@"^== (Duel|Party, Deluxe)\b", Lines[0]);
+            Assert.Matches(@"^== (Duel|Party, Deluxe) ==$", Lines[0]);
             Phone.Back();
 
             Phone.Tap("EXPORT");
@@ -129,6 +141,11 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Until(() => Lines.Contains("Rules"));
             Phone.Tap("URLs");
             Assert.Contains("- Rules | http://example.org/rules", Lines);
+            // The new-game edit page closed by Add no longer hears the delete.
+            Phone.Tap("Rules");
+            Phone.Tap("Delete");
+            Until(() => !Lines.Contains("- Rules | http://example.org/rules"));
+            Assert.DoesNotContain("- Rules | http://example.org/rules", Lines);
             Phone.Back();
         }
 

@@ -597,11 +597,14 @@ namespace Dradavex.MyBoardGameCollection.Data
 		/// <summary>
 		/// Computes a set difference in place: every id found in both lists is removed from
 		/// oldCollection, new ids are queued as links, and whatever is left in oldCollection is
-		/// deleted. The caller's oldCollection is therefore changed by this call, and nothing is
-		/// saved until Commit runs.
+		/// deleted. The caller's oldCollection is therefore changed by this call, and both are
+		/// committed at the end. A game not saved yet has no id to link to; its links go in with
+		/// its first save (BoardGame.LinkItems).
 		/// </summary>
 		public async Task InsertAndDeleteBoardGameLinks(string boardgameId, LinkTypes type, List<string> oldCollection, List<string> newCollection)
 		{
+			if (string.IsNullOrEmpty(boardgameId))
+				return;
 			foreach (var itemId in newCollection)
 			{
 				// List.Remove takes out only one matching entry, so a duplicate id in
@@ -622,6 +625,7 @@ namespace Dradavex.MyBoardGameCollection.Data
 			// that were dropped.
 			DataContext.BoardGameLinks.RemoveRange(await DataContext.BoardGameLinks
 				  .Where(x => x.LinkType == type && x.BoardGameId == boardgameId && oldCollection.Contains(x.LinkId)).ToListAsync());
+			await Commit();
 		}
 
 		/// <summary>
@@ -1149,7 +1153,7 @@ namespace Dradavex.MyBoardGameCollection.Data
 																												 Types = Helper.ConvertFromString(x.Types),
 																												 Tags = Helper.ConvertFromString(x.Tags),
 																												 Weight = x.Weight_x1000 / 1000.0,
-																												 Year = x.PublishedYear >= 0 ? x.PublishedYear.ToString() : ""
+																												 Year = x.PublishedYear > 0 ? x.PublishedYear.ToString() : ""
 																											 }).AsNoTracking().FirstOrDefaultAsync();
 
 			// Add the media list to the detail object

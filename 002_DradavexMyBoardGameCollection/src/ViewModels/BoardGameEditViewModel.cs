@@ -533,6 +533,10 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             if (Item.CollectionId != _boardgame.CollectionId)
                 _boardgame.CreatedOn = DateTime.Now;
             _boardgame = Item.Map<BoardGameEditFullToBoardGameConverter, BoardGameForEdit, BoardGame>(_boardgame);
+            // A new game's picked links go in with its first save, which gives them its id.
+            if (Item.IsNew)
+                _boardgame.LinkItems = new (LinkTypes Type, Models.Base.Entity[] Items)[] { (LinkTypes.Tag, Item.Tags), (LinkTypes.Category, Item.Categories), (LinkTypes.Mechanic, Item.Mechanics), (LinkTypes.Type, Item.Types) }
+                    .SelectMany(x => (x.Items ?? new Models.Base.Entity[0]).Select(y => new BoardGameLink { LinkType = x.Type, LinkId = y.Id })).ToList();
             // The currency is remembered so that the next game without a currency defaults to it.
             if (!string.IsNullOrEmpty(_boardgame.PurchasedPriceCurrency))
                 AppSettings.LastCurrencyUsed = _boardgame.PurchasedPriceCurrency;

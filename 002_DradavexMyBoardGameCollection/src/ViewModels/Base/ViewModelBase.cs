@@ -569,6 +569,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Base
 
         public virtual void Destroy()
         {
+            Dispose();
         }
     }
 }
