@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
+using System.Diagnostics.Metrics;
 using Acr.UserDialogs;
 using Android.Content;
 using Android.OS;
@@ -32,7 +34,18 @@ namespace AndroidHost
             CloudServiceSettings.BoardGameGeekApi = CloudServiceSettings.BoardGameGeekWww = CloudServiceSettings.BoardGameGeek = CloudServiceSettings.CleverGamer
                 = CloudServiceSettings.Content = CloudServiceSettings.BoardGameAtlas = ServerUrl;
             CloudServiceSettings.AppPortal = CloudServiceSettings.ApiService = ServerUrl + "/";
+            // The app's requests are counted from the moment it sends them, before the server sees them.
+            s_requests.InstrumentPublished = (instrument, listener) =>
+            {
+                if (instrument.Meter.Name == "System.Net.Http" && instrument.Name == "http.client.active_requests")
+                    listener.EnableMeasurementEvents(instrument);
+            };
+            s_requests.SetMeasurementEventCallback<long>((instrument, change, tags, state) => Interlocked.Add(ref s_activeRequests, change));
+            s_requests.Start();
         }
+
+        static readonly MeterListener s_requests = new MeterListener();
+        static long s_activeRequests;
 
         /// <param name="dataDirectory">The app's files (database, preferences, backups).</param>
         public Driver(string dataDirectory)
@@ -96,16 +109,19 @@ namespace AndroidHost
             Start();
         }
 
-        /// <summary>Waits until the UI loop and the local server are idle and no loading indicator is shown.</summary>
+        /// <summary>Waits until the UI loop, the app's requests and the local server are idle and no loading dialog or spinner is shown.</summary>
         public bool WaitIdle(double seconds = 30)
         {
             var end = DateTime.UtcNow.AddSeconds(seconds);
+            // A spinner is waited for as a person would, but not for ever: some stay on.
+            var spinnerEnd = DateTime.UtcNow.AddSeconds(Math.Min(seconds, 5));
             while (true)
             {
                 var left = end - DateTime.UtcNow;
                 if (left <= TimeSpan.Zero || !Looper.MainLooper.WaitIdle(TimeSpan.FromMilliseconds(200), left))
                     return false;
-                if (UserDialogs.LoadingText == null && global::Server.Program.IsQuiet(TimeSpan.FromMilliseconds(500)))
+                if (UserDialogs.LoadingText == null && Interlocked.Read(ref s_activeRequests) == 0 && global::Server.Program.IsQuiet(TimeSpan.FromMilliseconds(500))
+                    && (DateTime.UtcNow > spinnerEnd || !Read().Busy))
                     return true;
                 System.Threading.Thread.Sleep(50);
             }

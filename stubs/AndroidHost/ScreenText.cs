@@ -31,6 +31,9 @@ namespace AndroidHost
         /// <summary>Targets, top layer first (popups, then toolbar and tabs, then the page).</summary>
         public List<Target> Targets { get; } = new List<Target>();
 
+        /// <summary>A spinner shows: a running activity indicator or a refreshing list.</summary>
+        public bool Busy { get; private set; }
+
         public static ScreenText Read(IReadOnlyList<Page> visible)
         {
             var screen = new ScreenText();
@@ -123,6 +126,7 @@ namespace AndroidHost
                 return;
             if (element is Page page)
                 LearnNames(page);
+            Busy |= element is ActivityIndicator { IsRunning: true } || element is RefreshView { IsRefreshing: true };
             if (element is VisualElement visual && Headless.GetRenderer(visual) is IVisualElementRenderer renderer
                 && renderer.GetType().GetProperty("Control")?.GetValue(renderer) is AdView banner)
             {
