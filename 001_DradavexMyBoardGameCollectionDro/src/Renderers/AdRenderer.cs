@@ -41,7 +41,7 @@ namespace Dradavex.MyBoardGameCollection.Droid.Renderers
                 // so it only affects requests served through AdMob.
                 var adRequestBuilder = GetRequestBuilder();
 
-                if (!App.ConsentGiven)
+                if (App.ConsentGiven)
                 {
                     adView.LoadAd(adRequestBuilder.Build());
                 }
