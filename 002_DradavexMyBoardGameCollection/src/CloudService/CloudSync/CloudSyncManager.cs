@@ -289,11 +289,12 @@ namespace Dradavex.MyBoardGameCollection.CloudService.CloudSync
             if (await IsSyncEnabled())
             {
                 // onDone is passed on so the retried sync reports the final result.
-                await CloudSyncManager.Sync(eventAggregator, syncType, onDone);
+                await CloudSyncManager.Sync(eventAggregator, syncType, onDone, true);
             }
             else
             {
                 Helper.LogDebug("--==>> Sync Refreshing & New Login FAILED");
+                onDone?.Invoke(false);
             }
         }
 
