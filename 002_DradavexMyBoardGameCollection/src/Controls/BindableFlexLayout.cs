@@ -50,6 +50,8 @@ namespace Dradavex.MyBoardGameCollection.Controls
             var enumerable = newVal as IEnumerable;
 
             var control = (BindableFlexLayout)bindable;
+            if (oldVal is INotifyCollectionChanged oldNotifyCollection)
+                oldNotifyCollection.CollectionChanged -= control.NotifyCollection_CollectionChanged;
             control.Children.Clear();
 
             if (enumerable != null)
