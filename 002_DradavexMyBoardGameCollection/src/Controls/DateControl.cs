@@ -56,7 +56,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
                         typeof(DateTime?),
                         typeof(DateControl),
                         null,
-                        BindingMode.OneWay,
+                        BindingMode.TwoWay,
                 propertyChanged: HandleSelectedValueChanged);
 
         /// <summary>
