@@ -71,7 +71,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
             Children.Clear();
 
             // Only a value of 2 builds any options. Any other value leaves _options empty, and a
-            // tap would then index into an empty list.
+            // tap then does nothing.
             if (DiceMaxEyes == 2) InitializeTwo();
 
             // The bag can only be filled after the options exist, because it holds option indexes.
@@ -123,6 +123,10 @@ namespace Dradavex.MyBoardGameCollection.Controls
 
         private async Task SelectRandomValue()
         {
+            if (_bag.Count == 0)
+            {
+                return;
+            }
             // Clears the highlight from the last settled result before the new spin starts.
             if (_previousValue >= 0)
             {
