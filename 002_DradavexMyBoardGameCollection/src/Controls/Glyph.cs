@@ -20,9 +20,9 @@ namespace Dradavex.MyBoardGameCollection.Controls
         {
             get
             {
-                // The getter casts to DelegateCommand, so binding any other ICommand type throws
-                // when the value is read.
-                return (DelegateCommand)GetValue(TappedCommandProperty);
+                // The getter returns the stored value as ICommand, so any ICommand type can be
+                // bound.
+                return (ICommand)GetValue(TappedCommandProperty);
             }
 
             set
