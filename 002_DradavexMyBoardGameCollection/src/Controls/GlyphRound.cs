@@ -14,7 +14,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
         public static readonly BindableProperty TappedCommandProperty = BindableProperty.Create(nameof(TappedCommand), typeof(ICommand), typeof(GlyphRound), null, BindingMode.OneTime, null);
         public ICommand TappedCommand
         {
-            get => (DelegateCommand)GetValue(TappedCommandProperty);
+            get => (ICommand)GetValue(TappedCommandProperty);
             set => SetValue(TappedCommandProperty, value);
         }
 
