@@ -16,7 +16,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 
         public ICommand TappedCommand
         {
-            get => (DelegateCommand)GetValue(TappedCommandProperty);
+            get => (ICommand)GetValue(TappedCommandProperty);
             set => SetValue(TappedCommandProperty, value);
         }
 
@@ -164,8 +164,8 @@ namespace Dradavex.MyBoardGameCollection.Controls
         #endregion IsToggled
 
         /// <summary>
-        /// Holds the toggled background after it is applied, so the untoggled branch can reassign
-        /// it. It stays null until a non-transparent toggled background has been shown.
+        /// Holds the background from before the toggled background was applied, so the untoggled
+        /// branch can restore it. It is null while no non-transparent toggled background is shown.
         /// </summary>
         private Color? _backgroundColor;
 
@@ -229,8 +229,8 @@ namespace Dradavex.MyBoardGameCollection.Controls
                 // A transparent toggled background leaves the background as it is.
                 if (BackgroundColorToggled != Color.Transparent)
                 {
+                    _backgroundColor = _backgroundColor ?? BackgroundColor;
                     BackgroundColor = BackgroundColorToggled;
-                    _backgroundColor = BackgroundColor;
                 }
 
                 // Example: GlyphColorToggled is Transparent and GlyphColor is white, so the
@@ -250,6 +250,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
                 if (_backgroundColor.HasValue)
                 {
                     BackgroundColor = _backgroundColor.Value;
+                    _backgroundColor = null;
                 }
 
                 Source = new FontImageSource
