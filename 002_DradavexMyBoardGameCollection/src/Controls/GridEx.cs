@@ -33,7 +33,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 
         public ICommand TappedCommand
         {
-            get => (DelegateCommand)GetValue(TappedCommandProperty);
+            get => (ICommand)GetValue(TappedCommandProperty);
             set => SetValue(TappedCommandProperty, value);
         }
 
