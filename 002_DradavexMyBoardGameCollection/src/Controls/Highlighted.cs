@@ -16,11 +16,11 @@ namespace Dradavex.MyBoardGameCollection.Controls
 	public class Highlighted : Grid
 	{
 		public static readonly BindableProperty ItemTappedCommandProperty =
-			BindableProperty.Create("ItemTappedCommand", typeof(ICommand), typeof(Highlighted), default(ICommand), BindingMode.OneWayToSource, propertyChanged: HandleItemTappedCommandChanged);
+			BindableProperty.Create("ItemTappedCommand", typeof(ICommand), typeof(Highlighted), default(ICommand), BindingMode.OneWay, propertyChanged: HandleItemTappedCommandChanged);
 		private HighlightedGames _highlightedGames;
 		public ICommand ItemTappedCommand
 		{
-			get => (DelegateCommand<object>)GetValue(ItemTappedCommandProperty);
+			get => (ICommand)GetValue(ItemTappedCommandProperty);
 			set => SetValue(ItemTappedCommandProperty, value);
 		}
 		public Highlighted()
