@@ -47,7 +47,7 @@ namespace Dradavex.MyBoardGameCollection
             this.Regions = CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(x =>
             {
                 RegionInfo info = new RegionInfo(x.Name);
-                return new RegionItem() { CurrencySymbol = info.CurrencySymbol, Currency = info.ISOCurrencySymbol, LanguageTwoLetterCode = info.TwoLetterISORegionName };
+                return new RegionItem() { CurrencySymbol = info.CurrencySymbol, Currency = info.ISOCurrencySymbol, LanguageTwoLetterCode = x.TwoLetterISOLanguageName };
             }).ToList();
 
             _currencies = null;
