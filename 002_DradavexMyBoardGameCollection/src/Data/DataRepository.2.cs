@@ -210,7 +210,7 @@ namespace Dradavex.MyBoardGameCollection.Data
                 .AppendIfExists(source.AveragePlayTimeInMinutesLow, $" - Time {source.AveragePlayTimeInMinutesLow}min")
                 .AppendIfExists(source.AveragePlayTimeInMinutesHigh, $", {source.AveragePlayTimeInMinutesHigh}min")
                 .AppendIfExists(source.MinimumAge, $" - Age {source.MinimumAge}+")
-                .AppendLineIfExists(complexityInfo?.Description, $" - {complexityInfo.Description}")
+                .AppendLineIfExists(complexityInfo?.Description, $" - {complexityInfo?.Description}")
                 .AppendIfExists(source.OwnedSinceText, $" - {source.OwnedSinceText}")
                 .ToString();
 
@@ -286,13 +286,13 @@ namespace Dradavex.MyBoardGameCollection.Data
             mapped.DependentBoardGames = dependents;
 
             // Sums Quantity over sessions where any player is the board game owner; the nullable
-            // casts make an empty table give null, which becomes 0. The query is not filtered by
-            // this game id, so it counts sessions of every game.
-            source.NumberOfTimesPlayed = await DataContext.PlaySessions.Include(x => x.PlaySessionPlayers)
+            // casts make an empty table give null, which becomes 0. Only sessions of this game id
+            // are counted.
+            source.NumberOfTimesPlayed = await DataContext.PlaySessions.Include(x => x.PlaySessionPlayers).Where(x => x.PlayedGameId == id)
                      .SumAsync(x => x.PlaySessionPlayers.Any(p => p.IsBoardGameOwner) ? (int?)x.Quantity : (int?)0, CancellationToken.None) ?? 0;
-            // Also not filtered by game; with no sessions the value falls back to the year 1000,
+            // Also filtered by this game; with no sessions the value falls back to the year 1000,
             // which lies below the 1950 unset-date threshold used elsewhere.
-            source.LastPlayedOn = (await DataContext.PlaySessions.MaxAsync(x => (DateTime?)x.PlayedOn)) ?? new DateTime(1000, 6, 1);
+            source.LastPlayedOn = (await DataContext.PlaySessions.Where(x => x.PlayedGameId == id).MaxAsync(x => (DateTime?)x.PlayedOn)) ?? new DateTime(1000, 6, 1);
 
             return mapped;
         }
