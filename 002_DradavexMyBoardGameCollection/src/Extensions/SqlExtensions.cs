@@ -32,7 +32,7 @@ namespace Dradavex.MyBoardGameCollection.Extensions
         {
             using (DbCommand cmd = dbContext.Database.GetDbConnection().CreateCommand())
             {
-                cmd.CommandText = sqlBuilder.Sql;
+                cmd.CommandText = string.Format(sqlBuilder.Sql, AddParameters(cmd, sqlBuilder.Parameters));
                 cmd.CommandType = System.Data.CommandType.Text;
 
                 dbContext.Database.OpenConnection();
