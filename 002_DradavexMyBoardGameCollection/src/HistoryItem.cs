@@ -88,29 +88,29 @@ namespace Dradavex.MyBoardGameCollection
             // Each filter that is set adds "label: value, ". Tag names are joined with "," and no
             // space.
             if (!string.IsNullOrEmpty(Query))
-                sb.AppendFormat($"name: {Query}, ");
+                sb.Append($"name: {Query}, ");
             if (Mechanics?.Length > 0)
-                sb.AppendFormat($"mechanics: {string.Join(",", Mechanics?.Select(x => x.Name))}, ");
+                sb.Append($"mechanics: {string.Join(",", Mechanics?.Select(x => x.Name))}, ");
             if (Categories?.Length > 0)
-                sb.AppendFormat($"categories: {string.Join(",", Categories?.Select(x => x.Name))}, ");
+                sb.Append($"categories: {string.Join(",", Categories?.Select(x => x.Name))}, ");
             if (Types?.Length > 0)
-                sb.AppendFormat($"types: {string.Join(",", Types?.Select(x => x.Name))}, ");
+                sb.Append($"types: {string.Join(",", Types?.Select(x => x.Name))}, ");
             if (!string.IsNullOrWhiteSpace(MinPlayersAsString))
-                sb.AppendFormat($"min-players: {MinPlayersAsString}, ");
+                sb.Append($"min-players: {MinPlayersAsString}, ");
             if (!string.IsNullOrWhiteSpace(MaxPlayersAsString))
-                sb.AppendFormat($"max-players: {MaxPlayersAsString}, ");
+                sb.Append($"max-players: {MaxPlayersAsString}, ");
             if (!string.IsNullOrWhiteSpace(MinWeightAsString))
-                sb.AppendFormat($"min-weight: {MinWeightAsString}, ");
+                sb.Append($"min-weight: {MinWeightAsString}, ");
             if (!string.IsNullOrWhiteSpace(MaxWeightAsString))
-                sb.AppendFormat($"max-weight: {MaxWeightAsString}, ");
+                sb.Append($"max-weight: {MaxWeightAsString}, ");
             if (!string.IsNullOrWhiteSpace(MinAgeAsString))
-                sb.AppendFormat($"min-age: {MinAgeAsString}, ");
+                sb.Append($"min-age: {MinAgeAsString}, ");
             if (!string.IsNullOrWhiteSpace(MinPlaytime?.Name))
-                sb.AppendFormat($"min-playtime: {MinPlaytime?.Name}, ");
+                sb.Append($"min-playtime: {MinPlaytime?.Name}, ");
             if (!string.IsNullOrWhiteSpace(MaxPlaytime?.Name))
-                sb.AppendFormat($"max-playtime: {MaxPlaytime?.Name}, ");
+                sb.Append($"max-playtime: {MaxPlaytime?.Name}, ");
             if (!string.IsNullOrWhiteSpace(PublishedYearAsString))
-                sb.AppendFormat($"published-year: {PublishedYearAsString}, ");
+                sb.Append($"published-year: {PublishedYearAsString}, ");
 
             // Trim drops the trailing space and the comma is then cut off. For example, Query
             // "catan" and MinPlayersAsString "3" give "name: catan, min-players: 3".
