@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Dradavex.MyBoardGameCollection.Extensions;
 using Xamarin.Forms;
@@ -30,7 +31,7 @@ namespace Dradavex.MyBoardGameCollection
                 if (value == null)
                     value = value3.Default;
                 else if (typeof(T) == typeof(double) && value.GetType() == typeof(string))
-                    value = double.Parse(value.ToString());
+                    value = double.Parse(value.ToString(), CultureInfo.InvariantCulture);
             }
             else
                 value = value2;
