@@ -27,10 +27,14 @@ namespace Dradavex.MyBoardGameCollection.ViewCells
 
         private void UpdateView(BoardGameForList item)
         {
-            // The refresh hook is set only when the item has none, so the first cell bound to an
-            // item keeps it. It marshals to the main thread because the data can change off it.
-            if (item.UpdateView == null)
-                item.UpdateView = () => Xamarin.Forms.Device.BeginInvokeOnMainThread(() => UpdateView(item));
+            // The refresh hook is set on every bind, so the cell last bound to an item owns it, and
+            // it redraws only while this cell still shows that item. It marshals to the main thread
+            // because the data can change off it.
+            item.UpdateView = () => Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
+            {
+                if (BindingContext == item)
+                    UpdateView(item);
+            });
 
             if (!string.IsNullOrEmpty(item.ImageUrl) && Uri.TryCreate(item.ImageUrl, UriKind.Absolute, out var uri))
                 Image.Source = ImageSource.FromUri(uri);
