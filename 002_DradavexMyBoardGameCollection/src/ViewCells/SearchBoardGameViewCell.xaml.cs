@@ -9,6 +9,8 @@ namespace Dradavex.MyBoardGameCollection.ViewCells
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SearchBoardGameViewCell : Grid
     {
+        private BoardGameForSearch _boundItem;
+
         public SearchBoardGameViewCell()
         {
             InitializeComponent();
@@ -17,6 +19,12 @@ namespace Dradavex.MyBoardGameCollection.ViewCells
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
+
+            if (_boundItem != null)
+            {
+                _boundItem.PropertyChanged -= Item_PropertyChanged;
+            }
+            _boundItem = BindingContext as BoardGameForSearch;
 
             if (BindingContext != null)
             {
