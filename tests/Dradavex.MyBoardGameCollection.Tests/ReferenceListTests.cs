@@ -37,7 +37,6 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Phone.Type("Name", "");
             Phone.Tap("Add");
             Assert.Contains("toast: Name is required", Phone.Screen());
-            Phone.Tap("fab");
             Phone.Type("Name", "Family");
             Phone.Tap("Add");
             Assert.Contains("- Family", Phone.Screen());
@@ -67,9 +66,11 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Phone.Tap("board games");
             Phone.Tap("Catan (?)");
             Phone.Tap("Select");
+            Phone.Type("Name", "Family3");
+            Phone.Back();
             Phone.Restart();
             Open("Manage your collections");
-            Phone.Tap("Family");
+            Phone.Tap("Family3");
             var screen = Phone.Screen();
             Assert.Contains("[#FFFF0000]", screen);
             Assert.Contains("1 board games", screen);

@@ -69,12 +69,13 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Base
         }
 
         /// <summary>
-        /// Close runs even when validation fails, because Save only shows a toast and returns.
+        /// Close runs only when Save cleared ShouldSave, so an item that fails validation stays open.
         /// </summary>
         public ICommand SaveCommand => GetCommand(async () =>
         {
             await Save();
-            await Close();
+            if (!ShouldSave)
+                await Close();
         });
 
         public ICommand DeleteCommand => GetCommand(async () =>
@@ -101,6 +102,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Base
         public override async void OnNavigatedTo(INavigationParameters parameters)
         {
             base.OnNavigatedTo(parameters);
+            ShouldSave = true;
 
             // Handles a delete confirmed on another page: deletes the item, stops the auto-save,
             // then closes.
