@@ -316,12 +316,13 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Base
             {
                 OnAddItemsBegin?.Invoke();
 
-                // Both branches append to GroupedItems when it exists; only a null list is
-                // replaced by a new observable collection.
+                // The replace branch empties an existing GroupedItems before refilling it; only a
+                // null list is replaced by a new observable collection.
                 if (ReplaceItems() || GroupedItems == null)
                 {
                     if (GroupedItems != null)
                     {
+                        GroupedItems.Clear();
                         foreach (var item in items)
                         {
                             GroupedItems.Add(item);
