@@ -120,7 +120,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                 // This updates the existing row object in place so the view keeps its position. A
                 // change of date does not move it to another group.
                 localItem = ConvertToListObject(dbitem, localItem);
-                localItem.UpdateView();
+                localItem.UpdateView?.Invoke();
             }
             RaisePropertyChanged(nameof(Title));
         }
