@@ -279,24 +279,32 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                 App.SetUserContext(userContext);
                 AuthenticatedAsUserEmail = userContext.Email;
                 var progressDialog = UserDialogs.Loading(AppResources.ConnectingWithCloudAndDownloadingData);
-                if (hasAny)
+                try
                 {
-                    var filepath = await BackupRestoreHelper.Backup(DataRepository);
-                    ShowToast($"{AppResources.Backup} @ {filepath}");
-                }
-                Analytics.TrackEvent("Login", new Dictionary<string, string> {
-                    {"UserId", userContext?.UserId },
-                    {"Email", userContext?.Email },
-                });
-                // ReinitializeWithUpload; the loading dialog is hidden on the main thread from the
-                // sync callback whether or not it succeeded.
-                await CloudSyncManager.Sync(EventAggregator, Dotmim.Sync.Enumerations.SyncType.ReinitializeWithUpload, (bool success) =>
-                {
-                    Device.BeginInvokeOnMainThread(() =>
+                    if (hasAny)
                     {
-                        progressDialog.Hide();
+                        var filepath = await BackupRestoreHelper.Backup(DataRepository);
+                        ShowToast($"{AppResources.Backup} @ {filepath}");
+                    }
+                    Analytics.TrackEvent("Login", new Dictionary<string, string> {
+                        {"UserId", userContext?.UserId },
+                        {"Email", userContext?.Email },
                     });
-                }, false);
+                    // ReinitializeWithUpload; the loading dialog is hidden on the main thread from the
+                    // sync callback whether or not it succeeded.
+                    await CloudSyncManager.Sync(EventAggregator, Dotmim.Sync.Enumerations.SyncType.ReinitializeWithUpload, (bool success) =>
+                    {
+                        Device.BeginInvokeOnMainThread(() =>
+                        {
+                            progressDialog.Hide();
+                        });
+                    }, false);
+                }
+                catch
+                {
+                    progressDialog.Hide();
+                    throw;
+                }
             }
             // Re-navigating to Settings refreshes the page even when sign-in was cancelled.
             await NavigationService.NavigateAsync("../" + Pages.Settings);
