@@ -38,7 +38,7 @@ namespace Dradavex.MyBoardGameCollection.Views
                 var gestureRecognizer = new TapGestureRecognizer();
                 // Bound through "parentPage" because the item's binding context is a
                 // MediaForDetail, not the page's view model.
-                gestureRecognizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ShowCurrentImageCommand", source: this.FindByName("parentPage")));
+                gestureRecognizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ShowCurrentImageCommand", source: this.FindByName("parentPage") ?? this));
                 ContentView.GestureRecognizers.Add(gestureRecognizer);
                 ContentView.Content = parallaxView;
                 return ContentView;
