@@ -28,7 +28,7 @@ namespace Dradavex.MyBoardGameCollection.Views
 
 		protected override void OnAppearing()
 		{
-			if (ViewModel == null)
+			if (ViewModel != null)
 			{
 				var wrapper = BindingContext as BoardGameSearchWrapper;
 				if (wrapper != null)
@@ -38,7 +38,7 @@ namespace Dradavex.MyBoardGameCollection.Views
 			}
 			// Runs on every appearance, so the search state is reset even when returning to the
 			// page.
-			ViewModel.ResetCommand.Execute(null);
+			ViewModel?.ResetCommand.Execute(null);
 			base.OnAppearing();
 		}
 
