@@ -57,6 +57,8 @@ namespace Dradavex.MyBoardGameCollection.Views.Popups
 
         private bool _isLoading;
 
+        private bool _isLoadingPage;
+
         public bool IsLoading
         {
             get { return _isLoading; }
@@ -144,16 +146,17 @@ namespace Dradavex.MyBoardGameCollection.Views.Popups
         {
             // Loads the next page once the last visible item is within five of the end. With 20
             // images, reaching index 15 triggers a fetch from NextOffset.
-            if (e.LastVisibleItemIndex >= Images.Count - 5)
+            if (!_isLoadingPage && e.LastVisibleItemIndex >= Images.Count - 5)
             {
+                _isLoadingPage = true;
                 // Uses the current entry text, so if the text changed since the last search, this
                 // page continues a different query than the one on screen.
                 var result = await CleverGamerHelper.SearchImages(GetQuery(), this.NextOffset);
                 NextOffset = result.NextOffset;
                 // AddRange is not guarded like line 124, so the Images?.Select result can be null
-                // here. Nothing stops a second page request while one is in flight, so the same
-                // offset can be fetched twice.
+                // here. A second page request is skipped while one is in flight.
                 Images.AddRange(result.Images?.Select(x => new Image { ContentSize = x.ContentSize, Text = x.Name, Url = x.Url, UrlThumb = x.UrlThumb }));
+                _isLoadingPage = false;
             }
         }
     }
