@@ -34,9 +34,13 @@ namespace Dradavex.MyBoardGameCollection.ViewCells
             base.OnBindingContextChanged();
             if (BindingContext is PlaySessionForList item)
             {
-                // The list view model calls UpdateView after it changed the row in place.
-                if (item.UpdateView == null)
-                    item.UpdateView = () => Device.BeginInvokeOnMainThread(() => UpdateView(item));
+                // The list view model calls UpdateView after it changed the row in place. The cell
+                // last bound to the item owns the hook, and redraws only while it shows that item.
+                item.UpdateView = () => Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (BindingContext == item)
+                        UpdateView(item);
+                });
                 UpdateView(item);
             }
         }
