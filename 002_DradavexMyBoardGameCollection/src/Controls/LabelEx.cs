@@ -1,4 +1,3 @@
-using Prism.Commands;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -24,7 +23,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 		}
 		public ICommand TappedCommand
 		{
-			get => (DelegateCommand)GetValue(TappedCommandProperty);
+			get => (ICommand)GetValue(TappedCommandProperty);
 			set => SetValue(TappedCommandProperty, value);
 		}
 	}
