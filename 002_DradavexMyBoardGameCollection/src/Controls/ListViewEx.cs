@@ -1,4 +1,3 @@
-using Prism.Commands;
 using Syncfusion.ListView.XForms;
 using System.Windows.Input;
 using Xamarin.Forms;
@@ -12,7 +11,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 		private int _previousSpan;
 		public ICommand SelectedItemChangedCommand
 		{
-			get => (DelegateCommand<object>)GetValue(SelectedItemChangedCommandProperty);
+			get => (ICommand)GetValue(SelectedItemChangedCommandProperty);
 			set => SetValue(SelectedItemChangedCommandProperty, value);
 		}
 		public ListViewEx()
