@@ -1,4 +1,3 @@
-using Prism.Commands;
 using System.Collections.Generic;
 using System.Windows.Input;
 using Xamarin.Forms;
@@ -17,7 +16,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 		#region TappedCommand
 
 		public static readonly BindableProperty TappedCommandProperty =
-			BindableProperty.Create("TappedCommand", typeof(ICommand), typeof(LabelDetail), default(ICommand), BindingMode.OneWayToSource, propertyChanged: HandleTappedCommandChanged);
+			BindableProperty.Create("TappedCommand", typeof(ICommand), typeof(LabelDetail), default(ICommand), BindingMode.OneWay, propertyChanged: HandleTappedCommandChanged);
 		private static void HandleTappedCommandChanged(BindableObject bindable, object oldvalue, object newvalue)
 		{
 			if (bindable is LabelDetail control)
@@ -31,7 +30,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 		}
 		public ICommand TappedCommand
 		{
-			get => (DelegateCommand)GetValue(TappedCommandProperty);
+			get => (ICommand)GetValue(TappedCommandProperty);
 			set => SetValue(TappedCommandProperty, value);
 		}
 		#endregion TappedCommand
