@@ -28,6 +28,10 @@ namespace Dradavex.MyBoardGameCollection.Controls
       /// </summary>
       private static void HandleMediaChanged(BindableObject bindable, object oldvalue, object newvalue)
       {
+         if (oldvalue is ObservableCollection<MediaForDetail> old)
+         {
+            old.CollectionChanged -= (bindable as UrlMediaLayout).Items_CollectionChanged;
+         }
          (bindable as UrlMediaLayout).MediaArray = newvalue as IEnumerable<MediaForDetail>;
       }
 
@@ -152,6 +156,10 @@ namespace Dradavex.MyBoardGameCollection.Controls
       /// </summary>
       private static void HandleMediaChanged(BindableObject bindable, object oldvalue, object newvalue)
       {
+         if (oldvalue is ObservableCollection<MediaForDetail> old)
+         {
+            old.CollectionChanged -= (bindable as VideoMediaLayout).Items_CollectionChanged;
+         }
          (bindable as VideoMediaLayout).MediaArray = newvalue as IEnumerable<MediaForDetail>;
       }
 
