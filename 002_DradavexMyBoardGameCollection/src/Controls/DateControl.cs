@@ -163,11 +163,11 @@ namespace Dradavex.MyBoardGameCollection.Controls
             try
             {
                 _isDialogOpen = true;
-                var br = await UserDialogs.Instance.DatePromptAsync(title: AppResources.SelectDate, selectedDate: this.SelectedValue);
+                var result = await UserDialogs.Instance.DatePromptAsync(title: AppResources.SelectDate, selectedDate: this.SelectedValue);
                 // Cancelling leaves the value unchanged and does not execute the command.
-                if (br.Ok)
+                if (result.Ok)
                 {
-                    this.SelectedValue = br.SelectedDate;
+                    this.SelectedValue = result.SelectedDate;
                     SelectedValueChangedCommand?.Execute(null);
                 }
             }

@@ -202,7 +202,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 
         private Label CreateLabel(char c, bool contains)
         {
-            Label l = new Label
+            return new Label
             {
                 Text = c.ToString(),
                 GestureRecognizers = { new TapGestureRecognizer { Command = new DelegateCommand(() =>OnLetterClicked(c)) } },
@@ -214,7 +214,6 @@ namespace Dradavex.MyBoardGameCollection.Controls
                 FontSize = contains ? ResourceHelper.Get<double>(Device.Idiom == TargetIdiom.Phone? "FontSizeSmall" : "FontSizeMedium") : ResourceHelper.Get<double>("FontSizeMicro"),
                 HeightRequest = 2 * ResourceHelper.Get<double>(Device.Idiom == TargetIdiom.Phone? "FontSizeSmall" : "FontSizeMedium"),
             };
-            return l;
         }
 
         private void OnLetterClicked(char c)

@@ -643,7 +643,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             TrackEvent(eventName, eventData);
 
             // Item is flipped first so the UI updates at once. The stored entity is then loaded,
-            // updated and saved with raiseEvent false, so OnBoardGameUpdated does not reload the
+            // updated and saved with suppressEvent true, so OnBoardGameUpdated does not reload the
             // whole screen for this change.
             Item.IsFavorite = !Item.IsFavorite;
             // Assumes Item.Id exists in the database. A catalogue-only game has no stored row to
@@ -670,7 +670,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             // assigned.
             var boardgame = await Item.ConvertCloudObjectsToBoardGame(DataRepository);
             boardgame.CollectionId = collection.Id;
-            // raiseEvent is false, so this screen does not reload itself. It then either closes or
+            // suppressEvent is true, so this screen does not reload itself. It then either closes or
             // moves on to the edit page.
             var result = await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame, suppressEvent: true);
             if (result.IsSucces)

@@ -364,9 +364,9 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                     App.RewardTracker.DoPremiumAction(PremiumActions.ImageSearch, NavigationService, async () =>
                     {
                         var popUpPage = new SelectImageDialogPage(Item.Name);
-                        popUpPage.OnImageSelected = (selectedImage) =>
+                        popUpPage.OnImageSelected = (dialog) =>
                         {
-                            onSelected(selectedImage.SelectedImage.Url);
+                            onSelected(dialog.SelectedImage.Url);
                         };
                         await PopupNavigation.Instance.PushAsync(popUpPage, true);
                     });

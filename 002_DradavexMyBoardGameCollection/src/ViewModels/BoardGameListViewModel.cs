@@ -187,7 +187,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                 {
                     // Tags are read back from the repository's list projection, because they are
                     // copied from that result rather than from the saved item.
-                    var temp = await DataRepository.GetBoardGameForListById(item.Id);
+                    var storedListItem = await DataRepository.GetBoardGameForListById(item.Id);
                     
                     localItem.Name = item.Name;
                     localItem.IsDigital = item.IsDigital;
@@ -207,7 +207,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                     // Reset first, so an item that stopped being an expansion, or moved away from
                     // its parent, loses its indent.
                     localItem.IsBelowParentInList = false;
-                    localItem.Tags = temp.Tags;
+                    localItem.Tags = storedListItem.Tags;
 
                     // Placement under a parent is recalculated only for the default sort. With any
                     // other sort, parents and expansions are not grouped, so IsBelowParentInList

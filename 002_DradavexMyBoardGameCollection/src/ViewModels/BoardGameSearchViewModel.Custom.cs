@@ -1060,12 +1060,11 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 					{
 						publishedYear = 0;
 					}
-					var result = BoardGamesInCollections.FirstOrDefault(
+					return BoardGamesInCollections.FirstOrDefault(
 							x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase) &&
 							     (x.PublishedYear == 0 || publishedYear == 0 || x.PublishedYear == publishedYear) &&
 							     (string.IsNullOrEmpty(x.CloudId) || string.IsNullOrEmpty(cloudId)))
 						?.BackgroundColorAsHex;
-					return result;
 				};
 
 				// One cache per call, so results sharing a hex value reuse the same converted

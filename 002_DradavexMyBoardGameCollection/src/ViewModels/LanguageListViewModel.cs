@@ -58,9 +58,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
         {
             // Projects only Id and Name, ordered by Name, with no filter; rows added later by
             // events are not re-sorted.
-            var list = await this.DataRepository.GetAsync<Language, LanguageForList>(x => new LanguageForList { Id = x.Id, Name = x.Name }, null, x => x.Name);
-
-            return list;
+            return await this.DataRepository.GetAsync<Language, LanguageForList>(x => new LanguageForList { Id = x.Id, Name = x.Name }, null, x => x.Name);
         }
     }
 }

@@ -6,7 +6,6 @@ using Dradavex.MyBoardGameCollection.ViewModels;
 using Dradavex.MyBoardGameCollection.ViewModels.PlaySessionObjects;
 using Dradavex.MyBoardGameCollection.Views.Base;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace Dradavex.MyBoardGameCollection.Views
 {
@@ -170,7 +169,7 @@ namespace Dradavex.MyBoardGameCollection.Views
 		{
 			// The markup extension is called directly with no service provider, so it must not
 			// need one.
-			return (string)((IMarkupExtension)new TranslateUpperExtension { Text = text }).ProvideValue(null);
+			return (string)new TranslateUpperExtension { Text = text }.ProvideValue(null);
 		}
 
 		/// <summary>

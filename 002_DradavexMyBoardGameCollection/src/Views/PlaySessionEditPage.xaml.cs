@@ -23,9 +23,7 @@ namespace Dradavex.MyBoardGameCollection.Views
         {
             base.OnBindingContextChanged();
 
-            object bc = BindingContext;
-
-            PlaySessionEditViewModel vm = bc as PlaySessionEditViewModel;
+            PlaySessionEditViewModel vm = BindingContext as PlaySessionEditViewModel;
 
             // Any other binding context, including null, leaves the page without an after-load
             // action.

@@ -62,10 +62,10 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Popups
             // assumes Media is not empty.
             var mainImage = Media[CurrentIndex];
 
-            var dbImage = await DataRepository.GetByIdAsync<BoardGame>(_boardgameId);
-            dbImage.ImageUrlThumb = mainImage.UrlThumb;
-            dbImage.ImageUrl = mainImage.Url;
-            await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(dbImage);
+            var boardgame = await DataRepository.GetByIdAsync<BoardGame>(_boardgameId);
+            boardgame.ImageUrlThumb = mainImage.UrlThumb;
+            boardgame.ImageUrl = mainImage.Url;
+            await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame);
 
             // Published after the save so listeners update the shown main image without reloading
             // the game.

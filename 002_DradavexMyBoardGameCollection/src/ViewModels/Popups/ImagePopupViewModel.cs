@@ -66,10 +66,10 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Popups
 
             // The game is read fresh from storage so only its two image fields change before the
             // upsert.
-            var dbImage = await DataRepository.GetByIdAsync<BoardGame>(BoardGameId);
-            dbImage.ImageUrl = ImageUrl;
-            dbImage.ImageUrlThumb = ImageUrlThumb;
-            await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(dbImage);
+            var boardgame = await DataRepository.GetByIdAsync<BoardGame>(BoardGameId);
+            boardgame.ImageUrl = ImageUrl;
+            boardgame.ImageUrlThumb = ImageUrlThumb;
+            await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame);
 
             // Unlike the carousel, this saves and closes without publishing a main-image event.
             await NavigationService.GoBackAsync();

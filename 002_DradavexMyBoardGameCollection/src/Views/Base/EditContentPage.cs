@@ -25,8 +25,7 @@ namespace Dradavex.MyBoardGameCollection.Views.Base
         {
             base.OnBindingContextChanged();
 
-            object bindingContext = BindingContext;
-            if (!(bindingContext is EditViewModel<TModel> vm))
+            if (!(BindingContext is EditViewModel<TModel> vm))
             {
                 return;
             }

@@ -153,7 +153,7 @@ namespace Dradavex.MyBoardGameCollection.Views.Popups
                 // page continues a different query than the one on screen.
                 var result = await CleverGamerHelper.SearchImages(GetQuery(), this.NextOffset);
                 NextOffset = result.NextOffset;
-                // AddRange is not guarded like line 124, so the Images?.Select result can be null
+                // AddRange is not guarded as in Search, so the Images?.Select result can be null
                 // here. A second page request is skipped while one is in flight.
                 Images.AddRange(result.Images?.Select(x => new Image { ContentSize = x.ContentSize, Text = x.Name, Url = x.Url, UrlThumb = x.UrlThumb }));
                 _isLoadingPage = false;
