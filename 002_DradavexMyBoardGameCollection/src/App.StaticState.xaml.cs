@@ -8,7 +8,8 @@ namespace Dradavex.MyBoardGameCollection
     public partial class App : PrismApplication
     {
         /// <summary>
-        /// Static fields start empty; nothing shown assigns them.
+        /// Static fields start empty. SetUserContext and GetUserContext set the user context; Ads
+        /// and RewardTracker create theirs on first access.
         /// </summary>
         private static AuthContext _userContext = null;
         private static AdDirector _ads = null;

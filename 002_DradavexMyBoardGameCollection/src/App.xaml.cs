@@ -51,9 +51,9 @@ namespace Dradavex.MyBoardGameCollection
     {
       get
       {
-        // True when the navigation stack holds exactly one page. Assumes MainPage is a
-        // NavigableElement, as set up by the "/NavigationPage/MainPage" navigation.
-        return ((IReadOnlyCollection<Page>) ((NavigableElement) this.MainPage).Navigation.NavigationStack).Count == 1;
+        // True when the navigation stack holds exactly one page. Assumes MainPage is set, as by
+        // the "/NavigationPage/MainPage" navigation.
+        return this.MainPage.Navigation.NavigationStack.Count == 1;
       }
     }
 
@@ -88,19 +88,19 @@ namespace Dradavex.MyBoardGameCollection
       // Registered before any page is built, ahead of InitializeComponent and navigation.
       Syncfusion.Licensing.SyncfusionLicenseProvider.RegisterLicense("YOUR_SYNCFUSION_LICENSE_KEY");
       App.Instance = this;
-      Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 1) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+      Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 1) took {0}ms.", stopwatch.ElapsedMilliseconds));
 
       try
       {
         Helper.LoadResourceLanguage();
-        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 2) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 2) took {0}ms.", stopwatch.ElapsedMilliseconds));
 
         try
         {
           // Logged here and rethrown so the outer catch still replaces the main page with the
           // error page.
           this.InitializeComponent();
-          Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 3) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+          Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 3) took {0}ms.", stopwatch.ElapsedMilliseconds));
         }
         catch (Exception ex)
         {
@@ -111,7 +111,7 @@ namespace Dradavex.MyBoardGameCollection
         // The cached purchase state is set before the first navigation, so the main page can read
         // it straight away; the awaited check further down may overwrite it later.
         App.HasBoughtPremium = PurchaseHelper.HasPurchasedCached();
-        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 4) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 4) took {0}ms.", stopwatch.ElapsedMilliseconds));
         INavigationResult navResult = await this.NavigationService.NavigateAsync("/NavigationPage/MainPage");
 
         // A failed navigation does not throw, so its exception is shown on the error page here
@@ -119,7 +119,7 @@ namespace Dradavex.MyBoardGameCollection
         if (!navResult.Success)
           this.SetMainPageFromException(navResult.Exception);
 
-        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 5) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 5) took {0}ms.", stopwatch.ElapsedMilliseconds));
         Analytics.TrackEvent("AppLaunch", new Dictionary<string, string>()
         {
           {
@@ -127,14 +127,14 @@ namespace Dradavex.MyBoardGameCollection
             AppSettings.DefaultLanguageCode ?? "[NONE]"
           }
         });
-        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 6) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 6) took {0}ms.", stopwatch.ElapsedMilliseconds));
         // Runs after the main page is shown, so a slow purchase check does not hold up the first
         // screen.
         App.HasBoughtPremium = await PurchaseHelper.HasPurchased();
-        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 7) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 7) took {0}ms.", stopwatch.ElapsedMilliseconds));
         ++AppSettings.LaunchCount;
         this.PreventLinkerFromStrippingCommonLocalizationReferences();
-        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 8) took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+        Helper.LogDebug(string.Format(" = = = = => OnInitialized (part 8) took {0}ms.", stopwatch.ElapsedMilliseconds));
       }
       catch (Exception ex)
       {
@@ -145,7 +145,7 @@ namespace Dradavex.MyBoardGameCollection
         Crashes.TrackError(ex);
       }
 
-      Helper.LogDebug(string.Format(" = = = = => OnInitialized took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+      Helper.LogDebug(string.Format(" = = = = => OnInitialized took {0}ms.", stopwatch.ElapsedMilliseconds));
     }
 
     // Pages and popups are registered under the names in Pages and Popup; a view's model is
@@ -215,12 +215,12 @@ namespace Dradavex.MyBoardGameCollection
       Helper.StartStopwatch();
       // Segments keep their trailing slash, for example "123/", which gives "123".
       string cloudId = uri.Segments[2].Replace("/", "");
-      string str = "";
+      string nameSegment = "";
 
       if (uri.Segments.Length >= 4)
-        str = uri.Segments[3].Replace("/", "");
+        nameSegment = uri.Segments[3].Replace("/", "");
       // The optional fourth segment becomes the title-cased name; without it the name is empty.
-      string name = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(str);
+      string name = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(nameSegment);
 
       NavigationParameters parameters = new NavigationParameters()
       {
@@ -234,7 +234,7 @@ namespace Dradavex.MyBoardGameCollection
         }
       };
       // Not awaited, so this handler returns before navigation completes.
-      this.NavigationService.NavigateAsync(Pages.BoardGame, (INavigationParameters) parameters).ConfigureAwait(false);
+      this.NavigationService.NavigateAsync(Pages.BoardGame, parameters).ConfigureAwait(false);
     }
 
     protected override void OnStart()
@@ -246,7 +246,7 @@ namespace Dradavex.MyBoardGameCollection
       AppCenter.Start("android=YOUR_ANDROID_APP_SECRET;uwp=YOUR_UWP_APP_SECRET;ios=YOUR_IOS_APP_SECRET", typeof (Microsoft.AppCenter.Analytics.Analytics), typeof (Crashes));
       App.UpdateCrashlytics();
       App.UpdateAnalytics();
-      Helper.LogDebug(string.Format(" = = = = => OnStart took {0}ms.", (object) stopwatch.ElapsedMilliseconds));
+      Helper.LogDebug(string.Format(" = = = = => OnStart took {0}ms.", stopwatch.ElapsedMilliseconds));
     }
 
     private void PreventLinkerFromStrippingCommonLocalizationReferences()
@@ -261,25 +261,25 @@ namespace Dradavex.MyBoardGameCollection
 
     private void SetMainPageFromException(Exception ex)
     {
-      this.MainPage = (Page) new ContentPage()
+      this.MainPage = new ContentPage()
       {
         BackgroundColor = Color.White,
-        Content = (View) new StackLayout()
+        Content = new StackLayout()
         {
           Padding = new Thickness(40.0),
           Children = {
-            (View) new Label()
+            new Label()
             {
               // Falls back to fixed text when no exception is given.
               Text = ex?.GetType()?.Name ?? "Unknown Error encountered",
               FontAttributes = FontAttributes.Bold,
               HorizontalOptions = LayoutOptions.Center
             },
-            (View) new ScrollView()
+            new ScrollView()
             {
-              Content = (View) new Label()
+              Content = new Label()
               {
-                Text = string.Format("{0}", (object) ex),
+                Text = string.Format("{0}", ex),
                 LineBreakMode = LineBreakMode.WordWrap
               }
             }
@@ -290,7 +290,7 @@ namespace Dradavex.MyBoardGameCollection
 
     private void LogUnobservedTaskExceptions()
     {
-      TaskScheduler.UnobservedTaskException += (EventHandler<UnobservedTaskExceptionEventArgs>) ((sender, e) => {});
+      TaskScheduler.UnobservedTaskException += (sender, e) => {};
     }
 
     public static async void UpdateCrashlytics() => await Crashes.SetEnabledAsync(AppSettings.SendCrashlytics);

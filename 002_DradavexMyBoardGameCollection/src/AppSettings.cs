@@ -90,12 +90,12 @@ namespace Dradavex.MyBoardGameCollection
                 } 
                 else
                 {
-                    DateTime boo;
+                    DateTime date;
                     // The exact format must match the setter. A stored value that does not parse
                     // reads as null instead of throwing.
-                    if (DateTime.TryParseExact(value, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out boo))
+                    if (DateTime.TryParseExact(value, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out date))
                     {
-                        return boo;
+                        return date;
                     }
 
                     return null;

@@ -53,11 +53,11 @@ namespace Dradavex.MyBoardGameCollection
             var s = Stopwatch.StartNew();
             EnsureBackupLocationExists();
 
-            var p = Backup(await dataRepository.GetBackupDataAsync(), backupFilename);
+            var backupPath = Backup(await dataRepository.GetBackupDataAsync(), backupFilename);
 
-            Helper.LogDebug($"Backup took: {s.ElapsedMilliseconds} ms. Saved to {p}");
+            Helper.LogDebug($"Backup took: {s.ElapsedMilliseconds} ms. Saved to {backupPath}");
 
-            return p;
+            return backupPath;
         }
 
         /// <summary>

@@ -57,11 +57,11 @@ namespace Dradavex.MyBoardGameCollection
         {
             this.Regions.Sort((a, b) =>
             {
-                var aIsUsd = IsPrimaryCurrency(a.Currency);
-                var bIsUsd = IsPrimaryCurrency(b.Currency);
+                var aIsPrimary = IsPrimaryCurrency(a.Currency);
+                var bIsPrimary = IsPrimaryCurrency(b.Currency);
 
-                if (aIsUsd && !bIsUsd) return -1;
-                if (!aIsUsd && bIsUsd) return 1;
+                if (aIsPrimary && !bIsPrimary) return -1;
+                if (!aIsPrimary && bIsPrimary) return 1;
 
                 return string.CompareOrdinal(a.Currency, b.Currency);
             });

@@ -250,7 +250,7 @@ namespace Dradavex.MyBoardGameCollection
 
         #endregion
 
-        #region S
+        #region Json
 
         public static T ToObject<T>(string s)
         {
@@ -346,14 +346,13 @@ namespace Dradavex.MyBoardGameCollection
                 throw new ArgumentNullException(nameof(target));
             }
 
-            // The names are swapped: cSource holds target's ids and cTarget holds source's ids.
             // Duplicate ids in either list make ToDictionary throw.
-            Dictionary<string, T> cSource = target.ToDictionary(x => x.Id);
-            Dictionary<string, T> cTarget = source.ToDictionary(x => x.Id);
+            Dictionary<string, T> targetById = target.ToDictionary(x => x.Id);
+            Dictionary<string, T> sourceById = source.ToDictionary(x => x.Id);
 
             foreach (T item in source)
             {
-                if (!cSource.ContainsKey(item.Id))
+                if (!targetById.ContainsKey(item.Id))
                 {
                     target.Add(item);
                 }
@@ -362,7 +361,7 @@ namespace Dradavex.MyBoardGameCollection
             // Walks backwards so RemoveAt does not move items that have not been checked yet.
             for (int i = target.Count - 1; i >= 0; --i)
             {
-                if (!cTarget.ContainsKey(target[i].Id))
+                if (!sourceById.ContainsKey(target[i].Id))
                 {
                     target.RemoveAt(i);
                 }
@@ -383,12 +382,12 @@ namespace Dradavex.MyBoardGameCollection
                 throw new ArgumentNullException(nameof(target));
             }
 
-            Dictionary<string, T> cSource = target.ToDictionary(getId);
-            Dictionary<string, T> cTarget = source.ToDictionary(getId);
+            Dictionary<string, T> targetById = target.ToDictionary(getId);
+            Dictionary<string, T> sourceById = source.ToDictionary(getId);
 
             foreach (T item in source)
             {
-                if (!cSource.ContainsKey(getId(item)))
+                if (!targetById.ContainsKey(getId(item)))
                 {
                     target.Add(item);
                 }
@@ -396,7 +395,7 @@ namespace Dradavex.MyBoardGameCollection
 
             for (int i = target.Count - 1; i >= 0; --i)
             {
-                if (!cTarget.ContainsKey(getId(target[i])))
+                if (!sourceById.ContainsKey(getId(target[i])))
                 {
                     target.RemoveAt(i);
                 }
@@ -449,16 +448,15 @@ namespace Dradavex.MyBoardGameCollection
             {
                 using (HttpClient client = new HttpClient())
                 {
-                    string r = await client.GetStringAsync(new Uri(url));
-                    if (string.IsNullOrEmpty(r))
+                    string json = await client.GetStringAsync(new Uri(url));
+                    if (string.IsNullOrEmpty(json))
                     {
                         return default;
                     }
 
                     // The response is stored in the cache and then deserialized from the value the
                     // cache returns.
-                    T Result = JsonConvert.DeserializeObject<T>(Cache.Add(url, r));
-                    return Result;
+                    return JsonConvert.DeserializeObject<T>(Cache.Add(url, json));
                 }
             }
             catch (Exception ex)
@@ -518,16 +516,16 @@ namespace Dradavex.MyBoardGameCollection
         /// <summary>
         /// The Contains check only avoids a second Add; the resulting set is the same without it.
         /// </summary>
-        public static HashSet<TReturn> GetAsHashSet<T, TReturn>(List<T> items, Func<T, TReturn> p) where T : UserEntity
+        public static HashSet<TReturn> GetAsHashSet<T, TReturn>(List<T> items, Func<T, TReturn> selector) where T : UserEntity
         {
             HashSet<TReturn> hashSet = new HashSet<TReturn>();
 
             foreach (T item in items)
             {
-                TReturn name = p(item);
-                if (!hashSet.Contains(name))
+                TReturn key = selector(item);
+                if (!hashSet.Contains(key))
                 {
-                    hashSet.Add(name);
+                    hashSet.Add(key);
                 }
             }
 

@@ -22,19 +22,19 @@ namespace Dradavex.MyBoardGameCollection
             if (_cache.TryGetValue(key, out object value))
                 return (T) value;
 
-            var value2 = Application.Current.Resources[key];
-            if (value2 is OnPlatform<T> value3)
+            var resource = Application.Current.Resources[key];
+            if (resource is OnPlatform<T> onPlatform)
             {
                 // Only the first platform listed in each entry is compared.
-                value = value3.Platforms.FirstOrDefault(p => p.Platform[0] == Device.RuntimePlatform)?.Value;
+                value = onPlatform.Platforms.FirstOrDefault(p => p.Platform[0] == Device.RuntimePlatform)?.Value;
                 // If no entry matches, the OnPlatform default is used instead.
                 if (value == null)
-                    value = value3.Default;
+                    value = onPlatform.Default;
                 else if (typeof(T) == typeof(double) && value.GetType() == typeof(string))
                     value = double.Parse(value.ToString(), CultureInfo.InvariantCulture);
             }
             else
-                value = value2;
+                value = resource;
 
             // Null results are cached too.
             _cache.Add(key, value);
@@ -46,14 +46,14 @@ namespace Dradavex.MyBoardGameCollection
         {
             // The "-hex" suffix keeps the hex string apart from the Color cached under the plain
             // key.
-            var key2 = $"{key}-hex";
-            if (_cache.TryGetValue(key2, out object value))
+            var hexKey = $"{key}-hex";
+            if (_cache.TryGetValue(hexKey, out object value))
                 return (string) value;
 
-            var value2 = Get<Color>(key).GetHexString();
+            var hex = Get<Color>(key).GetHexString();
 
-            _cache.Add(key2, value2);
-            return value2;
+            _cache.Add(hexKey, hex);
+            return hex;
         }
     }
 }

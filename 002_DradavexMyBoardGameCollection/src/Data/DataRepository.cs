@@ -797,10 +797,10 @@ namespace Dradavex.MyBoardGameCollection.Data
 
 		public async Task PurgeUserDataAsync()
 		{
-			SqlBuilder c = DataContext.GetSqlBuilderForPurgingAllUserData();
+			SqlBuilder sqlBuilder = DataContext.GetSqlBuilderForPurgingAllUserData();
 			// Runs the purge SQL directly, bypassing the change tracker, so tracked entities in
 			// this context can be out of date afterwards.
-			await DataContext.ExecuteSqlBuilderAsync(c);
+			await DataContext.ExecuteSqlBuilderAsync(sqlBuilder);
 		}
 
 		public async Task<BackupData> GetBackupDataAsync()

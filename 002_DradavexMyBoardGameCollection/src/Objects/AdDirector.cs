@@ -21,7 +21,7 @@ namespace Dradavex.MyBoardGameCollection.Objects
         /// </summary>
         private static int GetAdHeight()
         {
-            int adHeight = (Xamarin.Forms.DependencyService.Get<IAd>() as IAd).GetAdHeight();
+            int adHeight = Xamarin.Forms.DependencyService.Get<IAd>().GetAdHeight();
             if (adHeight > 0)
             {
                 return adHeight;
@@ -80,7 +80,7 @@ namespace Dradavex.MyBoardGameCollection.Objects
 
         public AdDirector()
         {
-            _iAd = Xamarin.Forms.DependencyService.Get<IAd>() as IAd;
+            _iAd = Xamarin.Forms.DependencyService.Get<IAd>();
         }
 
         public bool WillShowInterstitial(AdType adType)

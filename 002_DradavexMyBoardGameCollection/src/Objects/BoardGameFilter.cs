@@ -348,54 +348,52 @@ namespace Dradavex.MyBoardGameCollection.Objects
             if (filter.ReleaseYear != ReleaseYear)
                 return false;
 
-            // Despite the names, filterTags holds this instance's tags and tags holds the other
-            // filter's.
-            var filterTags = (Tags ?? new Tag[0]);
-            var tags = (filter.Tags ?? new Tag[0]);
+            var ownTags = (Tags ?? new Tag[0]);
+            var otherTags = (filter.Tags ?? new Tag[0]);
 
-            if (filterTags.Length == tags.Length && filterTags.Length > 0)
+            if (ownTags.Length == otherTags.Length && ownTags.Length > 0)
             {
                 // Reached only when both lengths are equal and above zero, so Tags is non-null
                 // here.
                 for (var i = 0; i < Tags.Length; i++)
                 {
-                    if (filterTags[i].Id != tags[i].Id)
+                    if (ownTags[i].Id != otherTags[i].Id)
                         return false;
                 }
             }
-            else if (filterTags.Length != tags.Length)
+            else if (ownTags.Length != otherTags.Length)
             {
                 return false;
             }
 
-            var filterMechanics = (Mechanics ?? new Mechanic[0]);
-            var mechanics = (filter.Mechanics ?? new Mechanic[0]);
+            var ownMechanics = (Mechanics ?? new Mechanic[0]);
+            var otherMechanics = (filter.Mechanics ?? new Mechanic[0]);
 
-            if (filterMechanics.Length == mechanics.Length && filterMechanics.Length > 0)
+            if (ownMechanics.Length == otherMechanics.Length && ownMechanics.Length > 0)
             {
                 for (var i = 0; i < Mechanics.Length; i++)
                 {
-                    if (filterMechanics[i].Id != mechanics[i].Id)
+                    if (ownMechanics[i].Id != otherMechanics[i].Id)
                         return false;
                 }
             }
-            else if (filterMechanics.Length != mechanics.Length)
+            else if (ownMechanics.Length != otherMechanics.Length)
             {
                 return false;
             }
 
-            var filterCategories = (Categories ?? new Category[0]);
-            var categories = (filter.Categories ?? new Category[0]);
+            var ownCategories = (Categories ?? new Category[0]);
+            var otherCategories = (filter.Categories ?? new Category[0]);
 
-            if (filterCategories.Length == categories.Length && filterCategories.Length > 0)
+            if (ownCategories.Length == otherCategories.Length && ownCategories.Length > 0)
             {
                 for (var i = 0; i < Categories.Length; i++)
                 {
-                    if (filterCategories[i].Id != categories[i].Id)
+                    if (ownCategories[i].Id != otherCategories[i].Id)
                         return false;
                 }
             }
-            else if (filterCategories.Length != categories.Length)
+            else if (ownCategories.Length != otherCategories.Length)
             {
                 return false;
             }

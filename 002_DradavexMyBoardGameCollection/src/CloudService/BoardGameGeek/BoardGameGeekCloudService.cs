@@ -68,23 +68,19 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
             await Task.WhenAll(
                 Task.Run(async () =>
                 {
-                    var result = await BoardGameGeekHelper.GetDetail(objectId);
-                    apiNew = result;
+                    apiNew = await BoardGameGeekHelper.GetDetail(objectId);
                 }),
                 Task.Run(async () =>
                 {
-                    var result = await BoardGameGeekHelper.GetDetailOld(objectId);
-                    apiOld = result;
+                    apiOld = await BoardGameGeekHelper.GetDetailOld(objectId);
                 }),
                 Task.Run(async () =>
                 {
-                    var result = await BoardGameGeekHelper.GetImages(objectId);
-                    images = result;
+                    images = await BoardGameGeekHelper.GetImages(objectId);
                 }));
 
             // Built only after all three calls have finished.
-            var result2 = await BoardGameForDetail.FromApi(apiNew, apiOld, images, dataRepository);
-            return result2;
+            return await BoardGameForDetail.FromApi(apiNew, apiOld, images, dataRepository);
         }
 
         public async Task<HotResult> GetHotAsync()

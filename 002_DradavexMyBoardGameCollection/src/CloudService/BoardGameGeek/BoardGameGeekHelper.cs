@@ -138,7 +138,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
                 var rows = document.QuerySelectorAll("#collectionitems tr");
                 foreach (var row in rows)
                 {
-                    var link = (IElement)row.QuerySelector("td.collection_objectname a");
+                    var link = row.QuerySelector("td.collection_objectname a");
                     if (link != null)
                     {
                         string title = link.TextContent;
@@ -366,11 +366,11 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
 
             foreach (var row in rows)
             {
-                string title = ((IElement)row.QuerySelector("td.collection_objectname a"))?.TextContent;
+                string title = row.QuerySelector("td.collection_objectname a")?.TextContent;
                 if (!string.IsNullOrEmpty(title))
                 {
                     var imageUrl = row.QuerySelector(".collection_thumbnail a img")?.Attributes["src"].Value;
-                    var year = ((IElement)row.QuerySelector("td.collection_objectname span.smallerfont.dull"))?.TextContent;
+                    var year = row.QuerySelector("td.collection_objectname span.smallerfont.dull")?.TextContent;
 
                     var checkColumns = row.QuerySelectorAll("td.collection_bggrating");
                     // The average rating is read only when there are more than two rating columns,
@@ -378,7 +378,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
                     string checkAverageScore = checkColumns != null && checkColumns.Length > 2 ? checkColumns?[1].TextContent : null;
                     double.TryParse(checkAverageScore?.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.GetCultureInfo("en-US"), out var averageScore);
 
-                    string gameUrl = (string)row.QuerySelector("td.collection_objectname a")?.Attributes["href"].Value;
+                    string gameUrl = row.QuerySelector("td.collection_objectname a")?.Attributes["href"].Value;
 
                     // Both game and expansion links are reduced to their id.
                     // "/boardgameexpansion/926/catan-seafarers" becomes "926".
@@ -431,8 +431,8 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
                 throw new RateLimitExceededException();
             }
 
-            var x = new System.Xml.Serialization.XmlSerializer(typeof(Boardgames));
-            var output = (Boardgames)x.Deserialize(new System.IO.StringReader(resultString));
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(Boardgames));
+            var output = (Boardgames)serializer.Deserialize(new System.IO.StringReader(resultString));
 
             return output.Boardgame;
         }
@@ -459,8 +459,8 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
                     throw new RateLimitExceededException();
                 }
 
-                var x = new System.Xml.Serialization.XmlSerializer(typeof(Boardgames));
-                var output = (Boardgames)x.Deserialize(new System.IO.StringReader(resultString));
+                var serializer = new System.Xml.Serialization.XmlSerializer(typeof(Boardgames));
+                var output = (Boardgames)serializer.Deserialize(new System.IO.StringReader(resultString));
 
                 return output.Boardgame.FirstOrDefault();
             }
@@ -489,8 +489,8 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
                 throw new RateLimitExceededException();
             }
 
-            var x = new System.Xml.Serialization.XmlSerializer(typeof(DetailResult.Items));
-            var output = (DetailResult.Items)x.Deserialize(new System.IO.StringReader(resultString));
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(DetailResult.Items));
+            var output = (DetailResult.Items)serializer.Deserialize(new System.IO.StringReader(resultString));
 
             return output;
         }
@@ -516,8 +516,8 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
                     throw new RateLimitExceededException();
                 }
 
-                var x = new System.Xml.Serialization.XmlSerializer(typeof(DetailResult.Items));
-                var output = (DetailResult.Items)x.Deserialize(new System.IO.StringReader(resultString));
+                var serializer = new System.Xml.Serialization.XmlSerializer(typeof(DetailResult.Items));
+                var output = (DetailResult.Items)serializer.Deserialize(new System.IO.StringReader(resultString));
 
                 return output?.Item.FirstOrDefault();
             }
@@ -545,8 +545,8 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
             {
                 var resultString = await GetResponse(GetCommentUrl(objectId, pageNumber, maxResults));
 
-                var x = new System.Xml.Serialization.XmlSerializer(typeof(CommentResult.Items));
-                var output = (CommentResult.Items)x.Deserialize(new System.IO.StringReader(resultString));
+                var serializer = new System.Xml.Serialization.XmlSerializer(typeof(CommentResult.Items));
+                var output = (CommentResult.Items)serializer.Deserialize(new System.IO.StringReader(resultString));
 
                 var resultComments = output?.Item.Comments;
                 if (resultComments == null)
@@ -576,8 +576,8 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
         {
             var resultString = await GetResponse(GetHotUrl());
 
-            var x = new System.Xml.Serialization.XmlSerializer(typeof(HotResult.Items));
-            var output = (HotResult.Items)x.Deserialize(new System.IO.StringReader(resultString)) ?? new HotResult.Items();
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(HotResult.Items));
+            var output = (HotResult.Items)serializer.Deserialize(new System.IO.StringReader(resultString)) ?? new HotResult.Items();
 
             return output;
         }
@@ -601,12 +601,12 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
 
             foreach (var row in rows)
             {
-                string title = ((IElement)row.QuerySelector("td.collection_objectname a"))?.TextContent;
+                string title = row.QuerySelector("td.collection_objectname a")?.TextContent;
                 if (!string.IsNullOrEmpty(title))
                 {
-                    var rank = ((IElement)row.QuerySelector("td.collection_rank"))?.TextContent?.Trim();
+                    var rank = row.QuerySelector("td.collection_rank")?.TextContent?.Trim();
                     var imageUrl = row.QuerySelector(".collection_thumbnail a img")?.Attributes["src"].Value;
-                    var year = ((IElement)row.QuerySelector("td.collection_objectname span"))?.TextContent;
+                    var year = row.QuerySelector("td.collection_objectname span")?.TextContent;
 
                     var checkColumns = row.QuerySelectorAll("td.collection_bggrating");
                     string checkAverageScore = checkColumns != null && checkColumns.Length > 2 ? checkColumns?[1].TextContent : null;
@@ -655,10 +655,10 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
             var results = new TopPlayedResult();
 
             // The start date is taken at midnight so the window covers whole days.
-            var date7 = DateTime.Now.AddDays(-7).Date;
+            var weekAgo = DateTime.Now.AddDays(-7).Date;
             var dateNow = DateTime.Now;
 
-            var document = await GetDocument(GetTopPlayedUrl(date7, dateNow.Date, page));
+            var document = await GetDocument(GetTopPlayedUrl(weekAgo, dateNow.Date, page));
             // Each game sits in its own table cell. Cells without a name link are skipped.
             var rows = document.QuerySelectorAll("table.forum_table td");
 
@@ -885,8 +885,8 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
                     var contentType = type.Value.First();
                     if (contentType.Contains("utf8") || contentType.Contains("UTF-8"))
                     {
-                        var retVal = await response.Content.ReadAsByteArrayAsync();
-                        return Cache.Add(url, System.Text.Encoding.UTF8.GetString(retVal));
+                        var bytes = await response.Content.ReadAsByteArrayAsync();
+                        return Cache.Add(url, System.Text.Encoding.UTF8.GetString(bytes));
                     }
                     else
                     {
@@ -895,8 +895,8 @@ namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek
                 }
                 else
                 {
-                    var retVal = await response.Content.ReadAsByteArrayAsync();
-                    return Cache.Add(url, System.Text.Encoding.UTF8.GetString(retVal));
+                    var bytes = await response.Content.ReadAsByteArrayAsync();
+                    return Cache.Add(url, System.Text.Encoding.UTF8.GetString(bytes));
                 }
             }
         }

@@ -336,9 +336,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.CloudSync
 
         private static SyncSetup CreateSetup()
         {
-            SyncSetup s = new SyncSetup();
-
-            return s;
+            return new SyncSetup();
         }
 
         private static IProgress<ProgressArgs> CreateProgressTracker()
