@@ -19,29 +19,29 @@ namespace Server
 
         static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==");
 
-        static Catalogue C;
+        static Catalogue _catalogue;
 
         public static void Map(WebApplication app, Catalogue catalogue)
         {
-            C = catalogue;
+            _catalogue = catalogue;
             app.MapGet("/xmlapi2/thing", (HttpRequest r) => Xml(new XElement("items", Games(r.Query["id"]).Select(g => Thing(r, g)))));
             app.MapGet("/xmlapi/boardgame/{ids}", (string ids) => Xml(new XElement("boardgames", Games(ids).Select(Old))));
-            app.MapGet("/xmlapi2/hot", (HttpRequest r) => Xml(new XElement("items", C.InOrder(C.Lists.Hot).Select((g, i) => new XElement("item",
+            app.MapGet("/xmlapi2/hot", (HttpRequest r) => Xml(new XElement("items", _catalogue.InOrder(_catalogue.Lists.Hot).Select((g, i) => new XElement("item",
                 new XAttribute("id", g.Id), new XAttribute("rank", i + 1), Value("thumbnail", Pic(r, g.Id + "_t")), Value("name", g.Name), Value("yearpublished", g.Year))))));
             app.MapGet("/search/boardgame/page/{page:int}", (HttpRequest r, int page) =>
             {
                 var q = ((string)r.Query["q"] ?? "").Trim();
-                var found = r.Query["advsearch"] == "1" ? AdvancedSearch.Filter(r, C) : C.Games.Where(g => q.Length > 0 && g.Names.Any(n => n.Contains(q, StringComparison.OrdinalIgnoreCase)));
-                return Rows(r, Catalogue.Page(found, page, C.Lists.PageSize));
+                var found = r.Query["advsearch"] == "1" ? AdvancedSearch.Filter(r, _catalogue) : _catalogue.Games.Where(g => q.Length > 0 && g.Names.Any(n => n.Contains(q, StringComparison.OrdinalIgnoreCase)));
+                return Rows(r, Catalogue.Page(found, page, _catalogue.Lists.PageSize));
             });
-            app.MapGet("/browse/boardgame/page/{page:int}", (HttpRequest r, int page) => Rows(r, Catalogue.Page(C.InOrder(C.Lists.Best), page, C.Lists.PageSize)));
+            app.MapGet("/browse/boardgame/page/{page:int}", (HttpRequest r, int page) => Rows(r, Catalogue.Page(_catalogue.InOrder(_catalogue.Lists.Best), page, _catalogue.Lists.PageSize)));
             app.MapGet("/plays/thumbs/subtype/all/start/{from}/end/{until}/page/{page:int}", (HttpRequest r, int page) => Html("<table class=\"forum_table\"><tr>"
-                + string.Concat(Catalogue.Page(C.InOrder(C.Lists.Played), page, C.Lists.PageSize).Select(g =>
+                + string.Concat(Catalogue.Page(_catalogue.InOrder(_catalogue.Lists.Played), page, _catalogue.Lists.PageSize).Select(g =>
                     $"<td><a href=\"{Href(g)}\"><img src=\"{Pic(r, g.Id + "_t")}\"/></a><div class=\"sf b\"><a href=\"{Href(g)}\">{Enc(g.Name)}</a></div></td>"))
                 + "</tr></table>"));
             app.MapGet("/api/geekitem/recs", (HttpRequest r) => Results.Json(new
             {
-                recs = C.InOrder(Games(r.Query["objectid"]).SelectMany(g => g.Recs ?? new int[0])).Select(g => new
+                recs = _catalogue.InOrder(Games(r.Query["objectid"]).SelectMany(g => g.Recs ?? new int[0])).Select(g => new
                 {
                     item = new { id = g.Id.ToString(), name = g.Name }, image = new { src = Pic(r, g.Id + "_t") }, description = g.Summary, yearpublished = g.Year.ToString()
                 })
@@ -65,7 +65,7 @@ namespace Server
         }
 
         /// <summary>The catalogue games of a comma-separated id list, in request order; unknown ids are left out.</summary>
-        static IEnumerable<Game> Games(string ids) => (ids ?? "").Split(',').Select(id => int.TryParse(id, out var n) ? C.Find(n) : null).Where(g => g != null);
+        static IEnumerable<Game> Games(string ids) => (ids ?? "").Split(',').Select(id => int.TryParse(id, out var n) ? _catalogue.Find(n) : null).Where(g => g != null);
 
         static int Int(HttpRequest r, string name, int fallback) => int.TryParse(r.Query[name], out var n) ? n : fallback;
 
@@ -114,14 +114,14 @@ namespace Server
             return new XElement("boardgame", new XAttribute("objectid", g.Id),
                 new XElement("yearpublished", g.Year), new XElement("name", new XAttribute("primary", "true"), g.Name),
                 new XElement("description", g.Description.Replace("\n", "<br/>")),
-                C.Games.Where(e => e.Expands == g.Id).Select(e => new XElement("boardgameexpansion", new XAttribute("objectid", e.Id), e.Name)),
-                g.Expands > 0 ? new XElement("boardgameexpansion", new XAttribute("objectid", g.Expands), new XAttribute("inbound", "true"), C.Find(g.Expands)?.Name) : null,
+                _catalogue.Games.Where(e => e.Expands == g.Id).Select(e => new XElement("boardgameexpansion", new XAttribute("objectid", e.Id), e.Name)),
+                g.Expands > 0 ? new XElement("boardgameexpansion", new XAttribute("objectid", g.Expands), new XAttribute("inbound", "true"), _catalogue.Find(g.Expands)?.Name) : null,
                 Linked("boardgamehonor", g.Honors), Linked("boardgamesubdomain", g.Types));
         }
 
         /// <summary>Rows of the search and browse pages: rank, thumbnail, name link with year, and three rating cells (geek rating, average, voters).</summary>
         static IResult Rows(HttpRequest r, IEnumerable<Game> games) => Html("<table id=\"collectionitems\">" + string.Concat(games.Select(g =>
-            $"<tr id=\"row_\"><td class=\"collection_rank\">{Array.IndexOf(C.Lists.Best, g.Id) + 1}</td>"
+            $"<tr id=\"row_\"><td class=\"collection_rank\">{Array.IndexOf(_catalogue.Lists.Best, g.Id) + 1}</td>"
             + $"<td class=\"collection_thumbnail\"><a href=\"{Href(g)}\"><img src=\"{Pic(r, g.Id + "_t")}\"/></a></td>"
             + $"<td class=\"collection_objectname\"><div><a href=\"{Href(g)}\">{Enc(g.Name)}</a> <span class=\"smallerfont dull\">({g.Year})</span></div><p>{Enc(g.Summary)}</p></td>"
             + $"<td class=\"collection_bggrating\">{Math.Round(g.Rating * 0.9, 3).ToString(System.Globalization.CultureInfo.InvariantCulture)}</td>"

@@ -55,8 +55,8 @@ namespace Dradavex.MyBoardGameCollection.Tests
         [Fact]
         public async Task CollectionColourAndBoardGames()
         {
-            using (var r = new DataRepository(new EventAggregator()))
-                await r.UpsertAsync<BoardGame, BoardGameSavedEvent>(new BoardGame { Name = "Catan" });
+            using (var repository = new DataRepository(new EventAggregator()))
+                await repository.UpsertAsync<BoardGame, BoardGameSavedEvent>(new BoardGame { Name = "Catan" });
             Open("Manage your collections");
             Phone.Tap("fab");
             Phone.Type("Name", "Family");
@@ -76,34 +76,34 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Assert.Contains("1 board games", screen);
             Phone.Tap("Delete");
             Phone.Tap("Yes");
-            using (var r = new DataRepository(new EventAggregator()))
-                Assert.Null((await r.GetAsync<BoardGame>()).Single().CollectionId);
+            using (var repository = new DataRepository(new EventAggregator()))
+                Assert.Null((await repository.GetAsync<BoardGame>()).Single().CollectionId);
         }
 
         [Fact]
         public async Task DeletesClearWhatPointsAtTheItem()
         {
-            using (var r = new DataRepository(new EventAggregator()))
+            using (var repository = new DataRepository(new EventAggregator()))
             {
-                var language = (await r.UpsertAsync<Language, LanguageSavedEvent>(new Language { Name = "Dutch" })).Item;
-                var location = (await r.UpsertAsync<Location, LocationSavedEvent>(new Location { Name = "Club" })).Item;
-                var person = (await r.UpsertAsync<Person, PersonSavedEvent>(new Person { Name = "Ann" })).Item;
-                var tag = (await r.UpsertAsync<Tag, TagSavedEvent>(new Tag { Name = "Fun" })).Item;
+                var language = (await repository.UpsertAsync<Language, LanguageSavedEvent>(new Language { Name = "Dutch" })).Item;
+                var location = (await repository.UpsertAsync<Location, LocationSavedEvent>(new Location { Name = "Club" })).Item;
+                var person = (await repository.UpsertAsync<Person, PersonSavedEvent>(new Person { Name = "Ann" })).Item;
+                var tag = (await repository.UpsertAsync<Tag, TagSavedEvent>(new Tag { Name = "Fun" })).Item;
                 var link = new BoardGameLink { LinkType = LinkTypes.Tag, LinkId = tag.Id };
-                await r.UpsertAsync<BoardGame, BoardGameSavedEvent>(new BoardGame { Name = "Catan", LanguageId = language.Id, LinkItems = new List<BoardGameLink> { link } });
-                await r.UpsertAsync<PlaySession, PlaySessionSavedEvent>(new PlaySession { LocationId = location.Id });
-                await r.UpsertAsync<PlaySessionPlayer, PlaySessionPlayerSavedEvent>(new PlaySessionPlayer { PlayerId = person.Id });
-                await r.DeleteAsync<Language, LanguageDeletedEvent>(language);
-                await r.DeleteAsync<Location, LocationDeletedEvent>(location);
-                await r.DeleteAsync<Person, PersonDeletedEvent>(person);
-                await r.DeleteAsync<Tag, TagDeletedEvent>(tag);
+                await repository.UpsertAsync<BoardGame, BoardGameSavedEvent>(new BoardGame { Name = "Catan", LanguageId = language.Id, LinkItems = new List<BoardGameLink> { link } });
+                await repository.UpsertAsync<PlaySession, PlaySessionSavedEvent>(new PlaySession { LocationId = location.Id });
+                await repository.UpsertAsync<PlaySessionPlayer, PlaySessionPlayerSavedEvent>(new PlaySessionPlayer { PlayerId = person.Id });
+                await repository.DeleteAsync<Language, LanguageDeletedEvent>(language);
+                await repository.DeleteAsync<Location, LocationDeletedEvent>(location);
+                await repository.DeleteAsync<Person, PersonDeletedEvent>(person);
+                await repository.DeleteAsync<Tag, TagDeletedEvent>(tag);
             }
-            using (var r = new DataRepository(new EventAggregator()))
+            using (var repository = new DataRepository(new EventAggregator()))
             {
-                Assert.Null((await r.GetAsync<BoardGame>()).Single().LanguageId);
-                Assert.Null((await r.GetAsync<PlaySession>()).Single().LocationId);
-                Assert.Null((await r.GetAsync<PlaySessionPlayer>()).Single().PlayerId);
-                Assert.False(await r.HasAsync<BoardGameLink>());
+                Assert.Null((await repository.GetAsync<BoardGame>()).Single().LanguageId);
+                Assert.Null((await repository.GetAsync<PlaySession>()).Single().LocationId);
+                Assert.Null((await repository.GetAsync<PlaySessionPlayer>()).Single().PlayerId);
+                Assert.False(await repository.HasAsync<BoardGameLink>());
             }
         }
 
@@ -124,8 +124,8 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Phone.Start();
             Open("Manage your collections");
             Assert.Contains("- Shelf", Phone.Screen());
-            using (var r = new DataRepository(new EventAggregator()))
-                Assert.Equal("The Catan", (await r.GetAsync<BoardGame>()).Single().Name);
+            using (var repository = new DataRepository(new EventAggregator()))
+                Assert.Equal("The Catan", (await repository.GetAsync<BoardGame>()).Single().Name);
         }
     }
 }
