@@ -74,7 +74,7 @@ namespace Dradavex.MyBoardGameCollection.Data
       return true;
     }
 
-    public async Task UpdateAllBoardGameLinks(bool surpressSync)
+    public async Task RemoveUnusedDuplicateCollections(bool surpressSync)
     {
       //Find actual collections
       List<Collection> collections = await DataContext.Collections.FromSqlBuilder(DataContext.GetSqlBuilderForNotUniqueCollectionNames()).ToListAsync();

@@ -1315,7 +1315,7 @@ namespace Dradavex.MyBoardGameCollection.Data
 			};
 		}
 
-		public async Task UpdateAllBoardGameLinks(bool surpressSync)
+		public async Task RemoveUnusedDuplicateCollections(bool surpressSync)
 		{
 			//Find actual collections
 			List<Collection> collections = await DataContext.Collections.FromSqlBuilder(DataContext.GetSqlBuilderForNotUniqueCollectionNames()).ToListAsync();

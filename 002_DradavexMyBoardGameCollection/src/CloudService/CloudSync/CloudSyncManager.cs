@@ -178,7 +178,7 @@ namespace Dradavex.MyBoardGameCollection.CloudService.CloudSync
                         // After the first pass, duplicate and same-named collections and languages
                         // are merged locally. Untracked rows are then marked and a second sync
                         // uploads those edits.
-                        await r.UpdateAllBoardGameLinks(true);
+                        await r.RemoveUnusedDuplicateCollections(true);
                         await r.RemoveUnusedDuplicateLanguages(true);
                         await r.EnsureUniqueCollectionNamesAsync(true);
                         await r.EnsureUniqueLanguageNamesAsync(true);
