@@ -38,7 +38,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 		#region ValueArray
 
 		public static readonly BindableProperty ValueArrayProperty =
-			BindableProperty.Create("ValueArray", typeof(IEnumerable<string>), typeof(LabelDetail), default(IEnumerable<string>), BindingMode.OneWayToSource, propertyChanged: HandleValueArrayChanged);
+			BindableProperty.Create("ValueArray", typeof(IEnumerable<string>), typeof(LabelDetail), default(IEnumerable<string>), BindingMode.OneWay, propertyChanged: HandleValueArrayChanged);
 		private static void HandleValueArrayChanged(BindableObject bindable, object oldvalue, object newvalue)
 		{
 			if (bindable is LabelDetail control)
@@ -64,7 +64,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 		#region ValueText
 
 		public static readonly BindableProperty ValueTextProperty =
-			BindableProperty.Create("ValueText", typeof(string), typeof(LabelDetail), default(string), BindingMode.OneWayToSource, propertyChanged: HandleValueTextChanged);
+			BindableProperty.Create("ValueText", typeof(string), typeof(LabelDetail), default(string), BindingMode.OneWay, propertyChanged: HandleValueTextChanged);
 		private static void HandleValueTextChanged(BindableObject bindable, object oldvalue, object newvalue)
 		{
 			if (bindable is LabelDetail control)
