@@ -21,7 +21,10 @@ namespace Dradavex.MyBoardGameCollection.Tests
                 await repository.UpsertAsync<Collection, CollectionSavedEvent>(new Collection { Name = "Family" }, suppressSync: true);
             }
             using (var repository = new DataRepository(new EventAggregator()))
+            {
                 Assert.True(await repository.HasAsync<Collection>(x => x.Name == "Family"));
+                Assert.Null(await repository.GetBoardGameForDetail("no-such-game"));
+            }
         }
     }
 }

@@ -1104,7 +1104,7 @@ namespace Dradavex.MyBoardGameCollection.Data
 			// number. For example, 30 and 60 minutes give "30-60", and 45 and 45 give "45". The
 			// price is stored times 1000, so 12500 gives "12.50". Its currency is dropped whenever
 			// there is no price, and a score of 0 is left null so it isn't shown.
-			// FirstOrDefaultAsync gives null when no row matches the id.
+			// FirstOrDefaultAsync gives null when no row matches the id, and so does this method.
 			var boardGameForDetail = await DataContext.BoardGameDetail.FromSqlBuilder(sqlBuilder).Select(x =>
 																											 new BoardGameForDetail
 																											 {
@@ -1155,6 +1155,7 @@ namespace Dradavex.MyBoardGameCollection.Data
 																												 Weight = x.Weight_x1000 / 1000.0,
 																												 Year = x.PublishedYear > 0 ? x.PublishedYear.ToString() : ""
 																											 }).AsNoTracking().FirstOrDefaultAsync();
+			if (boardGameForDetail == null) return null;
 
 			// Add the media list to the detail object
 			var media = await DataContext.Media.Where(x => x.BoardGameId == id).AsNoTracking().ToListAsync();
