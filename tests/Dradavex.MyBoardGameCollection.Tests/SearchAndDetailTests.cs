@@ -81,6 +81,37 @@ namespace Dradavex.MyBoardGameCollection.Tests
         }
 
         [Fact]
+        public void GameTheCatalogueDoesNotKnowIsNotAdded()
+        {
+            Phone.Link("https://boardgamegeek.com/boardgame/999999/nope");
+            Assert.Contains("toast: Error: Something went wrong.", Phone.Screen());
+            var screen = Do(() => Phone.Tap("Add"));
+            Assert.Contains("toast: Error: Data isn't showing. Please try again.", screen);
+            Assert.DoesNotContain("Add to", screen);
+        }
+
+        [Fact]
+        public void DeletingTheShownLastImageLeavesTheImagesOpenable()
+        {
+            Phone.Type("Search", "seafarers");
+            Phone.Tap("Catan: Seafarers");
+            Phone.Tap("Add");
+            Phone.Answer("Owned");
+            Phone.Tap("My Games");
+            Phone.Answer("Owned");
+            Phone.Tap("Catan: Seafarers");
+            Phone.Tap(">");
+            Phone.Tap(">");
+            Phone.Tap("Edit");
+            Phone.Tap("Images");
+            Phone.Tap("Ships");
+            Phone.Tap("Delete");
+            Phone.Back();
+            Phone.Back();
+            Assert.Contains("Use as main image", Do(() => Phone.Tap("image")));
+        }
+
+        [Fact]
         public void ExpansionResultOpensWithItsParentGame()
         {
             Phone.Type("Search", "seafarers");

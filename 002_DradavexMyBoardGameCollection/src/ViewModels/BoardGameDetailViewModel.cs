@@ -313,6 +313,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                 // back an equal object. It also hides Item-dependent parts such as the delete icon
                 // until the fresh copy arrives.
                 Item = null;
+                CurrentImageIndex = 0;
                 Item = await DataRepository.GetBoardGameForDetail(id);
             }
             finally
@@ -655,9 +656,9 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
         async Task Add(bool editAfterAdd)
         {
-            // While loading, Item is still the name/year placeholder or stale. Converting it would
-            // save an incomplete game.
-            if (IsLoading)
+            // While loading, or when the catalogue fetch failed, Item is still the name/year
+            // placeholder (no cloud id) or stale. Converting it would save an incomplete game.
+            if (IsLoading || Item?.CloudId == null)
             {
                 ShowError("Data isn't showing. Please try again.");
                 return;
