@@ -93,6 +93,9 @@ namespace Dradavex.MyBoardGameCollection.Tests
             Assert.DoesNotContain("Catan", Filter("Ann Zed"));
             Filter("");
             Phone.Tap("Catan");
+            // A delete that is not confirmed leaves the page's save on leaving in place.
+            Phone.Tap("Delete");
+            Phone.Tap("No");
             Phone.Type("NOTES#1", "Great game");
             Phone.Pick("PLAYED ON#2", "20:15");
             Phone.Back();

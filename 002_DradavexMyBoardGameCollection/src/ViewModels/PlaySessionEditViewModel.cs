@@ -78,7 +78,8 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
         #region Flags
         /// <summary>
         /// This is cleared after a good save, or when a delete succeeds, so leaving the page
-        /// doesn't save a second time. A failed validation leaves it set.
+        /// doesn't save a second time. A failed validation leaves it set, and coming back to the
+        /// page sets it again.
         /// </summary>
         private bool ShouldSave { get; set; } = true;
         #endregion
@@ -109,6 +110,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
         public override async void OnNavigatedTo(INavigationParameters parameters)
         {
             base.OnNavigatedTo(parameters);
+            ShouldSave = true;
 
             if (await CheckForItemDeleted(parameters))
             {
@@ -242,7 +244,8 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
         }
         private async Task<bool> Save()
         {
-            // With no changes there is nothing to write, so later page leaves are stopped too.
+            // With no changes there is nothing to write, so later page leaves are stopped too,
+            // until the page is shown again.
             if (!HasChanges(Item))
             {
                 ShouldSave = false;
