@@ -683,10 +683,10 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                 // Leaving for the scanner must not trigger the save-on-leave.
                 ShouldSave = false;
                 await NavigateToAsync(Popup.BarcodeScan);
-                // The flag is only reset after the scanner returns, so OnNavigatedFrom skips
-                // saving while it is open.
-                BarcodeNavigation = false;
             }
+            // The flag is only reset after the scanner returns (or the permission is refused), so
+            // OnNavigatedFrom skips saving while it is open.
+            BarcodeNavigation = false;
         }
 
         protected override async Task ShowMultiSelectPopup<T>(List<T> items, Func<T, string> getId, Func<T, string> getName, T[] selectedItems, string prefix, bool showNew = false)
