@@ -103,8 +103,9 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Controls
                 this.TimerStartedOn = DateTime.Now;
             }
 
-            // Restarting an enabled timer pushes the deadline back, so taps at 0, 2 and 4 seconds
-            // form one entry recorded at about 7 seconds.
+            // Restarting the timer pushes the deadline back, so taps at 0, 2 and 4 seconds form one
+            // entry recorded at about 7 seconds.
+            this.Timer.Stop();
             this.Timer.Start();
             this.TimerChange += value;
         }
