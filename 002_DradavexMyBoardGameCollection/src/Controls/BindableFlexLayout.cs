@@ -6,8 +6,8 @@ using Xamarin.Forms;
 namespace Dradavex.MyBoardGameCollection.Controls
 {
     /// <summary>
-    /// FlexLayout that creates one child per ItemsSource item from ItemTemplate and follows Add and
-    /// Remove notifications of an observable source.
+    /// FlexLayout that creates one child per ItemsSource item from ItemTemplate and follows Add,
+    /// Remove, Replace and Reset notifications of an observable source.
     /// </summary>
     class BindableFlexLayout : FlexLayout
     {
@@ -73,17 +73,24 @@ namespace Dradavex.MyBoardGameCollection.Controls
         }
 
         /// <summary>
-        /// Only Add and Remove are handled. Added items are appended at the end regardless of the
-        /// event's index, and other actions leave the children as they are.
+        /// Added items are appended at the end regardless of the event's index; a Replace removes the
+        /// old item's child and appends the new one, and a Reset rebuilds all children. A Move
+        /// leaves the children as they are.
         /// </summary>
         void NotifyCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (e.NewItems != null && e.Action == NotifyCollectionChangedAction.Add)
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                this.Children.Clear();
+                foreach (var item in (IEnumerable)sender)
+                    this.Children.Add(CreateChildView(item));
+            }
+            if (e.NewItems != null && (e.Action == NotifyCollectionChangedAction.Add || e.Action == NotifyCollectionChangedAction.Replace))
             {
                 foreach (var item in e.NewItems)
                     this.Children.Add(CreateChildView(item));
             }
-            if (e.OldItems != null && e.Action == NotifyCollectionChangedAction.Remove)
+            if (e.OldItems != null && (e.Action == NotifyCollectionChangedAction.Remove || e.Action == NotifyCollectionChangedAction.Replace))
             {
                 foreach (var item in e.OldItems)
                 {
