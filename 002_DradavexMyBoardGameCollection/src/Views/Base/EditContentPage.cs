@@ -57,14 +57,14 @@ namespace Dradavex.MyBoardGameCollection.Views.Base
                     // The navigation bar is hidden for new items and shown for existing ones; this
                     // runs on the main thread as loading may finish elsewhere.
                     NavigationPage.SetHasNavigationBar(this, !isNew());
-                });
 
-                // Adds the delete item only for saved items and only once, since this action can
-                // run after every load.
-                if (!isNew() && ToolbarItems.Count == 0)
-                {
-                    ToolbarItems.Add(new GlyphToolbarItem(AppResources.Delete, "\uF1C0", deleteCommand));
-                }
+                    // Adds the delete item only for saved items and only once, since this action can
+                    // run after every load.
+                    if (!isNew() && ToolbarItems.Count == 0)
+                    {
+                        ToolbarItems.Add(new GlyphToolbarItem(AppResources.Delete, "\uF1C0", deleteCommand));
+                    }
+                });
             });
         }
     }
