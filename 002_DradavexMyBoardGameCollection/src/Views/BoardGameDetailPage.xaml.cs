@@ -32,17 +32,15 @@ namespace Dradavex.MyBoardGameCollection.Views
             // does not stack handlers; a callback already set by another page is kept.
             if (vm != null && vm.OnAfterDataLoad == null)
             {
-                vm.OnAfterDataLoad = () =>
+                // The callback may run off the UI thread once loading finishes, and the button,
+                // toolbar and navigation bar changes must run on the main thread.
+                vm.OnAfterDataLoad = () => MainThread.BeginInvokeOnMainThread(() =>
                 {
                     this.fab.IsVisible = ((Device.RuntimePlatform == "Android") && !vm.FromCloud);
+                    // iOS keeps its bar.
                     if (Device.RuntimePlatform != "iOS")
                     {
-                        // The navigation bar change is marshalled to the main thread because the
-                        // callback may run off it; iOS keeps its bar.
-                        MainThread.BeginInvokeOnMainThread(() =>
-                        {
-                            NavigationPage.SetHasNavigationBar(this, !(vm.FromCloud));
-                        });
+                        NavigationPage.SetHasNavigationBar(this, !(vm.FromCloud));
                     }
                     // The count check keeps repeated loads from adding duplicate toolbar items;
                     // new or cloud games get no edit or delete actions.
@@ -60,7 +58,7 @@ namespace Dradavex.MyBoardGameCollection.Views
                         }
                         this.ToolbarItems.Add(new GlyphToolbarItem(AppResources.Delete?.ToUpperInvariant(), "\u559D", vm.DeleteCommand, null));
                     }
-                };
+                });
             }
         }
     }
